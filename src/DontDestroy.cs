@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour {
+
+	void Start () {
+		DontDestroyOnLoad(gameObject);
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DummyHead : MonoBehaviour {
+
+	void Start () {
+	}
+	
+
+	void Update () {
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class LowMemoryTrigger : MonoBehaviour 
+{
+	void Start() 
+	{
+		DontDestroyOnLoad(this);
+		Application.lowMemory += OnLowMemory;
+	}
+	
+	void Update() 
+	{
+	}
+	
+	void OnLowMemory() 
+	{
+		Resources.UnloadUnusedAssets();
+	}
+}

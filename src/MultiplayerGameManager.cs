@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MultiplayerGameManager : GameManager {
+
+	void Start () {
+	
+	}
+
+}
