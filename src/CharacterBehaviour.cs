@@ -231,7 +231,7 @@ public bool AimUp;
 
         if(isSniperEnemy)
         {
-            animator.SetInteger("State", (int) ANIMATIONSTATES.Infantry.SNIPER_LYINGDOWN);
+            animator.SetInteger("State", (int) ANIMATIONSTATES.Infantry.SniperLyingFlat);
         }
 
         //added to make sure start coroutines will complete without problems
@@ -514,16 +514,16 @@ public bool AimUp;
             {
                 if (isBoss2)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BOSS_MG2_FIRE_STATE);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MGBossFire);
                 }
                 else
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM_IDLE);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM);
                 }
             }
             else
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM_IDLE_UP);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ShootUp);
             }
         }
     }
@@ -573,7 +573,7 @@ public bool AimUp;
         {
             isShooting = false;
             StopCoroutine("fire");
-            animator.SetInteger("State", (int) ANIMATIONSTATES.Infantry.RUN_RIFLE);
+            animator.SetInteger("State", (int) ANIMATIONSTATES.Infantry.MALERUN);
             
             
         }
@@ -581,13 +581,13 @@ public bool AimUp;
         {
             if (damageManager.hp > 0)
             {
-                if (NextPoint.ArrivePointAnim == Point.Transition.WALK)
+                if (NextPoint.ArrivePointAnim == Point.Transition.MALEWALK)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.WALK);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MALEWALK);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.MALERUN)
                 {
-                    animator.SetInteger("State", (int) ANIMATIONSTATES.Infantry.RUN_RIFLE);
+                    animator.SetInteger("State", (int) ANIMATIONSTATES.Infantry.MALERUN);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.FEMALEWALK)
                 {
@@ -603,7 +603,7 @@ public bool AimUp;
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.BriefCaseWalk)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BRIEFCASEWALK);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BriefCaseWalk);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.SNEAK)
                 {
@@ -624,11 +624,11 @@ public bool AimUp;
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.DRAGBODY)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DRAGBODYWALK);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DRAGBODY);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.FATMANWALK)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.FATMAN_WALK);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.FATMANWALK);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.THIEFWALK)
                 {
@@ -640,31 +640,31 @@ public bool AimUp;
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.DRUNKWALK)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DRUNK_WALK);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DrunkWalk);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.HoldUpGun)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.WALK_WITH_GUN);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HoldUpGun);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.AlertWalkRadioGuy)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ALERT_WALK_RADIOGUY);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AlertWalkRadioGuy);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.WalkRadioGuy)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.WALK_RADIOGUY);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.WalkRadioGuy);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.RunRadioGuy)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.RUN_RADIOGUY);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.RunRadioGuy);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.MGBossWalk)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BOSS_MG2_WALK);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MGBossWalk);
                 }
                 else if (NextPoint.ArrivePointAnim == Point.Transition.MGBossCrouchWalk)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MG2_BOSS_CROUCHED_WALK);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MGBossCrouchWalk);
                 }
             }
 
@@ -703,7 +703,7 @@ public bool AimUp;
             {
                 StartCoroutine(ShootTargetCoroutine(false, 0));
             }
-            else if (NextPoint.PlayAnimation != Point.Anim.None)
+            else if (NextPoint.PlayAnimation != Point.Anim.IDLE)
             {
                 Invoke("switchAfterDelay", 0.01f);
                 StartCoroutine("LookForward");
@@ -717,11 +717,11 @@ public bool AimUp;
         {
             if (!AimUp)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM_IDLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM);
             }
             else
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM_IDLE_UP);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ShootUp);
             }
 
             if(SoundManager.GetInstance()) {
@@ -786,7 +786,7 @@ public bool AimUp;
         {
             if (NextPoint.PlayAnimation == Point.Anim.ARGUE)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ARGUEIDLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ARGUE);
                 StartCoroutine("LookForward");
                 counter = 0;
             }
@@ -820,12 +820,12 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.BriefCasePick)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BRIEFCASEIDLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BriefCasePick);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.HandShake)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HANDSHAKE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HandShake);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.DUCKDUEFEAR)
@@ -846,7 +846,7 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.HOSTAGE)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HOSTAGEIDLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HOSTAGE);
                 counter = 0;
                 if (SoundManager.GetInstance())
                 {
@@ -855,12 +855,12 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.HOSTAGEREACTION)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HOSTAGEREACT);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HOSTAGEREACTION);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.DUCK)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IDLEDUCK);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DUCK);
                 StartCoroutine("LookForward");
                 counter = 0;
             }
@@ -881,7 +881,7 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.GolfShot && damageManager.hp > 0)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.GOLF_SHOT);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.GolfShot);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.SIT)
@@ -915,7 +915,7 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.HIDE)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HIDEINLOCKER);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HIDE);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.KISS)
@@ -950,18 +950,18 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.IDLELOOKAROUND)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IDLELOOKAROUNDTAUNT);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IDLELOOKAROUND);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.AIM && damageManager.hp > 0)
             {
                 if (!AimUp)
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM_IDLE);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM);
                 }
                 else
                 {
-                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM_IDLE_UP);
+                    animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ShootUp);
                 }
 
                 if (SoundManager.GetInstance())
@@ -972,7 +972,7 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.SHOOT)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SHOOT_IDLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SHOOT);
                 if (SoundManager.GetInstance())
                 {
                 }
@@ -980,168 +980,168 @@ public bool AimUp;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.FEMALEAIM)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.FEMALE_AIM);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.FEMALEAIM);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.HandsBehindHeadHostage)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HOSTAGE_HANDS_BEHIND_HEAD);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HandsBehindHeadHostage);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.ZOMBIEEATING)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ZOMBIE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ZombieEating);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.SitAndFire)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.CROUCH_AIM);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SitAndFire);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.SitAndReload)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.CROUCH_RELOAD);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SitAndReload);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.HoldingBottle)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HOLD_BOTTLE_IDLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HoldingBottle);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.DancingWithBottleOnHead)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DANCE_WITH_BOTTLE_ON_HEAD);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DanceWithBottle);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.BottleOnHead)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IDLE_WITH_BOTTLE_ON_HEAD);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BottleBalancingOnHead);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.DrinkingStill)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.HOLD_BOTTLE_DRINKING);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DrinkingStill);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.BottleHitReaction)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BOTTLE_HIT_REACT);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.GettingShotAtBottleReaction);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.ThrowBottle)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.THORW_BOTTLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ThrowingBottle);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.DrinkingBottle)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DRINKING);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DrinkingBottle);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.MakeTorch)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MAKE_TORCH);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MakeTorch);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.PourBottle)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.POUNDING_BOTTLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.PourBottle);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.Dance1)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DANCE_1);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.Dance1);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.Dance2)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DANCE_2);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.Dance2);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.Dance3)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DANCE_3);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.Dance3);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.CrouchIdle)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.CROUCH_IDLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.CrouchIdle);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.EnemyReload)
             {
                 enemySoundsManager.PlayEnemyAlertSound();
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.RELOAD_RIFLE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.EnemyReload);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.ShootUp)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.AIM_IDLE_UP);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.ShootUp);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.IdleRadioGuy)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IDLE_RADIOGUY);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IdleRadioGuy);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.WalkieTalkieRadioGuy)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.TALK_WALKIETALKIE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.WalkieTalkieRadioGuy);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.StandingFireSniper)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SNIPER_RIFLE_SHOOT);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.StandingFireSniper);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.SittingAimSniper)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SNIPER_SITTING_AIM_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SittingAimSniper);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.PointingGun)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.TAUNT_GUN);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.PointingGun);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.MG42Fire)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MG42_FIRE_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MG42Fire);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.MG42SitOn)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MG42_IDLE_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MG42SitOn);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.Boss1Fire)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BOSS_FIRE_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.Boss1Fire);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.MGBoss2Fire)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BOSS_MG2_FIRE_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MGBossFire);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.MGBoss2Idle)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BOSS_MG2_IDLE_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.MGBossIdle);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.SniperLyingFlat)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SNIPER_LYINGDOWN);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SniperLyingFlat);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.Boss3PistolFire)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.THE_BOSS_FIRE_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.Boss3PistolFire);
                 counter = 0;
             }
             else if (NextPoint.PlayAnimation == Point.Anim.SniperUpwardsFire)
             {
-                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SNIPER_UPWARDSFIRE_STATE);
+                animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.SniperUpwardsFire);
                 counter = 0;
             }
         }
@@ -1413,7 +1413,7 @@ public bool AimUp;
     IEnumerator setAnimatorStat(int anim)
     {
         yield return new WaitForSeconds(1.5f);
-        if (anim == (int)ANIMATIONSTATES.Infantry.RELOAD_RIFLE)
+        if (anim == (int)ANIMATIONSTATES.Infantry.EnemyReload)
         {
             switchState();
         }

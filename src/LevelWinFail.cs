@@ -410,7 +410,7 @@ public class LevelWinFail : MonoBehaviour
             Constants.isMultiplayerAdLoadCalled = false;
         }
 
-        var isBufferMessageManager = GameObject.FindObjectOfType<MultiplayerController>();
+        var isBufferMessageManager = GameObject.FindObjectOfType<MultiplayerManager>();
         if (isBufferMessageManager)
         {
             isBufferMessageManager.DisconnectFromPhoton();

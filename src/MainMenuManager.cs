@@ -374,8 +374,8 @@ public class MainMenuManager : MonoBehaviour {
 
 			Constants.isMultiplayerMode = true;
 			_menuAct.MenuPop += delegate() {
-				FindObjectOfType<MultiplayerController>().DisconnectFromPhoton();
-				FindObjectOfType<MultiplayerController>().stopBotTime();
+				FindObjectOfType<MultiplayerManager>().DisconnectFromPhoton();
+				FindObjectOfType<MultiplayerManager>().stopBotTime();
 				Constants.isMultiplayerMode = false;
 				LevelInfoManager.Instance.SelectedLevelType = LevelInfoManager.LevelType.Missions;
 				LevelModes.InAnimation();
@@ -402,8 +402,8 @@ public class MainMenuManager : MonoBehaviour {
 			Constants.isMultiplayerMode = true;
 			GameModes.OutAnimation ();
 			_menuAct.MenuPop += delegate() {
-				FindObjectOfType<MultiplayerController>().DisconnectFromPhoton();
-				FindObjectOfType<MultiplayerController>().stopBotTime();
+				FindObjectOfType<MultiplayerManager>().DisconnectFromPhoton();
+				FindObjectOfType<MultiplayerManager>().stopBotTime();
 				LevelInfoManager.Instance.SelectedLevelType = LevelInfoManager.LevelType.Missions;
 
 				Constants.isMultiplayerMode = false;

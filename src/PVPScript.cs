@@ -27,7 +27,7 @@ public class PVPScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (Constants.pvpTutorialPlaying) {
-			FindObjectOfType<MultiplayerController>().startMatchForTutorial();
+			FindObjectOfType<MultiplayerManager>().startMatchForTutorial();
 		}
 	}
 	

@@ -1,7 +1,8 @@
 /*
  * Defines two ScriptableObject data types. GunAttributeInfo pairs an id and a name with an icon.
  * GunInfo holds a starting and a maximum value for each gun stat, the unlock price with a gem
- * flag, and the starting price of each attachment upgrade.
+ * flag, and the starting price of each attachment upgrade. WeaponInfo is the game server's record of
+ * a weapon on offer: its id (1-based), name, price and discounted price.
  */
 using UnityEngine;
 
@@ -45,4 +46,11 @@ public class GunInfo : ScriptableObject
     public int gripStartingPrice;
 
 
+}
+
+public class WeaponInfo {
+    public int id;
+    public string name;
+    public int buyingAmount;
+    public int discountedbuyingAmount;
 }

@@ -1,0 +1,21 @@
+using UnityEngine;
+using GameAnalyticsSDK;
+
+// The game's analytics wrapper: forwards design, progression and business events to GameAnalytics.
+public class GAManager : SingeltonBase<GAManager> {
+
+	// the store's currency (Constants.INAPP_CURRENCY)
+	const string Currency = "USD";
+
+	public void LogDesignEvent(string eventName){
+		GameAnalytics.NewDesignEvent(eventName);
+	}
+
+	public void LogProgressionEvent(GAProgressionStatus status, string progression01, string progression02, string progression03, int score){
+		GameAnalytics.NewProgressionEvent(status, progression01, progression02, progression03, score);
+	}
+
+	public void LogBusinessEvent(int amount, string itemType, string itemId, string receipt, string signature){
+		GameAnalytics.NewBusinessEventGooglePlay(Currency, amount, itemType, itemId, "Store", receipt, signature);
+	}
+}

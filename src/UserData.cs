@@ -1,0 +1,6 @@
+/*
+ * The signed-in leaderboard player.
+ */
+public class UserData {
+	public string name;
+}

@@ -1,0 +1,179 @@
+// Stand-in for the game's server: answers the gw3d_*.aspx pages that src/RequestBuilder.cs addresses
+// (form fields or query parameters) from the account it keeps for each device (imeiNumber), on 127.0.0.1.
+// Answers are JSON: {status, message, itemId, sku, gang, gained, account, weapons, leaders}.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.Json;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+
+namespace GameServer {
+	public class Account {
+		public int GangId, Cash = 200, Gold = 5, Xp, KillPoints;
+		public float Energy = Server.MaxEnergy, Health = Server.MaxHealth;
+		public string Name = "", Email = "";
+		public SortedSet<int> FinishedMissions = new SortedSet<int>(), Weapons = new SortedSet<int> { 1 };
+	}
+
+	// A weapon on sale: currency 1 cash, 2 gold (as the game's STATCONSTANTS); the discounted price is half.
+	public record Weapon(int Id, string Name, int Currency, int Price);
+
+	public static class Server {
+		public const float MaxEnergy = 10, MaxHealth = 10;
+		public const int RefillPrice = 10;
+		public static readonly Weapon[] Weapons = {
+			new(1, "Gun 1", 1, 0), new(2, "Gun 2", 2, 150), new(3, "Gun 3", 2, 300), new(4, "Gun 4", 2, 600),
+			new(5, "Gun 5", 1, 6000), new(6, "Gun 6", 1, 9000), new(7, "Gun 7", 1, 13000), new(8, "Gun 8", 1, 18000),
+			new(9, "Gun 9", 1, 25000), new(10, "Gun 10", 1, 34000), new(11, "Gun 11", 1, 45000), new(12, "Gun 12", 1, 60000) };
+		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
+
+		public static void Main(string[] args) {
+			string url = null;
+			for (int i = 0; i + 1 < args.Length; i++)
+				if (args[i] == "--urls") url = args[i + 1];
+			url ??= "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("PORT") ?? "5080");
+			WebApplication app = Start(url);
+			Console.WriteLine("Game server listening on " + url);
+			app.WaitForShutdown();
+		}
+
+		// Starts a server with no accounts on url (e.g. "http://127.0.0.1:5080"); StopAsync or Dispose ends it.
+		public static WebApplication Start(string url) {
+			WebApplicationBuilder builder = WebApplication.CreateBuilder();
+			builder.Logging.SetMinimumLevel(LogLevel.Warning);
+			WebApplication app = builder.Build();
+			app.Urls.Add(url);
+			var accounts = new Dictionary<string, Account>();
+			app.Map("/{page}", async (HttpContext ctx, string page) => {
+				var p = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+				foreach (var q in ctx.Request.Query) p[q.Key] = q.Value;
+				if (ctx.Request.HasFormContentType)
+					foreach (var f in await ctx.Request.ReadFormAsync()) p[f.Key] = f.Value;
+				Dictionary<string, object> answer;
+				lock (accounts) answer = Answer(page.ToLowerInvariant(), p, accounts);
+				Console.WriteLine("GameServer: " + page + " " + answer["status"] + " " + answer["message"]);
+				return Results.Json(answer, json);
+			});
+			app.StartAsync().GetAwaiter().GetResult();
+			return app;
+		}
+
+		static int Int(Dictionary<string, string> p, string key) {
+			double d;
+			return p.TryGetValue(key, out string s) && double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (int)d : 0;
+		}
+
+		static Dictionary<string, object> Reply(string status, string message, Account a = null) {
+			var r = new Dictionary<string, object> { ["status"] = status, ["message"] = message };
+			if (a != null) {
+				r["gang"] = new { a.GangId, experiencePoints = a.Xp };
+				r["account"] = new { cash = a.Cash, gold = a.Gold, energy = a.Energy, health = a.Health, xp = a.Xp, killPoints = a.KillPoints, finishedMissions = a.FinishedMissions, weapons = a.Weapons };
+			}
+			return r;
+		}
+
+		static Dictionary<string, object> Gained(Dictionary<string, object> r, int cash, int gold, int xp = 0, int kp = 0) {
+			r["gained"] = new { cash, gold, xp, kp };
+			return r;
+		}
+
+		static Dictionary<string, object> Answer(string page, Dictionary<string, string> p, Dictionary<string, Account> accounts) {
+			if (page == "gw3d_inappserverlogs.aspx")
+				return Reply("InAppVerificationFailed", "The purchase could not be verified: billing is not available.");
+			if (!p.TryGetValue("imeiNumber", out string imei) || imei == "")
+				return Reply("Failure", "No device id was sent.");
+			if (!accounts.TryGetValue(imei, out Account a)) {
+				if (page != "gw3d_login.aspx" && page != "gw3d_register.aspx")
+					return Reply("NotLoggedIn", "This device has no account; log in first.");
+				accounts[imei] = a = new Account { GangId = accounts.Count + 1 };
+			}
+			if (page != "gw3d_login.aspx" && page != "gw3d_register.aspx" && Int(p, "gangId") != a.GangId)
+				return Reply("NotLoggedIn", "The account id does not match this device; log in again.", a);
+			switch (page) {
+			case "gw3d_login.aspx":
+				return Reply("Success", "Logged in.", a);
+			case "gw3d_register.aspx":
+				a.Email = p.GetValueOrDefault("eid", "");
+				a.Name = p.GetValueOrDefault("name", "");
+				return Reply("Success", "Registered.", a);
+			case "gw3d_getweaponslist.aspx": {
+				var r = Reply("Success", "Weapons.", a);
+				r["weapons"] = Weapons.Select(w => new { id = w.Id, name = w.Name, currency = w.Currency, price = w.Price, isUnlocked = a.Weapons.Contains(w.Id) });
+				return r;
+			}
+			case "gw3d_store.aspx":
+				return Store(p, a);
+			case "gw3d_availstatsrefill.aspx": {
+				int type = Int(p, "Id");
+				if (type != 1 && type != 2)
+					return Reply("Failure", "Unknown refill.", a);
+				if (a.Gold < RefillPrice)
+					return Reply("StoreNotEnoughGold", "Not enough gold for the refill.", a);
+				a.Gold -= RefillPrice;
+				if (type == 1) a.Health = MaxHealth; else a.Energy = MaxEnergy;
+				return Gained(Reply("Success", type == 1 ? "Health refilled." : "Energy refilled.", a), 0, -RefillPrice);
+			}
+			case "gw3d_sync.aspx":
+				if (Int(p, "missionStart") == 1 && Int(p, "CurrentEnergy") < 1)
+					return Reply("NotEnoughEnergy", "Not enough energy to start the mission.", a);
+				a.Energy = Math.Clamp(Int(p, "CurrentEnergy") - Int(p, "missionStart"), 0, MaxEnergy);
+				a.Health = Math.Clamp(Int(p, "CurrentHealth"), 0, MaxHealth);
+				return Reply("Success", Int(p, "missionStart") == 1 ? "Mission " + Int(p, "missionID") + " started." : "Synced.", a);
+			case "gw3d_missioncompleted.aspx": {
+				int cash = Int(p, "CashGained"), gold = Int(p, "GoldGained"), xp = Int(p, "ExperiencePointsGained"), kp = Int(p, "KillPointsGained");
+				if (cash < 0 || gold < 0 || xp < 0 || kp < 0)
+					return Reply("Failure", "A mission cannot take anything away.", a);
+				a.Cash += cash; a.Gold += gold; a.Xp += xp; a.KillPoints += kp;
+				a.Energy = Math.Clamp(Int(p, "CurrentEnergy"), 0, MaxEnergy);
+				a.Health = Math.Clamp(Int(p, "CurrentHealth"), 0, MaxHealth);
+				if (cash > 0 || xp > 0)
+					a.FinishedMissions.Add(Int(p, "missionID"));
+				return Gained(Reply("Success", "Mission " + Int(p, "missionID") + " completed.", a), cash, gold, xp, kp);
+			}
+			case "gw3d_leadersboard.aspx": {
+				var r = Reply("Success", "Leaderboard.", a);
+				r["leaders"] = accounts.Values.OrderByDescending(x => Int(p, "leaderBoardCategory") == 2 ? x.KillPoints : x.Xp)
+					.Take(10).Select(x => new { name = x.Name, xp = x.Xp, killPoints = x.KillPoints });
+				return r;
+			}
+			}
+			return Reply("Failure", "Unknown page " + page + ".", a);
+		}
+
+		// A weapon (ItemId, IsDiscounted = half price) or upgrades (IsUpgradeItems: cashTodeduct, goldTodeduct).
+		static Dictionary<string, object> Store(Dictionary<string, string> p, Account a) {
+			int cash, gold, id = Int(p, "ItemId");
+			if (Int(p, "IsUpgradeItems") == 1) {
+				cash = Int(p, "cashTodeduct"); gold = Int(p, "goldTodeduct");
+				if (cash < 0 || gold < 0)
+					return Reply("Failure", "A price cannot be negative.", a);
+			} else {
+				Weapon w = Weapons.FirstOrDefault(x => x.Id == id);
+				if (w == null)
+					return Reply("Failure", "No weapon " + id + " is on sale.", a);
+				if (a.Weapons.Contains(id)) {
+					var owned = Gained(Reply("Success", w.Name + " is already yours.", a), 0, 0);
+					owned["itemId"] = id;
+					return owned;
+				}
+				int price = Int(p, "IsDiscounted") == 1 ? w.Price / 2 : w.Price;
+				cash = w.Currency == 1 ? price : 0;
+				gold = w.Currency == 2 ? price : 0;
+			}
+			if (cash > a.Cash)
+				return Reply("StoreNotEnoughCash", "Not enough cash.", a);
+			if (gold > a.Gold)
+				return Reply("StoreNotEnoughGold", "Not enough gold.", a);
+			a.Cash -= cash; a.Gold -= gold;
+			if (Int(p, "IsUpgradeItems") != 1)
+				a.Weapons.Add(id);
+			var r = Gained(Reply("Success", "Bought.", a), -cash, -gold);
+			if (id > 0) r["itemId"] = id;
+			return r;
+		}
+	}
+}
