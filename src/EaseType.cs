@@ -1,0 +1,9 @@
+/*
+ * The easing curves of the transition helper (Easing in Transitioner.technology.cs); 0 is linear.
+ */
+public enum EaseType
+{
+	Linear,
+	EaseInQuad,
+	EaseOutQuad
+}
