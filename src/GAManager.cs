@@ -4,9 +4,6 @@ using GameAnalyticsSDK;
 // The game's analytics wrapper: forwards design, progression and business events to GameAnalytics.
 public class GAManager : SingeltonBase<GAManager> {
 
-	// the store's currency (Constants.INAPP_CURRENCY)
-	const string Currency = "USD";
-
 	public void LogDesignEvent(string eventName){
 		GameAnalytics.NewDesignEvent(eventName);
 	}
@@ -16,6 +13,6 @@ public class GAManager : SingeltonBase<GAManager> {
 	}
 
 	public void LogBusinessEvent(int amount, string itemType, string itemId, string receipt, string signature){
-		GameAnalytics.NewBusinessEventGooglePlay(Currency, amount, itemType, itemId, "Store", receipt, signature);
+		GameAnalytics.NewBusinessEventGooglePlay(Constants.INAPP_CURRENCY, amount, itemType, itemId, "Store", receipt, signature);
 	}
 }
