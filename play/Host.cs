@@ -107,6 +107,7 @@ public static class Host
 		var live = EngineHost.AllObjects.Where(g => g.activeInHierarchy && g.transform.root.name != Scenes.PlaceholderRoot).ToList();
 		foreach (var g in live)
 		{
+			if (Mathf.Abs(g.transform.position.x) > 3000 || Mathf.Abs(g.transform.position.y) > 3000) continue; // off the screen
 			var text = g.GetComponent<UnityEngine.UI.Text>();
 			if (text != null && text.enabled) Console.WriteLine("Text " + g.name + ": " + text.text);
 			var mesh = g.GetComponent<TextMesh>();

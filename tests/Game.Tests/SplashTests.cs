@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,13 +7,8 @@ public class SplashTests
 	[Fact]
 	public void StartingTheGameShowsTheSplashAndLogsItsDesignEvent()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
-		var output = new StringWriter();
+		string text = GameRun.Run("show\nquit\n");
 
-		int code = Host.Run(new StringReader("show\nquit\n"), output);
-
-		string text = output.ToString();
-		Assert.Equal(0, code);
 		Assert.Contains("GA design: Splash", text);
 		Assert.Contains("Scene: Splash", text);
 		Assert.True(text.IndexOf("GA design: Splash") < text.IndexOf("Scene: Splash"));
