@@ -50,12 +50,15 @@ public static class Host
 		}
 	}
 
-	/// <summary>The active component of a type given by its simple name (the game's types first, then the stand-ins').</summary>
+	/// <summary>The active component of a type given by its simple name (the game's types first, then the stand-ins');
+	/// "Type#n" is the n-th of them (e.g. the third mission button of a list).</summary>
 	public static Component Active(string typeName)
 	{
+		int n = 1, hash = typeName.IndexOf('#');
+		if (hash > 0) { n = int.Parse(typeName.Substring(hash + 1), Inv); typeName = typeName.Substring(0, hash); }
 		var t = FindType(typeName) ?? throw new ArgumentException("no type " + typeName);
 		return EngineHost.AllObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents(t))
-			.FirstOrDefault(c => !(c is Behaviour b) || b.enabled);
+			.Where(c => !(c is Behaviour b) || b.enabled).Skip(n - 1).FirstOrDefault();
 	}
 
 	public static Type FindType(string name)
@@ -76,6 +79,8 @@ public static class Host
 		string typeName = target.Substring(0, dot), method = target.Substring(dot + 1);
 		var c = Active(typeName);
 		if (c == null) { Console.WriteLine("tap: no active " + typeName); return; }
+		var button = c.GetComponent<UnityEngine.UI.Button>();
+		if (button != null && !button.interactable) { Console.WriteLine("tap: " + typeName + "'s button is not interactable"); EngineHost.Step(); return; }
 		MethodInfo m = null;
 		for (var t = c.GetType(); m == null && t != null; t = t.BaseType)
 			m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
@@ -112,9 +117,13 @@ public static class Host
 			if (text != null && text.enabled) Console.WriteLine("Text " + g.name + ": " + text.text);
 			var mesh = g.GetComponent<TextMesh>();
 			if (mesh != null) Console.WriteLine("Text " + g.name + ": " + mesh.text);
+			var bar = g.GetComponent<UnityEngine.UI.Image>();
+			if (bar != null && bar.enabled && bar.type == UnityEngine.UI.Image.Type.Filled) Console.WriteLine("Bar " + g.name + ": " + Mathf.RoundToInt(bar.fillAmount * 100) + "%");
 		}
 		var cam = Camera.main ?? Camera.allCameras.FirstOrDefault();
-		foreach (var g in live.Where(g => g.CompareTag("enemy") || g.CompareTag("TutorialEnemy")))
+		var targets = live.Where(g => g.CompareTag("enemy") || g.CompareTag("TutorialEnemy") || g.GetComponent("DamageManager") != null).ToList();
+		if (cam != null && targets.Count > 0) Console.WriteLine(string.Format(Inv, "View: {0:0.#}° wide", cam.fieldOfView));
+		foreach (var g in targets)
 		{
 			string s = "Target " + g.name;
 			var dm = g.GetComponent("DamageManager");
@@ -123,9 +132,10 @@ public static class Host
 			if (hp != null) s += " hp " + Convert.ToString(hp, Inv);
 			if (cam != null)
 			{
-				var v = Quaternion.Inverse(cam.transform.rotation) * (g.transform.position - cam.transform.position);
+				var col = g.GetComponent<Collider>();
+				var v = Quaternion.Inverse(cam.transform.rotation) * ((col != null ? col.bounds.center : g.transform.position) - cam.transform.position);
 				float h = Mathf.Atan2(v.x, v.z) * Mathf.Rad2Deg, up = Mathf.Atan2(v.y, Mathf.Sqrt(v.x * v.x + v.z * v.z)) * Mathf.Rad2Deg;
-				s += string.Format(Inv, ": {0:0.0} m, {1:0}° {2}, {3:0}° {4}", v.magnitude, Math.Abs(h), h < 0 ? "left" : "right", Math.Abs(up), up < 0 ? "down" : "up");
+				s += string.Format(Inv, ": {0:0.0} m, {1:0.0}° {2}, {3:0.0}° {4}", v.magnitude, Math.Abs(h), h < 0 ? "left" : "right", Math.Abs(up), up < 0 ? "down" : "up");
 			}
 			Console.WriteLine(s);
 		}

@@ -80,6 +80,23 @@ public static class Scenes
 				if (EngineHost.IsSerialized(f)) yield return f;
 	}
 
+	static readonly HashSet<(object, string)> leftEmpty = new HashSet<(object, string)>();
+	/// <summary>Keeps the named fields of a builder's object empty, as inspector fields nobody assigned are, instead of wiring them.</summary>
+	public static void LeaveEmpty(object target, params string[] fields) { foreach (var f in fields) leftEmpty.Add((target, f)); }
+
+	/// <summary>Gives each empty field of the given component types its own new object, named after the field, under parent
+	/// (where the wiring would hand it the scene's first component of that type).</summary>
+	public static void Blanks(Component c, Transform parent, params Type[] types)
+	{
+		foreach (var f in Fields(c.GetType()))
+			if (types.Contains(f.FieldType) && !leftEmpty.Contains((c, f.Name)) && f.GetValue(c) as UnityEngine.Object == null)
+			{
+				var g = new GameObject(f.Name, f.FieldType);
+				g.transform.SetParent(parent, false);
+				f.SetValue(c, g.GetComponent(f.FieldType));
+			}
+	}
+
 	static void Wire()
 	{
 		placeholders = null;
@@ -93,12 +110,14 @@ public static class Scenes
 			Fill(c, queue, 0);
 			foreach (var n in EngineHost.NewComponents) if (!done.Contains(n) && !queue.Contains(n)) { ApplyData(n); queue.Enqueue(n); }
 		}
+		leftEmpty.Clear();
 	}
 
 	static void Fill(object target, Queue<Component> queue, int depth)
 	{
 		foreach (var f in Fields(target.GetType()))
 		{
+			if (leftEmpty.Contains((target, f.Name))) continue;
 			var ft = f.FieldType; var v = f.GetValue(target);
 			if (typeof(UnityEngine.Object).IsAssignableFrom(ft))
 			{

@@ -18,7 +18,8 @@ public class GameModeMissionDetails : MonoBehaviour {
 	void Start () 
 	{
 		LatestLevel = sniperLevelManager.GetLatestLevel();
-		LevelsCleared = LatestLevel - 2;
+		LevelsCleared = LatestLevel - 1;
+		LevelToPlay = sniperLevelManager._EpisodeInfo._EpisodeData[0]._LevelData[LatestLevel - 1];
 		if(isTraining==true)		
 		{
 			Missions.text=(ServerPreference.GetTP()-2).ToString() + "/"+TotalTrainingLevels;

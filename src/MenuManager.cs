@@ -145,6 +145,8 @@ public class MenuManager : SingeltonBase<MenuManager> {
                 Time.timeScale = 1;
                 Methods.isPausedVar = false;
             }
+            if (menuStack.Count == 0)
+                return;
 
             menuStack.Pop().intentiatedMenu.GetComponent<DestoryWithAnimation>().PlayAnimation();
 

@@ -1,5 +1,5 @@
 /*
- * Builds a mission at runtime once InitLevel is called, since Start and Update do nothing.
+ * Builds a mission at runtime: Start calls InitLevel, before the first frame's updates.
  * InitLevel spawns the player at its spawn point and hands the resulting PlayerScript, root object
  * and input controller to the enemy handler, the tutorial and the game manager. It then spawns one
  * enemy per configured MissionEnemy entry and copies that entry's flags and target references onto
@@ -27,7 +27,7 @@ public class Mission : MonoBehaviour {
 	public GameObject[] EnemiesArray;
     private TutorialActivator tutorialActivator;
     void Start(){
-    
+        InitLevel();
     }
 	
 	void Update () {

@@ -49,8 +49,6 @@ public class Sniper3DEnemyHandler : MonoBehaviour
         if (hud == null)
             hud = GameManager.Instance.hudScript;
         var max = transform.childCount;
-        if (!Constants.isMultiplayerMode)
-            levelDuration = 60;
         if (isTimed)
         {
             hud.Timer.gameObject.SetActive(true);

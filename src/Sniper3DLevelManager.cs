@@ -16,7 +16,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 
     private MainMenuManager MenuScript;
     public AnimateTweenUsingPositionArray IAPScreen;
-    private int EpisodeNum = 1;
+    private int EpisodeNum = 0;
     private int SelectedGunID;
     private int OtherGunID;
     private int CurrentLevel;
@@ -223,7 +223,7 @@ public class Sniper3DLevelManager : MonoBehaviour
                 latest = i + 1;
             }
         }
-        return 19;
+        return latest;
     }
 
     private void DisableTutorial()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class Sniper3DSplashScript : MonoBehaviour {
 
@@ -12,6 +13,11 @@ public class Sniper3DSplashScript : MonoBehaviour {
 		}
 	}
 	
+	IEnumerator Start () {
+		yield return new WaitForSeconds(2f);
+		Application.LoadLevel("LoadingScene");
+	}
+
 	// Update is called once per frame
 	void Update () {
 	

@@ -160,7 +160,13 @@ namespace UnityEngine
 
 	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 	public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-	public class RuntimeAnimatorController : Object { }
+	public class RuntimeAnimatorController : Object
+	{
+		/// <summary>Stands in for the clips' root motion: metres a second forward while the int parameter rootMotionParameter
+		/// holds a key of rootMotionSpeed (no motion otherwise).</summary>
+		public string rootMotionParameter = "";
+		public Dictionary<int, float> rootMotionSpeed = new Dictionary<int, float>();
+	}
 	public struct AnimatorStateInfo
 	{
 		internal int hash; internal float time;
@@ -181,7 +187,8 @@ namespace UnityEngine
 		public AnimatorUpdateMode updateMode { get; set; }
 		public AnimatorCullingMode cullingMode { get; set; }
 		public bool applyRootMotion { get; set; }
-		public Vector3 deltaPosition => Vector3.zero;
+		public Vector3 deltaPosition => isActiveAndEnabled && runtimeAnimatorController != null && runtimeAnimatorController.rootMotionSpeed.TryGetValue(GetInteger(runtimeAnimatorController.rootMotionParameter), out var v)
+			? transform.forward * (v * speed * (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime)) : Vector3.zero;
 		public Quaternion deltaRotation => Quaternion.identity;
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public bool isInitialized => true;

@@ -198,7 +198,22 @@ namespace UnityEngine.UI
 		public void StopMovement() { velocity = Vector2.zero; }
 	}
 	public abstract class LayoutGroup : UIBehaviour { public RectOffset padding { get; set; } = new RectOffset(); public TextAnchor childAlignment { get; set; } }
-	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing { get; set; } }
+	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
+	{
+		public float spacing { get; set; }
+		// Each frame, lays the active children out one after another along its axis (a child's size from its RectTransform, else 100).
+		void LateUpdate()
+		{
+			bool h = this is HorizontalLayoutGroup; float at = 0;
+			foreach (Transform c in transform)
+			{
+				if (!c.gameObject.activeSelf) continue;
+				var size = c is RectTransform r ? r.sizeDelta : new Vector2(100, 100);
+				c.localPosition = h ? new Vector3(at, 0, 0) : new Vector3(0, -at, 0);
+				at += (h ? size.x : size.y) + spacing;
+			}
+		}
+	}
 	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 	public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize { get; set; } = new Vector2(100, 100); public Vector2 spacing { get; set; } }

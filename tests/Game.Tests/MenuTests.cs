@@ -1,0 +1,234 @@
+// The menu's jobs from the start command: the start, the menus and their back stack, choosing and starting a mission,
+// refills, options, the top bar, rating, levelling up and the first-run tutorials.
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+public class MenuTests
+{
+	// Splash (2 s) -> LoadingScene -> Menu, whose bars come in 1 s after it loads.
+	const string Open = "wait 4\n";
+	const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1";
+
+	static string Prefs(string json)
+	{
+		string path = GameRun.NewPrefs();
+		File.WriteAllText(path, "{" + json + "}");
+		return path;
+	}
+
+	/// <summary>The texts of each `show`, in order (without the bars).</summary>
+	static string[] Screens(string output) =>
+		string.Join("\n", output.Split('\n').Where(l => !l.StartsWith("Bar "))).Split("Scene: ").Skip(1).ToArray();
+
+	[Fact]
+	public void TheGameStartsBehindTheLoadingScreenAndOpensTheMainMenu()
+	{
+		string output = GameRun.Run("tap BottomBarScript.onPlay\nwait 2.04\nshow\nwait 2\nshow\n");
+		var s = Screens(output);
+
+		Assert.Contains("tap: no active BottomBarScript", output); // tapped during the splash
+
+		Assert.StartsWith("LoadingScene", s[0]);
+		Assert.Contains("Text LoadingText: Loading.", s[0]);
+		Assert.StartsWith("Menu", s[1]);
+		Assert.Contains("Text Coins: 5\nText Cash: 200\nText XPLevel: 1\nText Energy: 10\n", s[1]);
+		Assert.Contains("Text NextMission: Take out the targets at\nthe harbour.", s[1]);
+		Assert.Contains("Text MissionsCleared: 0/25", s[1]);
+	}
+
+	[Fact]
+	public void TheMenusOpenAndGoBackThroughTheBackStack()
+	{
+		var s = Screens(GameRun.Run(Open + "tap BottomBarScript.onPlay\nwait 1\nshow\ntap GameModes.OnEpisode 1\nwait 1\nshow\n" +
+			"tap BackButtonScript.OnBack\nwait 1\nshow\ntap BackButtonScript.OnBack\nwait 1\nshow\ntap BackButtonScript.OnBack\nwait 1\nshow\n", Prefs(Played)));
+
+		Assert.Contains("Text Title: EPISODE 1", s[0]);
+		Assert.DoesNotContain("PlayerName", s[0]);
+		Assert.Contains("Text Title: Mission 1\nText Reward: 100", s[1]);
+		Assert.DoesNotContain("EPISODE 1", s[1]);
+		Assert.Contains("EPISODE 1", s[2]);
+		Assert.DoesNotContain("Mission 1", s[2]);
+		Assert.Contains("Text PlayerName: Player", s[3]);
+		Assert.DoesNotContain("EPISODE 1", s[3]);
+		Assert.Equal(s[3], s[4]); // nothing left to go back to
+	}
+
+	[Fact]
+	public void AChosenMissionShowsItsDetailsAndLockedOnesCannotBeChosen()
+	{
+		string output = GameRun.Run(Open + "show\ntap GameModesScript.onCampaignButton\nwait 1\ntap GameModes.OnEpisode 1\nwait 1\n" +
+			"tap Sniper3DLevelWindow#3.OnLevelWindowClicked\ntap Sniper3DLevelWindow#4.OnLevelWindowClicked\n", Prefs(Played + ",\"latest_level\":2"));
+
+		Assert.Contains("Text MissionsCleared: 2/25", output);
+		Assert.Contains("Text NextMission: Take out the targets at\nthe rail yard.", output);
+		Assert.Contains("tap: Sniper3DLevelWindow#4's button is not interactable", output);
+		Assert.Equal(3, Constants.Selected_Level);
+		Assert.Equal("Mission 3", Constants.MissionTitle);
+		Assert.Equal("The targets are at the rail yard.", Constants.Intel);
+		Assert.Equal(140, Constants.CashReward);
+		Assert.Equal(30, Constants.Level_XP);
+	}
+
+	const string ChooseFirst = Open + "tap BottomBarScript.onPlay\nwait 1\ntap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow.OnLevelWindowClicked\n";
+
+	[Fact]
+	public void StartingAMissionSpendsOneEnergyAfterTheServerSyncAndLoadsItsScene()
+	{
+		var s = Screens(GameRun.Run(ChooseFirst + "tap MainMenu.OnPlayButtonPressedNew\ntap MainMenu.OnPlayButtonPressedNew\nwait 1\nshow\nwait 3\nshow\n", Prefs(Played)));
+
+		Assert.Contains("Text Energy: 9\n", s[0]);
+		Assert.StartsWith("Level0", s[1]);
+
+		s = Screens(GameRun.Run(ChooseFirst + "tap MainMenu.OnPlayButtonPressedNew\nwait 4\nshow\n", Prefs(Played + ",\"total_energy\":{\"f\":0}")));
+		Assert.StartsWith("Menu", s[0]);
+		Assert.Contains("Text EnergyNotFull: Refill energy for 10 coins", s[0]);
+	}
+
+	[Fact]
+	public void EnergyIsRefilledForTenCoinsAndTooFewCoinsOpenTheCoinOffer()
+	{
+		const string Refill = Open + "tap TopBarScript.OnEnergyPressed\nwait 1\ntap GetMoreEnergyScript.OnEnergyRefillPressed\nwait 1\nshow\n";
+		var s = Screens(GameRun.Run(Refill, Prefs(Played + ",\"total_energy\":{\"f\":5},\"SERVER_GOLD_AMOUNT\":25")));
+		Assert.Contains("Text Coins: 15\nText Cash: 200\nText XPLevel: 1\nText Energy: 10\n", s[0]);
+
+		s = Screens(GameRun.Run(Refill + "tap MainMenu.OnHealthPressed\nwait 1\ntap MainMenu.OnHealthRefillPressed\nwait 1\nshow\n", Prefs(Played + ",\"total_energy\":{\"f\":5}")));
+		Assert.Contains("Text Coins: 5\nText Cash: 200\nText XPLevel: 1\nText Energy: 5\n", s[0]);
+		Assert.Contains("Text CoinsTabLabel: Coins", s[0]);
+		Assert.DoesNotContain("EnergyNotFull", s[0]);
+		Assert.Contains("Text CoinsOfferTitle: Get more coins", s[1]);
+	}
+
+	[Fact]
+	public void SoundMusicAndNotificationChoicesAreKeptAcrossARestart()
+	{
+		string prefs = Prefs(Played);
+		string first = GameRun.Run(Open + "tap MainMenu.OnSoundsPressed\ntap MainMenu.OnMusicPressed\ntap MainMenu.OnNotificationPressed\nshow\n", prefs);
+		string again = GameRun.Run(Open + "tap MainMenu.OnSoundsPressed\ntap MainMenu.OnMusicPressed\ntap MainMenu.OnNotificationPressed\nshow\n", prefs);
+
+		Assert.Contains("Text SoundLabel: Sounds / Off\nText MusicLabel: Music / Off\nText NotificationLabel: Notification / Off", first);
+		Assert.Contains("Text SoundLabel: Sounds / On\nText MusicLabel: Music / On\nText NotificationLabel: Notification / On", again);
+	}
+
+	[Fact]
+	public void TheTopBarShowsTheSavedProgressAndFollowsARewardedCoin()
+	{
+		string output = GameRun.Run(Open + "show\ntap TopBarScript.OnRewardedVideoButton\nshow\n",
+			Prefs(Played + ",\"SERVER_GOLD_AMOUNT\":12,\"SERVER_CASH_AMOUNT\":340,\"SERVER_XP_AMOUNT\":35,\"total_energy\":{\"f\":7}"));
+		var s = Screens(output);
+
+		Assert.Contains("Text Coins: 12\nText Cash: 340\nText XPLevel: 3\nText Energy: 7\n", s[0]);
+		Assert.Contains("Bar XPBar: 10%", output); // 35 XP: 5 of the 50 from level 3 to 4
+		Assert.Contains("Text Coins: 13\n", s[1]);
+	}
+
+	// What the result screen hands on to the menu: Constants.isComingFromLevels (its main menu and next buttons),
+	// isComingFromGameplay (next) and ShouldShowLevelUp (the server's XP credit raised the XP level).
+	static string Returning(string commands, string prefs, bool fromGameplay = false, bool levelUp = false) =>
+		GameRun.Run(commands, prefs, () => { Constants.isComingFromLevels = true; Constants.isComingFromGameplay = fromGameplay; Constants.ShouldShowLevelUp = levelUp; });
+
+	[Fact]
+	public void RatingTheGameWhenAskedGivesThirtyCoinsOnce()
+	{
+		string prefs = Prefs(Played + ",\"latest_level\":6,\"unlocked_sniper_level\":7");
+		string output = Returning("wait 6\nshow\ntap RateUsScript.OnYes\nwait 1\ntap MainMenu.OnFBLikePressed\n", prefs);
+
+		Assert.Contains("Text RateUsTitle: Enjoying the game? Rate us!", output);
+		Assert.Contains("OpenURL: market://details?id=com.example.sniper", output);
+		Assert.Contains("OpenURL: https://www.facebook.com/ExampleGameStudio", output);
+		Assert.Contains("\"SERVER_GOLD_AMOUNT\":35", File.ReadAllText(prefs));
+		Assert.DoesNotContain("RateUsTitle", Returning("wait 6\nshow\n", prefs));
+		Assert.DoesNotContain("RateUsTitle", Returning("wait 6\nshow\n", Prefs(Played + ",\"latest_level\":5")));
+	}
+
+	[Fact]
+	public void ALevelUpShowsItsPanelAndGivesACoinAndFullEnergy()
+	{
+		const string Prog = Played + ",\"SERVER_XP_AMOUNT\":35,\"total_energy\":{\"f\":4}";
+		var s = Screens(Returning("wait 7\nshow\ntap LevelUpScript.OnProceed\nwait 1\nshow\n", Prefs(Prog), true, true));
+
+		Assert.Contains("Text LevelUpTitle: Level up!\nText Level: 3\nText Reward: 1", s[0]);
+		Assert.Contains("Text Coins: 6\nText Cash: 200\nText XPLevel: 3\nText Energy: 10\n", s[0]);
+		Assert.Contains("Text Title: EPISODE 1", s[0]); // back on the missions screen
+		Assert.DoesNotContain("Level up!", s[1]);
+
+		s = Screens(Returning("wait 7\nshow\n", Prefs(Prog), true));
+		Assert.DoesNotContain("Level up!", s[0]);
+		Assert.Contains("Text Coins: 5\nText Cash: 200\nText XPLevel: 3\nText Energy: 4\n", s[0]);
+	}
+
+	[Fact]
+	public void TheFirstRunPointsAtPlayWhichStartsTheTutorialMissionWithoutEnergy()
+	{
+		var s = Screens(GameRun.Run(Open + "show\ntap BottomBarScript.onPlay\nwait 0.1\nshow\n"));
+
+		Assert.Contains("Text PlayHint: Tap PLAY to start your first mission", s[0]);
+		Assert.StartsWith("GameplayScene", s[1]);
+		Assert.Equal(1, Constants.Selected_Level);
+		Assert.Equal(100, Constants.CashReward);
+		Assert.Equal("Take out the targets at the harbour.", Constants.Level_Message);
+		Assert.Equal(10f, UnityEngine.PlayerPrefs.GetFloat("total_energy"));
+
+		s = Screens(GameRun.Run(Open + "show\n", Prefs(Played)));
+		Assert.DoesNotContain("PlayHint", s[0]);
+	}
+
+	[Fact]
+	public void TheFirstEnergyRefillIsFreeAndOnlyBelowFullEnergy()
+	{
+		const string Refill = Open + "tap TopBarScript.OnEnergyPressed\nwait 1\nshow\ntap GetMoreEnergyScript.OnEnergyRefillPressed\nwait 1\nshow\n";
+		var s = Screens(GameRun.Run(Refill, Prefs("\"total_energy\":{\"f\":3}")));
+
+		Assert.Contains("Text RefillHint: Tap on Refill Button to Refill Energy For Free\nText RefillButtonLabel: FREE", s[0]);
+		Assert.Contains("Text Coins: 5\nText Cash: 200\nText XPLevel: 1\nText Energy: 10\n", s[1]);
+
+		s = Screens(GameRun.Run(Refill, Prefs("")));
+		Assert.Contains("Text EnergyFull: Energy is full", s[0]);
+		Assert.DoesNotContain("FREE", s[0]);
+	}
+
+	[Fact]
+	public void AnUnreachableServerShowsTheErrorAndItsRetryStartsTheMission()
+	{
+		GameRun.StartServer();
+		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+		var input = new Script(ChooseFirst + "tap MainMenu.OnPlayButtonPressedNew\nwait 1\nshow\nserver up\ntap ErrorScreenHandler.OnRetry\nwait 4\nshow\n",
+			() => Environment.SetEnvironmentVariable("GAME_SERVER_URL", url));
+		GameRun.FreshStatics();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:9/");
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Prefs(Played));
+		var output = new StringWriter();
+		try { Host.Run(input, output); }
+		finally { Environment.SetEnvironmentVariable("GAME_SERVER_URL", url); }
+
+		var s = Screens(output.ToString());
+		Assert.Contains("Text ErrorMessage: Could not reach the server.", s[0]);
+		Assert.Contains("Text Energy: 10\n", s[0]);
+		Assert.StartsWith("Level0", s[1]);
+		Assert.Equal(9f, UnityEngine.PlayerPrefs.GetFloat("total_energy"));
+	}
+
+	[Fact]
+	public void GoingBackFromTheMenuManagerWithNothingOpenDoesNotFail()
+	{
+		string output = GameRun.Run(Open + "tap MenuManager.OnBack\ntap MenuManager.OnBack\nwait 1\n");
+
+		Assert.DoesNotContain(UnityEngine.EngineHost.Errors, e => e.Contains("MenuManager"));
+		Assert.Equal(MenuManager.MenuStates.QUIT, MenuManager.Instance.GetCurrentMenuState());
+	}
+
+	/// <summary>Typed commands; the line "server up" runs the action instead of reaching the game.</summary>
+	class Script : TextReader
+	{
+		readonly StringReader lines; readonly Action serverUp;
+		public Script(string text, Action serverUp) { lines = new StringReader(text); this.serverUp = serverUp; }
+		public override string ReadLine()
+		{
+			string line = lines.ReadLine();
+			if (line != "server up") return line;
+			serverUp();
+			return "";
+		}
+	}
+}
