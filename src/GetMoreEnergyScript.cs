@@ -164,11 +164,11 @@ public class GetMoreEnergyScript : MonoBehaviour
 
                 if (!canRefill)
                 {
-                    // Closes this panel before OnAdCoinsPressed and OnIAPGetCoins open the ways to
-                    // get more coins.
+                    // Closes this panel before OnAdCoinsPressed opens the ways to get more coins and
+                    // onDirectCoins their coins panel (the menu's click lock would swallow OnIAPGetCoins).
                     OnCancel();
                     MainMenuManager.Instance.OnAdCoinsPressed();
-                    MainMenuManager.Instance.OnIAPGetCoins();
+                    MainMenuManager.Instance.IAPScreen.GetComponent<IAPScreenManager>().onDirectCoins(true);
                 }
                 else if (cREFILL == canRefill)
                 {

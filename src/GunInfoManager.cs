@@ -45,24 +45,23 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 	/// </summary>
 	private bool[] 			unlockedSMGs		= { true, false, false, false};	//by default only first gun is unlocked
 
-	//sniper-guns
-	private int[,] 		sniperUpgrades		= 	{	{1, 1, 1, 1, 1, 1},
-													  	{1, 1, 1, 1, 1, 1},
-														{1, 1, 1, 1, 1, 1},
-														{1, 1, 1, 1, 1, 1}	};
+	//sniper-guns: a row for each of the store's 12 guns (LoadGunData.GunDataList), every level 1 to begin with
+	private int[,] 		sniperUpgrades		= 	Filled(12, 6, 1);
 
 	//sniper-parts-upgrade
-	private int[,] 		sniperPartsUpgrades	= 	{	{1, 1, 1, 1, 1, 1},
-													  	{1, 1, 1, 1, 1, 1},
-														{1, 1, 1, 1, 1, 1},
-														{1, 1, 1, 1, 1, 1},
-                                                        {1, 1, 1, 1, 1, 1}    };
+	private int[,] 		sniperPartsUpgrades	= 	Filled(12, 6, 1);
 
 	//sniper-parts-timed-upgrade
-	private string[,] 	sniperTimedUpgrade	= 	{	{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
-													  	{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
-														{string.Empty, string.Empty, string.Empty, string.Empty,string.Empty},
-														{string.Empty, string.Empty, string.Empty, string.Empty,string.Empty}	};
+	private string[,] 	sniperTimedUpgrade	= 	Filled(12, 5, string.Empty);
+
+	static T[,] Filled<T>(int guns, int columns, T value)
+	{
+		T[,] table = new T[guns, columns];
+		for (int i = 0; i < guns; i++)
+			for (int j = 0; j < columns; j++)
+				table[i, j] = value;
+		return table;
+	}
 
 	//smg-parts-upgrade
 	private int[,] 		smgUpgrades	= 	{	{1, 1, 1, 1, 1, 1},
@@ -203,8 +202,8 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 	}
 	
 	/// <summary>
-	/// This table has five rows of six columns, unlike the four-row tables. maxOutGunUpgrades
-	/// raises its parts 0 to 4.
+	/// A row for each gun, six columns (the GunAttributesParts). maxOutGunUpgrades raises its parts
+	/// 0 to 4.
 	/// </summary>
 	public int GetSniperPartsUpgarde(int sniperNo, int upgradeNo)
 	{
@@ -243,8 +242,8 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 	}
 	
 	/// <summary>
-	/// Uses the same write-defaults-then-reload scheme with SetString and GetString. The table is 4
-	/// by 5 and starts with every cell empty.
+	/// Uses the same write-defaults-then-reload scheme with SetString and GetString. The table has a
+	/// row for each gun and five columns, and starts with every cell empty.
 	/// </summary>
 	public string GetSniperTimedUpgrade(int sniperNo, int upgradeNo)
 	{

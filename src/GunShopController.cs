@@ -212,7 +212,7 @@ public class GunShopController : MonoBehaviour
 
     void checkTimedUpgrade()
     {
-        for (int gun = 0; gun < 4; ++gun)
+        for (int gun = 0; gun < SingeltonBase<GunInfoManager>.Instance.snipersData.Length; ++gun)
         {
             for (int upgradeNo = 0; upgradeNo < 5; ++upgradeNo)
             {
@@ -290,7 +290,7 @@ public class GunShopController : MonoBehaviour
     public void InvokeGunButton()
     {
         ShouldSetDefaultPos = true;
-        OnGunButton(selectedGun);
+        OnGunButton(selectedUpgarde);
     }
 
     public void OnMissionsButton()
@@ -428,7 +428,7 @@ public class GunShopController : MonoBehaviour
         {
             yield return new WaitForSeconds(1f);
         }
-        if (SingeltonBase<GunInfoManager>.Instance.GetSniperTimedUpgrade(selectedGun, selectedUpgarde) != string.Empty)
+        if (SingeltonBase<GunInfoManager>.Instance.GetSniperTimedUpgrade(selectedGun, selectedUpgarde) == tempTimeStr)
         {
             SetTimedUpgradeBought(selectedGun, selectedUpgarde);
         }
@@ -1086,7 +1086,7 @@ public class GunShopController : MonoBehaviour
     {
         SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.LOADING);
 
-        SwitchScreenScript.Target = "Level" + Constants.Selected_Level.ToString();
+        SwitchScreenScript.Target = "Level" + (Constants.Selected_Level - 1).ToString();
         SceneManager.LoadScene("LoadingScene");
     }
 

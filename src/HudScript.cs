@@ -295,7 +295,6 @@ public class HudScript : MonoBehaviour
 				});
 				StabalizerIAPScreen.MoveToPostion(1);
 				SpotterIAPScreen.MoveToPostion(1);
-				SlowMoIAPScreen.MoveToPostion(1);
 				PiercerIAPScreen.MoveToPostion(1);
 				GAManager.Instance.LogDesignEvent("Mission" + Constants.Selected_Level + ":SloMo:PurchaseDialogue");
 			}
@@ -376,10 +375,7 @@ public class HudScript : MonoBehaviour
 
 	public void setBulletCount()
 	{
-		if (!currentGun)
-		{
-			currentGun = GameManager.Instance.fpsController.GetComponent<GunHanddle>().CurrentGun;
-		}
+		currentGun = GameManager.Instance.fpsController.GetComponent<GunHanddle>().CurrentGun;
 		if ((bool)currentGun)
 		{
 			TotalBullets.text = (currentGun.ClipSize + 1).ToString();
@@ -1047,6 +1043,7 @@ public class HudScript : MonoBehaviour
 	public void onPauseYes()
 	{
 		Time.timeScale = 1f;
+		Constants.reset();
 		if ((bool)SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().StopAllSounds();

@@ -390,7 +390,10 @@ public class LevelInfoManager : SingeltonBase<LevelInfoManager> {
     public LevelInfo GetCurrentLevelInfo()
     {
         LevelInfo temp = null;
-
+        if (SelectedLevelType == LevelType.Boss)
+            temp = bossLevels[SelectedBossLevel - 1];
+        else
+            temp = sniperLevels[SelectedSniperLevel - 1];
         return temp;    
     }
 

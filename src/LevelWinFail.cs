@@ -448,6 +448,8 @@ public class LevelWinFail : MonoBehaviour
             disableAllAIScripts();
         }
 
+        if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
+            SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel = Constants.Selected_Level;
         int cash;
         int xp;
         if ((int)Constants.Selected_Level == 1)
@@ -754,7 +756,7 @@ public class LevelWinFail : MonoBehaviour
             
             AccuracyText.text = AccuracyValue.ToString();
 
-            if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions && PreferenceManager.GetHasFinishedLevel(SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel))
+            if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions && PreferenceManager.GetHasFinishedLevel(Constants.Selected_Level))
             {
                 Constants.HeadShots = 0;
                 gold = 0;
@@ -885,7 +887,7 @@ public class LevelWinFail : MonoBehaviour
                     {
                         if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
                         {
-                            PreferenceManager.SetHasFinishedLevel(SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel - 1, true);
+                            PreferenceManager.SetHasFinishedLevel(Constants.Selected_Level, true);
                         }
                         else
                         {

@@ -266,7 +266,7 @@ public class NewStoreScript : MonoBehaviour
         gunMoveCounter = 0;
         ButtonsCategorySection.MoveToPostion(0, false, 0.65f);
         CategoryScreenUpgrdaesection.MoveToPostion(0, false, 0.7f);
-        onSniperButton(id - 1);
+        onSniperButton(id + 1);
     }
 
 
@@ -614,6 +614,7 @@ public class NewStoreScript : MonoBehaviour
 				for (int i = 0; i < InAppHandler.GoldQuantities.Length; i++) {
 					if (Constants.getPlayerCoins()+InAppHandler.GoldQuantities[i] >= GunPrice) {           
 						IAPScreen.SendMessage ("GoldOfferSelected", i);
+						break;
 					}
 				}
 			} else {
@@ -622,6 +623,7 @@ public class NewStoreScript : MonoBehaviour
 				for (int i = 0; i < InAppHandler.CashQuantities.Length; i++) {
 					if (Constants.getPlayerCash()+InAppHandler.CashQuantities[i] >= GunPrice) {
 						IAPScreen.SendMessage ("CashOfferSelected", i);
+						break;
 					}
 				}
 			}

@@ -14,13 +14,15 @@ public class Sniper3DWeaponSuggestionScreen : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		menu = GameObject.FindObjectOfType<MainMenu> ();
+		if (Constants.shoulShowSuggestionScreen)
+			Show ();
 	}
 	
 	public void Show(){
 		menu.SetIgnoreInput (true);
 		Constants.shoulShowSuggestionScreen = false;
 		for (int i = 0; i < suggestionIDs.Length; i++) {
-			if(!(Constants.getIsGunUnLocked(suggestionIDs[i]+1))){
+			if(!(Constants.getIsGunUnLocked(suggestionIDs[i]))){
 				idTOShow = suggestionIDs[i];
 				break;
 			}

@@ -96,9 +96,9 @@ public class TopBarScript : MonoBehaviour
 
     }
 
+    // Shows the energy MenuManager.DeductEnergyWithAnimation has just taken (the same pool as EnergyManager's).
     public void ReduceEnergyInTopBar()
     {
-        EnergyManager.UseEnergy();
         Methods.playSound(energyConsumedSound);
         // Rounds down to tenths: 0.45 gives 4, so the bar aims at 0.4 and the text shows 4.
         float x = Mathf.Floor(EnergyManager.EnergyPercentage * 10);

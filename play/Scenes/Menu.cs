@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using B = Build;
 
 [Scene("Menu")]
-static class Menu
+static partial class Menu
 {
 	static MainMenuManager mmm;
 	static MainMenu mm;
@@ -81,10 +81,7 @@ static class Menu
 	static void BackButton(Transform root)
 	{
 		var p = B.Panel("BackButton", root);
-		var gun = B.Add<GunPartsManager>("GunModel", root);
-		gun.Barrels = new[] { B.Obj("Barrel", gun.transform) };
-		gun.Scopes = new[] { B.Obj("Scope", gun.transform) };
-		p.gameObject.AddComponent<BackButtonScript>().UpdateBarrelGunShopObject = new[] { gun };
+		p.gameObject.AddComponent<BackButtonScript>(); // its gun models: Store()
 		mmm.BackButton = mm.BackButton = p;
 	}
 
@@ -224,18 +221,6 @@ static class Menu
 		e.RefillButtonGem = B.Obj("RefillCoinIcon", mmm.Energy.transform);
 		e.EnergyRefillPosition = e.RefillButtonText.transform;
 		e.ButtonsToDisable = new GameObject[0];
-	}
-
-	// The store's part of the menu (the gun shop and upgrades; issue 8): what the menu's panels look up for now.
-	static void Store(Transform root)
-	{
-		B.Add<LoadGunData>("GunData"); // singletons kept across scenes
-		B.Add<MenuManager>("MenuManager");
-		B.Add<GunShopController>("Upgrades", root).gameObject.SetActive(false); // not built yet
-		var s = B.Add<NewStoreScript>("Store", root);
-		s.UpdateMenuGunShopObject = s.UpdateBarrelGunShopObject = GameObjectOf<BackButtonScript>().UpdateBarrelGunShopObject;
-		s.IAPScreen = mmm.IAPScreen;
-		mmm.StoreMenu = mm.StorePrefab = s;
 	}
 
 	static T GameObjectOf<T>() where T : Component

@@ -1,5 +1,5 @@
-// The mission scenes: "Level<n>" (mission n+1), "TrainingLevel<n>" and "GameplayScene" (the tutorial missions' scene, laid
-// out as the first mission). Each holds the HUD (briefing, power-ups, pause, offers, tutorial and result panels), the game
+// The mission scenes: "Level<n>" (mission n+1), "TrainingLevel<n>" and "GameplayScene" (the tutorial missions' scene, for
+// the mission selected). Each holds the HUD (briefing, power-ups, pause, offers, tutorial and result panels), the game
 // manager, the mission's managers, and a Mission whose InitLevel spawns the player and the characters play/data/Missions.json
 // lists for the scene's mission, around the player: targets walk their beat and flee to an exit when alarmed, shooters run to
 // a firing point and shoot the player, civilians hide.
@@ -21,11 +21,11 @@ class Missions
 
 [Scene("Level", Prefix = true)] static class LevelScene { public static void Build(string scene) => MissionScene.Make(scene, int.Parse(scene.Substring(5)), false); }
 [Scene("TrainingLevel", Prefix = true)] static class TrainingLevelScene { public static void Build(string scene) => MissionScene.Make(scene, int.Parse(scene.Substring(13)), true); }
-[Scene("GameplayScene")] static class GameplayScene { public static void Build(string scene) => MissionScene.Make(scene, 0, false); }
+[Scene("GameplayScene")] static class GameplayScene { public static void Build(string scene) => MissionScene.Make(scene, Math.Max(0, Constants.Selected_Level - 1), false); }
 
 static class MissionScene
 {
-	static readonly Vector3 Exit = new Vector3(40, 0, 70), Hide = new Vector3(-40, 0, 70);
+	static readonly Vector3 Exit = new Vector3(40, 0, 90), Hide = new Vector3(-40, 0, 90);
 
 	public static void Make(string scene, int index, bool training)
 	{
@@ -39,6 +39,7 @@ static class MissionScene
 		var sound = Build.Add<SoundManager>("SoundManager");
 		Scenes.Blanks(sound, sound.transform, typeof(AudioSource));
 		var hud = Hud();
+		MissionOffers.Add(hud, hud.levelFailComplete); // the store's part (issue 8)
 
 		var gm = Build.Add<GameManager>("GameManager");
 		gm.gameObject.AddComponent<TutorialActivator>();
@@ -300,7 +301,7 @@ static class MissionScene
 		sounds.EnemyAlertSounds = sounds.EnemyTauntDialogues = sounds.EnemyDieSounds = new[] { new AudioClip() };
 		var cb = c.GetComponent<CharacterBehaviour>();
 		cb.EnemeyName = name;
-		cb.shootDamage = 10;
+		cb.shootDamage = 25;
 		cb.PanicPoint = shooter ? null : AddPoint(Build.Obj(name + "Refuge", null), civilian ? Hide : Exit, Point.Anim.IDLE, 600, Point.Transition.MALERUN);
 		Scenes.LeaveEmpty(cb, "TutorialCollider", "enemyTarget", "ShootingTarget", "CarryItem", "ShootPoint", "ShootPointGO", "PanicPoint", "stolenItem", "thiefTarget", "deadBody", "RideStoppingPoint");
 		if (!civilian)

@@ -19,16 +19,16 @@ namespace GameServer {
 		public SortedSet<int> FinishedMissions = new SortedSet<int>(), Weapons = new SortedSet<int> { 1 };
 	}
 
-	// A weapon on sale: currency 1 cash, 2 gold (as the game's STATCONSTANTS); the discounted price is half.
+	// A weapon on sale (as the game's gun data, play/data/LoadGunData.json): currency 1 cash, 2 gold; the discounted price is half.
 	public record Weapon(int Id, string Name, int Currency, int Price);
 
 	public static class Server {
 		public const float MaxEnergy = 10, MaxHealth = 10;
 		public const int RefillPrice = 10;
 		public static readonly Weapon[] Weapons = {
-			new(1, "Gun 1", 1, 0), new(2, "Gun 2", 2, 150), new(3, "Gun 3", 2, 300), new(4, "Gun 4", 2, 600),
-			new(5, "Gun 5", 1, 6000), new(6, "Gun 6", 1, 9000), new(7, "Gun 7", 1, 13000), new(8, "Gun 8", 1, 18000),
-			new(9, "Gun 9", 1, 25000), new(10, "Gun 10", 1, 34000), new(11, "Gun 11", 1, 45000), new(12, "Gun 12", 1, 60000) };
+			new(1, "Hunter", 1, 0), new(2, "Ranger", 2, 150), new(3, "Marksman", 2, 300), new(4, "Longshot", 2, 600),
+			new(5, "Striker", 1, 6000), new(6, "Viper", 1, 9000), new(7, "Cobra", 1, 13000), new(8, "Raptor", 1, 18000),
+			new(9, "Thunder", 1, 25000), new(10, "Titan", 1, 34000), new(11, "Phantom", 1, 45000), new(12, "Reaper", 1, 60000) };
 		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
 
 		public static void Main(string[] args) {

@@ -35,7 +35,11 @@ public static class GameRun
 		if (statics == null)
 			statics = typeof(Constants).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
 				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+				.Where(f => !f.IsLiteral && !f.IsInitOnly)
+				// and the stand-ins' events (billing, ads): a new process has none of the last run's handlers
+				.Concat(typeof(UnityEngine.Object).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					.Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType) && f.DeclaringType.Namespace != "UnityEngine"))
+				.ToDictionary(f => f, f => f.GetValue(null));
 		else foreach (var s in statics) s.Key.SetValue(null, s.Value);
 	}
 

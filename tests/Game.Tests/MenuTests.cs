@@ -95,7 +95,7 @@ public class MenuTests
 
 		s = Screens(GameRun.Run(Refill + "tap MainMenu.OnHealthPressed\nwait 1\ntap MainMenu.OnHealthRefillPressed\nwait 1\nshow\n", Prefs(Played + ",\"total_energy\":{\"f\":5}")));
 		Assert.Contains("Text Coins: 5\nText Cash: 200\nText XPLevel: 1\nText Energy: 5\n", s[0]);
-		Assert.Contains("Text CoinsTabLabel: Coins", s[0]);
+		Assert.Contains("Text CoinsOfferTitle: Get more coins", s[0]);
 		Assert.DoesNotContain("EnergyNotFull", s[0]);
 		Assert.Contains("Text CoinsOfferTitle: Get more coins", s[1]);
 	}
