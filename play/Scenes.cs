@@ -50,16 +50,20 @@ public static class Scenes
 
 	// ---- inspector data and the editor's saved references ----
 	static Transform placeholders;
-	static readonly Dictionary<Type, string> dataCache = new Dictionary<Type, string>();
+	static readonly Dictionary<string, string> dataCache = new Dictionary<string, string>();
+	static readonly Dictionary<object, string> dataFile = new Dictionary<object, string>();
+
+	/// <summary>Gives one object its own inspector data, play/data/&lt;file&gt;.json, instead of its type's.</summary>
+	public static void DataFrom(object target, string file) { dataFile[target] = file; }
 
 	/// <summary>Applies play/data/&lt;Type&gt;.json the way JsonUtility.FromJsonOverwrite would (serialized fields only).</summary>
 	public static void ApplyData(object target)
 	{
-		var t = target.GetType();
-		if (!dataCache.TryGetValue(t, out var json))
+		if (!dataFile.TryGetValue(target, out var name)) name = target.GetType().Name;
+		if (!dataCache.TryGetValue(name, out var json))
 		{
-			var path = Path.Combine(AppContext.BaseDirectory, "data", t.Name + ".json");
-			dataCache[t] = json = File.Exists(path) ? File.ReadAllText(path) : null;
+			var path = Path.Combine(AppContext.BaseDirectory, "data", name + ".json");
+			dataCache[name] = json = File.Exists(path) ? File.ReadAllText(path) : null;
 		}
 		if (json != null) JsonConvert.PopulateObject(json, target, Json);
 	}
@@ -111,6 +115,7 @@ public static class Scenes
 			foreach (var n in EngineHost.NewComponents) if (!done.Contains(n) && !queue.Contains(n)) { ApplyData(n); queue.Enqueue(n); }
 		}
 		leftEmpty.Clear();
+		dataFile.Clear();
 	}
 
 	static void Fill(object target, Queue<Component> queue, int depth)

@@ -62,7 +62,6 @@ public class BossTutorial : MonoBehaviour {
             sethandPosition(PlayPosition);
             BossHighlight.SetActive(false);
             BossPlayButtonHighlight.SetActive(true);
-            tutorialPanel.SetActive(false);
         }
     }
 

@@ -71,6 +71,7 @@ public class GameModesScript : MonoBehaviour {
 
 	private void OnPvPActions()
 	{
+		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType=LevelInfoManager.LevelType.PVP;
 		Constants.isMultiplayerMode = true;
 		SceneManager.LoadScene("MultiplayerGameplayScene");
 	}

@@ -541,7 +541,7 @@ public class LevelWinFail : MonoBehaviour
         {
             xp = 0;
         }
-        else if (!Constants.isGameOver)
+        else if (!Constants.isGameOver && SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
         {
             PreferenceManager.setLatestLevel(SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel);
         }

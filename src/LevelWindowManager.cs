@@ -2,7 +2,9 @@
  * The missions screen: the strip of mission buttons, the levels panel and the special-offer panel
  * slide in and out through their AnimateTweenUsingPositionArray. The normal and PvP tabs swap the
  * levels panel with the menu's PvP level panel. The selected level is Constants.Selected_Level,
- * looked up in the episodes, whose first level number is LevelToUnlockEpisode + 1.
+ * looked up in the episodes, whose first level number is LevelToUnlockEpisode + 1. The boss tab,
+ * once campaign progress unlocks it, selects the latest boss unlocked from the boss episode; the
+ * endless tab selects the endless mission. Play then starts the selected kind.
  */
 using UnityEngine;
 
@@ -25,6 +27,26 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		LevelsPanel.GetComponent<AnimateTweenUsingPositionArray>().OutAnimation();
 		MainMenuManager.Instance.PvPLvlPanel.InAnimation();
+	}
+
+	public void OnBossClicked()
+	{
+		LevelInfoManager levels = SingeltonBase<LevelInfoManager>.Instance;
+		if (!levels.IsBossUnlocked)
+			return;
+		levels.SelectedLevelType = LevelInfoManager.LevelType.Boss;
+		levels.SelectedBossLevel = levels.UnlockedBossLevel;
+		FindObjectOfType<Sniper3DLevelManager>().setLevelInfoInConstants();
+		if (Constants.bossTutorialPlaying)
+		{
+			FindObjectOfType<BossTutorial>().EnforceBossPlay();
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughBossTutorial(true);
+		}
+	}
+
+	public void OnEndlessClicked()
+	{
+		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Endless;
 	}
 
 	public Sniper3DLevelData getSelectedLevelData()

@@ -927,6 +927,10 @@ public class MainMenu : MonoBehaviour
 		{
 			SwitchScreenScript.Target = LevelsType+(Constants.Selected_Level -1);
 		}
+		if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
+			SwitchScreenScript.Target = Constants.SceneName.BossGameplay;
+		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless)
+			SwitchScreenScript.Target = Constants.SceneName.Gameplay;
 
 		Constants.Bullet_Fired = 0;
 		Application.LoadLevel("LoadingScene");

@@ -45,7 +45,7 @@ public class MultiplayerBotAI : MonoBehaviour
 
         int numOfBots = GameConstants.BotsCount;
 
-        if (LMC.g_enemyUnitsRemaining == 1)
+        if (LMC.g_enemyUnitsRemaining <= 1)
         {
             isTargetPlayer = true;
             return;
@@ -136,7 +136,7 @@ public class MultiplayerBotAI : MonoBehaviour
             if (gameObject.GetComponentInChildren<DamageManager>() == null)
             {
                 disableScript();
-                break;
+                yield break;
             }
 
             if (isTargetPlayer)

@@ -74,6 +74,7 @@ public class MultiplayerManager : MonoBehaviour
 			PlayerNetworkObjectManager network = bot.GetComponent<PlayerNetworkObjectManager>();
 			network.SpawnPointIndex = spawnPoint;
 			network.LBName = "Bot " + (i + 1);
+			bot.GetComponentInChildren<DamageManager>().name = network.LBName;
 			Bots.Add(bot);
 		}
 		PVPScreen.stopMultiplayerConnectionTextCoroutine();

@@ -2,7 +2,8 @@
  * Builds one region of a random mission. On Start it finds the enemy handler and moves the player
  * to a random child Point of FPSPositionsGO. It then picks between 1 and possibleNumberOfObjects
  * props, chooses a random type from Props for each, and passes it to InstantiateSelectedPropType
- * with its slot index. RegionRandomizer sets possibleNumberOfObjects before activating the region,
+ * with its slot index, which places that type's prefab at a random child Point of the type's
+ * RandomPointsGO. RegionRandomizer sets possibleNumberOfObjects before activating the region,
  * so Start sees that value.
  */
 using UnityEngine;
@@ -87,6 +88,9 @@ public class ProceduralMissionsManager : MonoBehaviour
 
     void InstantiateSelectedPropType(PropTypes propType, int indexForInstantiatedObj)
     {
+        PropsProperties prop = System.Array.Find(Props, p => p.propType == propType);
+        pickRandomInstantiationPoint(prop.RandomPointsGO);
+        InstantiatedEnemies[indexForInstantiatedObj] = Instantiate(prop.PropPrefab, EnemyPlacementPosition, EnemyPlacementRotation);
     }
 
     /// <summary>

@@ -141,12 +141,12 @@ public class Sniper3DEnemyHandler : MonoBehaviour
                 SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes++;
             }
 
-            if (SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes >= 2 && specialOfferHandler)
+            if (SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes >= 2)
             {
                 specialOfferHandler.UpdateSpecialOfferUI();
                 SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes = 0;
             }
-            else if (SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes >= 1 && specialOfferHandler)
+            else if (SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes >= 1)
             {
                 specialOfferHandler.UpdateSpecialOfferUI();
                 SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes = 0;

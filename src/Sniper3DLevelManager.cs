@@ -142,6 +142,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 
     public void OnLevelWindowClicked()
     {
+        SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Missions;
         CurrentLevel = Constants.Selected_Level;
         for (var i = 0; i < _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData.Length; i++)
         {

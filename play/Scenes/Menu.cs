@@ -37,6 +37,8 @@ static partial class Menu
 		RateUsAndLevelUp(root);
 		Tutorials(root);
 		Store(root);
+		PvP(root);
+		BossAndEndless(root);
 		var err = B.Add<ErrorScreenHandler>("ErrorScreen", root);
 		err.panel = B.Obj("ErrorPanel", err.transform);
 		err.messageText = B.Add<TextMesh>("ErrorMessage", err.panel.transform);

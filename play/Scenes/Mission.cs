@@ -11,27 +11,37 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 
-/// <summary>play/data/Missions.json: each mission's characters ("target", "shooter" or "civilian") and time limit in seconds
-/// (0: none); missions past the list are laid out as its last one.</summary>
+/// <summary>play/data/Missions.json: each mission's and each boss mission's characters ("target", "boss", "shooter" or
+/// "civilian") and time limit in seconds (0: none); missions past a list are laid out as its last one.</summary>
 class Missions
 {
-	public Level[] Levels;
+	public Level[] Levels, Bosses;
 	[Serializable] public class Level { public string[] Characters; public float Time; }
 }
 
-[Scene("Level", Prefix = true)] static class LevelScene { public static void Build(string scene) => MissionScene.Make(scene, int.Parse(scene.Substring(5)), false); }
-[Scene("TrainingLevel", Prefix = true)] static class TrainingLevelScene { public static void Build(string scene) => MissionScene.Make(scene, int.Parse(scene.Substring(13)), true); }
-[Scene("GameplayScene")] static class GameplayScene { public static void Build(string scene) => MissionScene.Make(scene, Math.Max(0, Constants.Selected_Level - 1), false); }
+[Scene("Level", Prefix = true)] static class LevelScene { public static void Build(string scene) => MissionScene.Make(d => d.Levels, int.Parse(scene.Substring(5)), false); }
+[Scene("TrainingLevel", Prefix = true)] static class TrainingLevelScene { public static void Build(string scene) => MissionScene.Make(d => d.Levels, int.Parse(scene.Substring(13)), true); }
+// The tutorial missions' scene, and the endless missions' (EndlessScene) when those are selected.
+[Scene("GameplayScene")] static class GameplayScene
+{
+	public static void Build(string scene)
+	{
+		if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless) MissionScene.Make(d => new[] { new Missions.Level { Characters = new string[0], Time = 120 } }, 0, false, true);
+		else MissionScene.Make(d => d.Levels, Math.Max(0, Constants.Selected_Level - 1), false);
+	}
+}
+[Scene("BossGameplayScene")] static class BossGameplayScene { public static void Build(string scene) => MissionScene.Make(d => d.Bosses, SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel - 1, false); }
 
 static class MissionScene
 {
 	static readonly Vector3 Exit = new Vector3(40, 0, 90), Hide = new Vector3(-40, 0, 90);
 
-	public static void Make(string scene, int index, bool training)
+	public static void Make(Func<Missions, Missions.Level[]> list, int index, bool training, bool endless = false)
 	{
 		var data = new Missions();
 		Scenes.ApplyData(data);
-		var level = data.Levels[Math.Min(index, data.Levels.Length - 1)];
+		var levels = list(data);
+		var level = levels[Math.Min(index, levels.Length - 1)];
 
 		var guns = Build.Add<GunInfoManager>("GunInfoManager");
 		Scenes.ApplyData(guns);
@@ -45,8 +55,6 @@ static class MissionScene
 		gm.gameObject.AddComponent<TutorialActivator>();
 		gm.hudScript = hud;
 		gm.drag = gm.gameObject.AddComponent<DragRecognizer>();
-		Scenes.LeaveEmpty(gm, "InputController", "fpsController");
-		Scenes.LeaveEmpty(gm.GetComponent<TutorialActivator>(), "killShotManager", "Player");
 
 		var handler = Build.Add<Sniper3DEnemyHandler>("EnemyHandler");
 		handler.hud = hud;
@@ -55,17 +63,23 @@ static class MissionScene
 		handler.levelDuration = level.Time;
 		handler.FailureMessage = "Time is up";
 		handler.IsTrainingMode = training;
-		Scenes.LeaveEmpty(handler, "player");
 
-		// Mission first: its Start spawns the characters before the spotter collects their indicators.
-		var mission = Build.Add<Mission>("Mission");
-		mission.sniper3dEnemyHandler = handler;
-		mission.playerPrefab = Player(guns.snipersData);
-		mission.playerSpawnPoint = Build.Obj("PlayerSpawn", null).transform;
 		var controller = new RuntimeAnimatorController { rootMotionParameter = "State" };
 		controller.rootMotionSpeed[(int)ANIMATIONSTATES.Infantry.MALEWALK] = 1.5f;
 		controller.rootMotionSpeed[(int)ANIMATIONSTATES.Infantry.MALERUN] = 4f;
-		mission.enemies = level.Characters.Select((role, i) => Character(role, i, level.Characters.Length, controller)).ToArray();
+		// Mission (or the endless regions) first: its Start spawns the characters before the spotter collects their indicators.
+		if (endless) EndlessScene.Regions(hud, Player(guns.snipersData, false), controller);
+		else
+		{
+			var mission = Build.Add<Mission>("Mission");
+			mission.sniper3dEnemyHandler = handler;
+			mission.playerPrefab = Player(guns.snipersData);
+			mission.playerSpawnPoint = Build.Obj("PlayerSpawn", null).transform;
+			mission.enemies = level.Characters.Select((role, i) => Character(role, i, level.Characters.Length, controller)).ToArray();
+			Scenes.LeaveEmpty(gm, "InputController", "fpsController");
+			Scenes.LeaveEmpty(gm.GetComponent<TutorialActivator>(), "killShotManager", "Player");
+			Scenes.LeaveEmpty(handler, "player");
+		}
 
 		hud.enemySpotter = Build.Add<AutoSpotter>("AutoSpotter");
 		hud.slowMotionManager = Build.Add<SlowMotionManager>("SlowMotionManager");
@@ -92,7 +106,7 @@ static class MissionScene
 		return g;
 	}
 
-	static HudScript Hud()
+	internal static HudScript Hud()
 	{
 		var go = Build.Obj("HUD", null, typeof(HudScript));
 		go.tag = "Hud";
@@ -192,7 +206,7 @@ static class MissionScene
 		return t;
 	}
 
-	static LevelWinFail Result(HudScript hud, GameObject parent)
+	internal static LevelWinFail Result(HudScript hud, GameObject parent)
 	{
 		var go = Obj("Result", parent, false);
 		var r = go.AddComponent<LevelWinFail>();
@@ -204,12 +218,17 @@ static class MissionScene
 		r.LoseTitle = Obj("LoseTitle", main.gameObject, false);
 		hud.FailMsg = Text("FailMessage", r.LoseTitle, "MISSION FAILED");
 		hud.failReasonText = Text("FailReason", r.LoseTitle);
-		r.CashReward = Text("Cash", main.gameObject);
-		r.TimeBonusText = Text("TimeBonus", main.gameObject);
-		r.AccuracyText = Text("Accuracy", main.gameObject);
-		r.HeadShots = Text("HeadShots", main.gameObject);
-		r.TotalReward = Text("TotalCash", main.gameObject);
-		r.TotalRewardGems = Text("TotalCoins", main.gameObject);
+		var stats = r.GameplayStats = Obj("MissionStats", main.gameObject);
+		r.CashReward = Text("Cash", stats);
+		r.TimeBonusText = Text("TimeBonus", stats);
+		r.AccuracyText = Text("Accuracy", stats);
+		r.HeadShots = Text("HeadShots", stats);
+		r.TotalReward = Text("TotalCash", stats);
+		r.TotalRewardGems = Text("TotalCoins", stats);
+		var match = r.MultiplayerStats = Obj("MatchStats", main.gameObject, false); // a PvP match's: LevelWinFail shows it there
+		r.multiplayerRankText = Text("Rank", match);
+		r.MatchKillsText = Text("Kills", match);
+		r.HeadShotKillsText = Text("HeadShotKills", match);
 		var buttons = r.Buttons = Build.Panel("ResultButtons", go.transform);
 		r.WinContextComponents = new[] { Text("NextButton", buttons.gameObject, "NEXT").transform };
 		r.FailContextComponents = new Transform[0];
@@ -220,7 +239,7 @@ static class MissionScene
 	}
 
 	// ---- prefabs ----
-	static GameObject Player(GunInfo[] guns)
+	internal static GameObject Player(GunInfo[] guns, bool prefab = true)
 	{
 		var p = Build.Obj("Player", null, typeof(AudioSource));
 		p.tag = "Player";
@@ -263,15 +282,16 @@ static class MissionScene
 		p.AddComponent<PlayerScript>();
 		p.AddComponent<PlayerSoundsManager>().MarkingTargets = new[] { new AudioClip() };
 		p.AddComponent<FPSInputController>();
-		return EngineHost.Prefab(p);
+		return prefab ? EngineHost.Prefab(p) : p;
 	}
 
-	static Mission.MissionEnemy Character(string role, int i, int count, RuntimeAnimatorController controller)
+	/// <summary>A character's prefab, or with prefab false the character itself at its spawn point, on its beat.</summary>
+	internal static Mission.MissionEnemy Character(string role, int i, int count, RuntimeAnimatorController controller, bool prefab = true)
 	{
 		bool civilian = role == "civilian", shooter = role == "shooter";
 		var at = new Vector3((i - (count - 1) / 2f) * 8, 0, 50);
 		var name = char.ToUpper(role[0]) + role.Substring(1) + (i + 1);
-		var e = new Mission.MissionEnemy { name = name, canShoot = shooter, Iscivilian = civilian, spawnPoint = Build.Obj(name + "Spawn", null).transform };
+		var e = new Mission.MissionEnemy { name = name, canShoot = shooter, Iscivilian = civilian, IsBoss = role == "boss", spawnPoint = Build.Obj(name + "Spawn", null).transform };
 		e.spawnPoint.position = at;
 		e.enemyTargets = Build.Obj(name + "Beat", null);
 		AddPoint(e.enemyTargets, at, Point.Anim.IDLE, 4);
@@ -310,7 +330,8 @@ static class MissionScene
 			spot.InitialDimension = new Vector2(300, 300);
 			spot.TargetDimension = new Vector2(100, 100);
 		}
-		e.enemyPrefab = EngineHost.Prefab(c);
+		if (!prefab) { c.transform.position = at; cb.TargetGO = e.enemyTargets; }
+		e.enemyPrefab = prefab ? EngineHost.Prefab(c) : c;
 		return e;
 	}
 

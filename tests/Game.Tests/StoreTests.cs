@@ -192,8 +192,9 @@ public class StoreTests
 		Assert.Equal(5, Pref("SERVER_GOLD_AMOUNT"));
 		Assert.Equal(0, Pref("gun_unlocked_1"));
 
-		s = Screens(GameRun.Run(Lost + "show\ntap GameplaySpecialOfferUIHandler.onTryPressed\nwait 5\nshow\n",
-			Prefs("\"latest_level\":3,\"selected_level_type\":2,\"selected_boss_level\":1")));
+		// The first boss mission lost by time.
+		s = Screens(GameRun.Run("wait 4\ntap BottomBarScript.onPlay\nwait 1\ntap LevelWindowManager.OnBossClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5\n" +
+			"tap HudScript.OnBeginPressed\nwait 65\nshow\ntap GameplaySpecialOfferUIHandler.onTryPressed\nwait 5\nshow\n", Prefs("\"unlocked_sniper_level\":8")));
 		Assert.Contains("Text TryGun: Ranger\nText TryButton: TRY IT NOW", s[0]);
 		Assert.Contains("Text BeginButton: BEGIN", s[1]); // the mission again, with the offer's gun to try
 		Assert.Equal(1, Pref("try_gun_offer"));

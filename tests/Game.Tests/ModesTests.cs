@@ -1,0 +1,118 @@
+// The boss and endless missions from the start command: the boss tab unlocked by campaign progress, the boss from the boss
+// episode played and counted, the boss tutorial once; endless missions set up from LevelInfoManager, won, and harder after.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ModesTests
+{
+	const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1";
+	const string MissionsScreen = "wait 4\ntap BottomBarScript.onPlay\nwait 1\n";
+	const string Boss = MissionsScreen + "tap LevelWindowManager.OnBossClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
+	const string Endless = MissionsScreen + "tap LevelWindowManager.OnEndlessClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
+
+	static string Prefs(string json)
+	{
+		string path = GameRun.NewPrefs();
+		File.WriteAllText(path, "{" + Played + "," + json + "}");
+		return path;
+	}
+
+	static string[] Screens(string output) => output.Split("Scene: ").Skip(1).ToArray();
+
+	[Fact]
+	public void TheUnlockedBossIsChosenFromTheBossEpisodePlayedAndCounted()
+	{
+		var s = Screens(GameRun.Run(Boss + "show\ntap HudScript.OnBeginPressed\nwait 0.2\ndrag 0 2\ntap HudScript.Shoot\nwait 20\nshow\n",
+			Prefs("\"latest_level\":7,\"unlocked_sniper_level\":8,\"selected_sniper_level\":8")));
+
+		Assert.StartsWith("BossGameplayScene", s[0]);
+		Assert.Contains("Text MissionTitle: Boss 1\n", s[0]);
+		Assert.Contains("Target Boss1(Clone) hp 100", s[0]);
+		Assert.Contains("Text Cash: 500\n", s[1]);
+		Assert.Equal(1, PlayerPrefs.GetInt("prev_boss_status"));
+		Assert.Equal(7, PlayerPrefs.GetInt("latest_level")); // a boss is no campaign mission
+	}
+
+	[Fact]
+	public void BeforeTheCampaignUnlocksItTheBossTabLeavesTheChosenMission()
+	{
+		var s = Screens(GameRun.Run(MissionsScreen + "tap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow#7.OnLevelWindowClicked\n" +
+			"tap LevelWindowManager.OnBossClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\nshow\n", Prefs("\"latest_level\":6,\"unlocked_sniper_level\":7")));
+
+		Assert.StartsWith("Level6", s[0]);
+		Assert.Equal(1, PlayerPrefs.GetInt("selected_level_type"));
+	}
+
+	[Fact]
+	public void AMissionPickedAfterABossIsACampaignMissionAgain()
+	{
+		var s = Screens(GameRun.Run(MissionsScreen + "tap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow#7.OnLevelWindowClicked\n" +
+			"tap MainMenu.OnPlayButtonPressedNew\nwait 5.5\nshow\n", Prefs("\"latest_level\":7,\"unlocked_sniper_level\":8,\"selected_level_type\":2")));
+
+		Assert.StartsWith("Level6", s[0]);
+	}
+
+	[Fact]
+	public void TheLatestBossUnlockedIsTheOneChosen()
+	{
+		var s = Screens(GameRun.Run(Boss + "show\n", Prefs("\"unlocked_sniper_level\":15,\"unlocked_boss_level\":2")));
+
+		Assert.Contains("Text MissionTitle: Boss 2\n", s[0]);
+		Assert.Contains("Target Boss3(Clone)", s[0]);
+	}
+
+	[Fact]
+	public void TheBossTutorialPointsAtTheBossTabThenAtPlayOnlyTheFirstTime()
+	{
+		string prefs = Prefs("\"unlocked_sniper_level\":8");
+		Action fromMission = () => Constants.isComingFromGameplay = true;
+		var s = Screens(GameRun.Run("wait 10\nshow\ntap BottomBarScript.onPlay\ntap LevelWindowManager.OnBossClicked\nwait 4\nshow\n", prefs, fromMission));
+
+		Assert.Contains("Text BossHint: Tap on Boss to play Boss Missions\n", s[0]);
+		Assert.Contains("Text BossHint: Tap on Play Button to Start Boss Mission\n", s[1]);
+		Assert.DoesNotContain("BossHint", Screens(GameRun.Run("wait 10\nshow\n", prefs, fromMission))[0]);
+	}
+
+	[Fact]
+	public void TheFirstEndlessMissionIsWonByItsThreeTargetsAndTheNextAsksForMore()
+	{
+		var s = Screens(GameRun.Run(Endless + "tap HudScript.OnBeginPressed\nwait 0.2\nshow\ndrag -68 2\ntap HudScript.Shoot\nwait 0.3\n" +
+			"drag 118 0\ntap HudScript.Shoot\nwait 0.3\ndrag 110 0\ntap HudScript.Shoot\nwait 20\nshow\n", Prefs("\"latest_level\":3")));
+
+		Assert.StartsWith("GameplayScene", s[0]);
+		Assert.Contains("Text Timer: 119\n", s[0]);
+		Assert.Contains("Text TargetsToKill: 3\n", s[0]);
+		Assert.Equal(3, s[0].Split('\n').Count(l => l.StartsWith("Target Target") && l.Contains(" hp 100")));
+		Assert.Contains("Text WinMessage: MISSION COMPLETE", s[1]);
+		Assert.Equal(1, PlayerPrefs.GetInt("Times_Played_endless_level"));
+		Assert.Equal(3, PlayerPrefs.GetInt("target_to_destroy"));
+	}
+
+	[Fact]
+	public void LaterEndlessMissionsTakeTheirTimeTargetsAndPropsFromLevelInfoManager()
+	{
+		var s = Screens(GameRun.Run(Endless + "tap HudScript.OnBeginPressed\nwait 0.2\nshow\n",
+			Prefs("\"Times_Played_endless_level\":5,\"endless_mission_time\":100,\"target_to_destroy\":11,\"props_count\":2")));
+
+		Assert.Contains("Text Timer: 99\n", s[0]);
+		Assert.Contains("Text TargetsToKill: 11\n", s[0]);
+		Assert.Equal(11, s[0].Split('\n').Count(l => l.StartsWith("Target Target") && !l.Contains("head")));
+		var props = EngineHost.AllObjects.Count(g => g.activeInHierarchy && g.name.EndsWith("(Clone)") && Enum.GetNames(typeof(PropTypes)).Any(n => g.name.StartsWith(n)));
+		Assert.InRange(props, 1, 2);
+	}
+
+	[Fact]
+	public void EveryEndlessWinAddsTwoTargetsAndEveryFifthCutsTwentySecondsAndAddsAProp()
+	{
+		GameRun.Run("wait 0.1\n", Prefs("\"Times_Played_endless_level\":3"));
+		var levels = new GameObject().AddComponent<LevelInfoManager>();
+		levels.SelectedLevelType = LevelInfoManager.LevelType.Endless;
+		levels.IncrementSelectedLevel();
+		Assert.Equal(new[] { 4, 120, 3, 1 }, new[] { levels.TimesPlayedEndlessLevel, levels.EndlessMissionTime, levels.NumOfTargetsToBeDestroyed, levels.PropsCount });
+		levels.IncrementSelectedLevel();
+		Assert.Equal(new[] { 5, 100, 5, 2 }, new[] { levels.TimesPlayedEndlessLevel, levels.EndlessMissionTime, levels.NumOfTargetsToBeDestroyed, levels.PropsCount });
+	}
+}
