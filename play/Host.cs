@@ -86,6 +86,7 @@ public static class Host
 			m = t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
 		if (m == null) { Console.WriteLine("tap: " + typeName + " has no method " + method + (arg == null ? "()" : "(argument)")); return; }
+		if (c is InAppHandler || BillingListener(m)) { Console.WriteLine("tap: " + target + " is billing's result, which no touch reaches (only a purchase billing completes)"); return; }
 		object value = null;
 		if (arg != null)
 		{
@@ -95,6 +96,11 @@ public static class Host
 		EngineHost.Call(m.IsStatic ? null : c, m, value);
 		EngineHost.Step();
 	}
+
+	/// <summary>A method InAppHandler's purchase events call now.</summary>
+	static bool BillingListener(MethodInfo m) =>
+		typeof(InAppHandler).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Select(f => f.GetValue(null) as Delegate)
+			.Where(d => d != null).SelectMany(d => d.GetInvocationList()).Any(d => d.Method == m);
 
 	/// <summary>A finger drag through the FingerGestures stand-in, then one frame.</summary>
 	public static void Drag(float dx, float dy)

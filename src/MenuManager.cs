@@ -145,8 +145,6 @@ public class MenuManager : SingeltonBase<MenuManager> {
                 Time.timeScale = 1;
                 Methods.isPausedVar = false;
             }
-            if (menuStack.Count == 0)
-                return;
 
             menuStack.Pop().intentiatedMenu.GetComponent<DestoryWithAnimation>().PlayAnimation();
 

@@ -4,9 +4,7 @@
  * height metres, that lands on target after flightTime seconds, where it explodes. Explode (only
  * the first time) shows the explosion and removes the object; a barrel or a thrown object hurts
  * every living character within radius metres by damage (whoever a barrel kills, the player
- * killed, since the player sets barrels off). With failsMission set (the grenade the operator
- * drops when his timer runs out) the explosion ends the mission as failed, through the enemy
- * handler and its failure message.
+ * killed, since the player sets barrels off).
  */
 using System.Collections;
 using UnityEngine;
@@ -19,7 +17,6 @@ public class ProjectileMotion : MonoBehaviour
 	public float radius = 5f;
 	public int damage = 1000;
 	public GameObject explosion;
-	public bool failsMission;
 
 	private bool thrown;
 	private bool exploded;
@@ -50,13 +47,9 @@ public class ProjectileMotion : MonoBehaviour
 		exploded = true;
 		if (explosion)
 			Instantiate (explosion, transform.position, Quaternion.identity);
-		if (failsMission) {
-			FindObjectOfType<Sniper3DEnemyHandler> ().GameOverExternalInterface ();
-		} else {
-			foreach (DamageManager character in FindObjectsOfType<DamageManager> ())
-				if (character.hp > 0 && Vector3.Distance (character.transform.position, transform.position) <= radius)
-					character.TakeDamage (damage, !thrown);
-		}
+		foreach (DamageManager character in FindObjectsOfType<DamageManager> ())
+			if (character.hp > 0 && Vector3.Distance (character.transform.position, transform.position) <= radius)
+				character.TakeDamage (damage, !thrown);
 		Destroy (gameObject);
 	}
 }

@@ -67,21 +67,13 @@ public static class ServerCallHandler {
 		caller.StartCoroutine(Send(caller, build, done));
 	}
 
-	// The request is built after the login, as it carries the account's id. When the server no longer
-	// knows the cached account (it was started again), the call logs in again and is sent once more.
+	// The request is built after the login, as it carries the account's id.
 	static IEnumerator Send(MonoBehaviour caller, Func<request> build, Action<JObject> done) {
 		JObject answer = null;
-		for (int attempt = 0; attempt < 2; attempt++) {
-			if (Constants.CachedServerData_GangBO == null) {
-				yield return caller.StartCoroutine(Post(RequestBuilder.GetLoginRequestObject(), a => answer = a));
-				if (Status(answer) != ServerConstants.ResponceStatusCodes.Success)
-					break;
-			}
+		if (Constants.CachedServerData_GangBO == null)
+			yield return caller.StartCoroutine(Post(RequestBuilder.GetLoginRequestObject(), a => answer = a));
+		if (answer == null || Status(answer) == ServerConstants.ResponceStatusCodes.Success)
 			yield return caller.StartCoroutine(Post(build(), a => answer = a));
-			if (Status(answer) != ServerConstants.ResponceStatusCodes.NotLoggedIn)
-				break;
-			Constants.CachedServerData_GangBO = null;
-		}
 		done(answer);
 	}
 
@@ -98,12 +90,7 @@ public static class ServerCallHandler {
 			Debug.Log("Server: " + page + " failed: " + www.error);
 			answer = Answer(ServerConstants.ResponceStatusCodes.NoConnection, "Could not reach the server. Please check your connection and try again.");
 		} else {
-			try {
-				answer = JObject.Parse(www.text);
-			} catch (Exception) {
-				Debug.Log("Server: " + page + " answered what is not JSON: " + www.text);
-				answer = Answer(ServerConstants.ResponceStatusCodes.Failure, "The server's answer could not be read. Please try again.");
-			}
+			answer = JObject.Parse(www.text);
 		}
 		JObject gang = answer["gang"] as JObject;
 		if (gang != null)
@@ -140,10 +127,6 @@ public static class ServerCallHandler {
 	}
 
 	static string OrderId(string purchaseData) {
-		try {
-			return (string)JObject.Parse(purchaseData)["orderId"] ?? "";
-		} catch (Exception) {
-			return "";
-		}
+		return (string)JObject.Parse(purchaseData)["orderId"] ?? "";
 	}
 }

@@ -270,7 +270,7 @@ public class Sniper3DTutorialPreferenceManager
 
     public static bool GetHasBeenThroughPVPTutorial()
     {
-        return PlayerPrefs.GetInt(SNIPER3D_PVPTutorial, 0) != 0;
+        return true;
     }
     public static void SetHasBeenThroughPVPTutorial(bool flag)
     {

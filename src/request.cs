@@ -4,8 +4,6 @@
  */
 using System.Collections.Generic;
 
-#pragma warning disable CS8981 // the callers name the class in lower case
-
 public class request {
 	public Dictionary<string, object> call_params = new Dictionary<string, object>();
 }

@@ -73,7 +73,6 @@ static partial class Menu
 		s.UpgradeController = GameObjectOf<LevelScreenBottomBarScript>().UpgradeController = Upgrades(root, count);
 		var pvp = B.Add<PVPTutorial>("PvPTutorial", root); // the store button stops its hand
 		pvp.gameObject.AddComponent<AudioSource>();
-		pvp.PVPButton = B.Panel("PvPButton", pvp.transform);
 		Scenes.LeaveEmpty(pvp, "DescriptionText");
 
 		// After a failed mission: a gun the player hasn't got yet, shown in the store.

@@ -49,7 +49,7 @@ static class MissionScene
 		var sound = Build.Add<SoundManager>("SoundManager");
 		Scenes.Blanks(sound, sound.transform, typeof(AudioSource));
 		var hud = Hud();
-		MissionOffers.Add(hud, hud.levelFailComplete); // the store's part (issue 8)
+		MissionOffers.Add(hud, hud.levelFailComplete); // the store's part
 
 		var gm = Build.Add<GameManager>("GameManager");
 		gm.gameObject.AddComponent<TutorialActivator>();

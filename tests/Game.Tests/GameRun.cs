@@ -15,12 +15,25 @@ public static class GameRun
 	/// <summary>A new, empty saved-progress file (a fresh install).</summary>
 	public static string NewPrefs() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 
-	/// <summary>Starts the game and feeds it the commands; returns everything it printed. Pass prefs to go on from an earlier run;
-	/// handedOn sets what an earlier scene left in the game's statics (a new process starts with them as first loaded).</summary>
-	public static string Run(string commands, string prefs = null, Action handedOn = null)
+	/// <summary>The first-run tutorials done: the menu, the first mission and the first energy refill.</summary>
+	public const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1";
+
+	/// <summary>A saved-progress file holding these JSON members.</summary>
+	public static string Prefs(string json)
+	{
+		string path = NewPrefs();
+		File.WriteAllText(path, "{" + json + "}");
+		return path;
+	}
+
+	/// <summary>The texts of each `show`, in order (the bars only when asked for).</summary>
+	public static string[] Screens(string output, bool bars = false) =>
+		string.Join("\n", output.Split('\n').Where(l => bars || !l.StartsWith("Bar "))).Split("Scene: ").Skip(1).ToArray();
+
+	/// <summary>Starts the game and feeds it the commands; returns everything it printed. Pass prefs to go on from an earlier run.</summary>
+	public static string Run(string commands, string prefs = null)
 	{
 		FreshStatics();
-		handedOn?.Invoke();
 		StartServer();
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs ?? NewPrefs());
 		var output = new StringWriter();

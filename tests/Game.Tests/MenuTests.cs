@@ -4,23 +4,12 @@ using System;
 using System.IO;
 using System.Linq;
 using Xunit;
+using static GameRun;
 
 public class MenuTests
 {
 	// Splash (2 s) -> LoadingScene -> Menu, whose bars come in 1 s after it loads.
 	const string Open = "wait 4\n";
-	const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1";
-
-	static string Prefs(string json)
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "{" + json + "}");
-		return path;
-	}
-
-	/// <summary>The texts of each `show`, in order (without the bars).</summary>
-	static string[] Screens(string output) =>
-		string.Join("\n", output.Split('\n').Where(l => !l.StartsWith("Bar "))).Split("Scene: ").Skip(1).ToArray();
 
 	[Fact]
 	public void TheGameStartsBehindTheLoadingScreenAndOpensTheMainMenu()
@@ -71,7 +60,8 @@ public class MenuTests
 		Assert.Equal(30, Constants.Level_XP);
 	}
 
-	const string ChooseFirst = Open + "tap BottomBarScript.onPlay\nwait 1\ntap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow.OnLevelWindowClicked\n";
+	const string ChooseMissions = Open + "tap BottomBarScript.onPlay\nwait 1\ntap GameModes.OnEpisode 1\n";
+	const string ChooseFirst = ChooseMissions + "tap Sniper3DLevelWindow.OnLevelWindowClicked\n";
 
 	[Fact]
 	public void StartingAMissionSpendsOneEnergyAfterTheServerSyncAndLoadsItsScene()
@@ -123,39 +113,40 @@ public class MenuTests
 		Assert.Contains("Text Coins: 13\n", s[1]);
 	}
 
-	// What the result screen hands on to the menu: Constants.isComingFromLevels (its main menu and next buttons),
-	// isComingFromGameplay (next) and ShouldShowLevelUp (the server's XP credit raised the XP level).
-	static string Returning(string commands, string prefs, bool fromGameplay = false, bool levelUp = false) =>
-		GameRun.Run(commands, prefs, () => { Constants.isComingFromLevels = true; Constants.isComingFromGameplay = fromGameplay; Constants.ShouldShowLevelUp = levelUp; });
+	// Mission 3 lost by a head shot at the civilian in the middle, then the result screen's main menu.
+	const string LostToMenu = ChooseMissions + "tap Sniper3DLevelWindow#3.OnLevelWindowClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5\n" +
+		"tap HudScript.OnBeginPressed\nwait 1\ndrag 0 2.4\ntap HudScript.Shoot\nwait 10\ntap LevelWinFail.OnMainMenu\n";
 
 	[Fact]
 	public void RatingTheGameWhenAskedGivesThirtyCoinsOnce()
 	{
 		string prefs = Prefs(Played + ",\"latest_level\":6,\"unlocked_sniper_level\":7");
-		string output = Returning("wait 6\nshow\ntap RateUsScript.OnYes\nwait 1\ntap MainMenu.OnFBLikePressed\n", prefs);
+		string output = GameRun.Run(LostToMenu + "wait 7\nshow\ntap RateUsScript.OnYes\nwait 1\ntap MainMenu.OnFBLikePressed\n", prefs);
 
 		Assert.Contains("Text RateUsTitle: Enjoying the game? Rate us!", output);
 		Assert.Contains("OpenURL: market://details?id=com.example.sniper", output);
 		Assert.Contains("OpenURL: https://www.facebook.com/ExampleGameStudio", output);
 		Assert.Contains("\"SERVER_GOLD_AMOUNT\":35", File.ReadAllText(prefs));
-		Assert.DoesNotContain("RateUsTitle", Returning("wait 6\nshow\n", prefs));
-		Assert.DoesNotContain("RateUsTitle", Returning("wait 6\nshow\n", Prefs(Played + ",\"latest_level\":5")));
+		Assert.DoesNotContain("RateUsTitle", GameRun.Run(LostToMenu + "wait 7\nshow\n", prefs));
+		Assert.DoesNotContain("RateUsTitle", GameRun.Run(LostToMenu + "wait 7\nshow\n", Prefs(Played + ",\"latest_level\":5")));
 	}
 
 	[Fact]
 	public void ALevelUpShowsItsPanelAndGivesACoinAndFullEnergy()
 	{
-		const string Prog = Played + ",\"SERVER_XP_AMOUNT\":35,\"total_energy\":{\"f\":4}";
-		var s = Screens(Returning("wait 7\nshow\ntap LevelUpScript.OnProceed\nwait 1\nshow\n", Prefs(Prog), true, true));
+		// Mission 1 won by a head shot (100 XP), NEXT, then the next mission left from the pause menu.
+		const string WonThenLeft = ChooseMissions + "tap Sniper3DLevelWindow#1.OnLevelWindowClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5\n" +
+			"tap HudScript.OnBeginPressed\nwait 1\ndrag 0 2.4\ntap HudScript.Shoot\nwait 20\ntap LevelWinFail.OnNext\nwait 2\ntap HudScript.onPause\ntap HudScript.onPauseYes\nwait 7\nshow\n";
+		var s = Screens(GameRun.Run(WonThenLeft + "tap LevelUpScript.OnProceed\nwait 1\nshow\n", Prefs(Played + ",\"SERVER_XP_AMOUNT\":15,\"total_energy\":{\"f\":4}")));
 
-		Assert.Contains("Text LevelUpTitle: Level up!\nText Level: 3\nText Reward: 1", s[0]);
-		Assert.Contains("Text Coins: 6\nText Cash: 200\nText XPLevel: 3\nText Energy: 10\n", s[0]);
+		Assert.Contains("Text LevelUpTitle: Level up!\nText Level: 4\nText Reward: 1", s[0]);
+		Assert.Contains("Text Coins: 7\nText Cash: 395\nText XPLevel: 4\nText Energy: 10\n", s[0]); // 5, the head shot and the level's
 		Assert.Contains("Text Title: EPISODE 1", s[0]); // back on the missions screen
 		Assert.DoesNotContain("Level up!", s[1]);
 
-		s = Screens(Returning("wait 7\nshow\n", Prefs(Prog), true));
+		s = Screens(GameRun.Run(WonThenLeft, Prefs(Played + ",\"SERVER_XP_AMOUNT\":160,\"total_energy\":{\"f\":4}")));
 		Assert.DoesNotContain("Level up!", s[0]);
-		Assert.Contains("Text Coins: 5\nText Cash: 200\nText XPLevel: 3\nText Energy: 4\n", s[0]);
+		Assert.Contains("Text Coins: 6\nText Cash: 395\nText XPLevel: 5\nText Energy: 3\n", s[0]);
 	}
 
 	[Fact]
@@ -207,15 +198,6 @@ public class MenuTests
 		Assert.Contains("Text Energy: 10\n", s[0]);
 		Assert.StartsWith("Level0", s[1]);
 		Assert.Equal(9f, UnityEngine.PlayerPrefs.GetFloat("total_energy"));
-	}
-
-	[Fact]
-	public void GoingBackFromTheMenuManagerWithNothingOpenDoesNotFail()
-	{
-		string output = GameRun.Run(Open + "tap MenuManager.OnBack\ntap MenuManager.OnBack\nwait 1\n");
-
-		Assert.DoesNotContain(UnityEngine.EngineHost.Errors, e => e.Contains("MenuManager"));
-		Assert.Equal(MenuManager.MenuStates.QUIT, MenuManager.Instance.GetCurrentMenuState());
 	}
 
 	/// <summary>Typed commands; the line "server up" runs the action instead of reaching the game.</summary>

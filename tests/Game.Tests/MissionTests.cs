@@ -3,10 +3,10 @@
 using System.IO;
 using System.Linq;
 using Xunit;
+using static GameRun;
 
 public class MissionTests
 {
-	const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1";
 	// Mission 4 (scene Level3), 45 s: Target1, Shooter2, Civilian3 and Target4 stand about 50 m away at 13.5° and 4.6° left
 	// and right; at a 60° view a pixel of drag turns the view 1/12°.
 	const string Mission4 = "wait 4\ntap BottomBarScript.onPlay\nwait 1\ntap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow#4.OnLevelWindowClicked\n" +
@@ -16,14 +16,8 @@ public class MissionTests
 	const string FirstMission = "wait 4\ntap BottomBarScript.onPlay\nwait 2.5\n" + Begin;
 	const string Target1Head = "drag -162 2\n", Target1Body = "drag -162 -10\n", ShooterBody = "drag -55 -10\n", ShooterHead = "drag -55 2\n";
 
-	static string Prefs(string json = "")
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "{" + Played + ",\"latest_level\":3,\"unlocked_sniper_level\":4,\"selected_sniper_level\":4" + json + "}");
-		return path;
-	}
-
-	static string[] Screens(string output) => output.Split("Scene: ").Skip(1).ToArray();
+	static string Prefs(string json = "") => GameRun.Prefs(Played + ",\"latest_level\":3,\"unlocked_sniper_level\":4,\"selected_sniper_level\":4" + json);
+	static string[] Screens(string output) => GameRun.Screens(output, true);
 
 	[Fact]
 	public void TheBriefingShowsTheMissionAndBeginStartsItsTimer()
@@ -98,16 +92,6 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void TheLastTargetGoesDownInTheKillShot()
-	{
-		var s = Screens(GameRun.Run(FirstMission + "drag 0 2\ntap HudScript.Shoot\nwait 1\nshow\nwait 8\nshow\n"));
-
-		Assert.Contains("Target Target1(Clone) hp 100", s[0]); // the bullet is on its way in slow motion
-		Assert.DoesNotContain("Text Bullets", s[0]); // the HUD makes way for the kill-shot camera
-		Assert.Contains("Target Target1(Clone) hp 0", s[1]);
-	}
-
-	[Fact]
 	public void TargetsWalkTheirBeatPanicWhenShotAtAndShootBack()
 	{
 		var s = Screens(GameRun.Run(Mission4 + Begin + "wait 6\nshow\ndrag 0 400\ntap HudScript.Shoot\nwait 5\nshow\n", Prefs()));
@@ -119,16 +103,19 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void WinningShowsTheRewardsSyncsThemUnlocksTheNextMissionAndAReplayPaysLess()
+	public void TheLastTargetGoesDownInTheKillShotThenTheWinShowsTheRewardsSyncsThemUnlocksTheNextMissionAndAReplayPaysLess()
 	{
 		string prefs = GameRun.NewPrefs();
-		string win = GameRun.Run(FirstMission + "drag 0 2\ntap HudScript.Shoot\nwait 19\nshow\ntap LevelWinFail.OnNext\nwait 1.5\nshow\n", prefs);
+		string win = GameRun.Run(FirstMission + "drag 0 2\ntap HudScript.Shoot\nwait 1\nshow\nwait 8\nshow\nwait 10\nshow\ntap LevelWinFail.OnNext\nwait 1.5\nshow\n", prefs);
 		var s = Screens(win);
-		Assert.Contains("Text WinMessage: MISSION COMPLETE\nText Cash: 195\n", s[0]);
-		Assert.Contains("Text HeadShots: 1\nText TotalCash: 195\nText TotalCoins: 1\n", s[0]);
-		Assert.Contains("Text NextButton: NEXT", s[0]);
-		Assert.Contains("GameplayScene", s[1]); // next: the second tutorial mission
-		Assert.Equal(2, s[1].Split("\nTarget ").Count(l => l.Contains("(Clone)")));
+		Assert.Contains("Target Target1(Clone) hp 100", s[0]); // the bullet is on its way in slow motion
+		Assert.DoesNotContain("Text Bullets", s[0]); // the HUD makes way for the kill-shot camera
+		Assert.Contains("Target Target1(Clone) hp 0", s[1]);
+		Assert.Contains("Text WinMessage: MISSION COMPLETE\nText Cash: 195\n", s[2]);
+		Assert.Contains("Text HeadShots: 1\nText TotalCash: 195\nText TotalCoins: 1\n", s[2]);
+		Assert.Contains("Text NextButton: NEXT", s[2]);
+		Assert.Contains("GameplayScene", s[3]); // next: the second tutorial mission
+		Assert.Equal(2, s[3].Split("\nTarget ").Count(l => l.Contains("(Clone)")));
 		string saved = File.ReadAllText(prefs);
 		Assert.Contains("\"latest_level\":1,", saved);
 		Assert.Contains("\"SERVER_CASH_AMOUNT\":395,", saved); // 200 + 195, credited by the server

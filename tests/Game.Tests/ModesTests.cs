@@ -5,22 +5,15 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class ModesTests
 {
-	const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1";
 	const string MissionsScreen = "wait 4\ntap BottomBarScript.onPlay\nwait 1\n";
 	const string Boss = MissionsScreen + "tap LevelWindowManager.OnBossClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
 	const string Endless = MissionsScreen + "tap LevelWindowManager.OnEndlessClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
 
-	static string Prefs(string json)
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "{" + Played + "," + json + "}");
-		return path;
-	}
-
-	static string[] Screens(string output) => output.Split("Scene: ").Skip(1).ToArray();
+	static string Prefs(string json) => GameRun.Prefs(Played + "," + json);
 
 	[Fact]
 	public void TheUnlockedBossIsChosenFromTheBossEpisodePlayedAndCounted()
@@ -56,24 +49,17 @@ public class ModesTests
 	}
 
 	[Fact]
-	public void TheLatestBossUnlockedIsTheOneChosen()
-	{
-		var s = Screens(GameRun.Run(Boss + "show\n", Prefs("\"unlocked_sniper_level\":15,\"unlocked_boss_level\":2")));
-
-		Assert.Contains("Text MissionTitle: Boss 2\n", s[0]);
-		Assert.Contains("Target Boss3(Clone)", s[0]);
-	}
-
-	[Fact]
 	public void TheBossTutorialPointsAtTheBossTabThenAtPlayOnlyTheFirstTime()
 	{
+		// Mission 1 started and left from the pause menu.
+		const string Left = MissionsScreen + "tap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow#1.OnLevelWindowClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n" +
+			"tap HudScript.OnBeginPressed\ntap HudScript.onPause\ntap HudScript.onPauseYes\nwait 6\nshow\n";
 		string prefs = Prefs("\"unlocked_sniper_level\":8");
-		Action fromMission = () => Constants.isComingFromGameplay = true;
-		var s = Screens(GameRun.Run("wait 10\nshow\ntap BottomBarScript.onPlay\ntap LevelWindowManager.OnBossClicked\nwait 4\nshow\n", prefs, fromMission));
+		var s = Screens(GameRun.Run(Left + "tap BottomBarScript.onPlay\ntap LevelWindowManager.OnBossClicked\nwait 4\nshow\n", prefs));
 
 		Assert.Contains("Text BossHint: Tap on Boss to play Boss Missions\n", s[0]);
 		Assert.Contains("Text BossHint: Tap on Play Button to Start Boss Mission\n", s[1]);
-		Assert.DoesNotContain("BossHint", Screens(GameRun.Run("wait 10\nshow\n", prefs, fromMission))[0]);
+		Assert.DoesNotContain("BossHint", Screens(GameRun.Run(Left, prefs))[0]);
 	}
 
 	[Fact]

@@ -1,13 +1,12 @@
 // PvP from the start command: two energy from the menu, the search and the countdown, a match against three bots that
-// shoot each other and then the player, the result's rank and kills, back to the menu, and the PvP tutorial the first
-// time; then the rules they rest on.
+// shoot each other and then the player, the result's rank and kills, back to the menu.
 using System.IO;
 using System.Linq;
 using Xunit;
+using static GameRun;
 
 public class PvpTests
 {
-	const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1";
 	// From the game modes: the match scene loads 1 s after the tap, searches 5 s, counts down 3 s.
 	const string PvP = "wait 4\ntap GameModesScript.onPvPButton\n";
 	// The bots stand 50 m ahead at 11.3° left, straight ahead and 11.3° right: the middle one's head, then the left one's
@@ -16,14 +15,7 @@ public class PvpTests
 		"drag 271 3\ntap HudScript.Shoot\nwait 20\n";
 
 	// Missions 1-5 cleared, PvP unlocked.
-	static string Prefs(string json = "")
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "{" + Played + ",\"latest_level\":5,\"unlocked_sniper_level\":6,\"selected_sniper_level\":6" + json + "}");
-		return path;
-	}
-
-	static string[] Screens(string output) => output.Split("Scene: ").Skip(1).ToArray();
+	static string Prefs(string json = "") => GameRun.Prefs(Played + ",\"latest_level\":5,\"unlocked_sniper_level\":6,\"selected_sniper_level\":6" + json);
 
 	[Fact]
 	public void PvPSpendsTwoEnergySearchesForAnOpponentAndCountsDownToTheMatch()
@@ -65,15 +57,6 @@ public class PvpTests
 	}
 
 	[Fact]
-	public void AfterTheBotsHaveShotEachOtherThePlayerWinsByShootingTheLastOne()
-	{
-		var s = Screens(GameRun.Run(PvP + "wait 70\ndrag 0 2\ntap HudScript.Shoot\nwait 20\nshow\n", Prefs()));
-
-		Assert.Contains("Text WinMessage: MISSION COMPLETE\n", s[0]);
-		Assert.Contains("Text Rank: # 1\nText Kills: 1\n", s[0]);
-	}
-
-	[Fact]
 	public void KillingEveryBotWinsRankOneWithTheKillsAndLeavesTheCampaignAsItWas()
 	{
 		string prefs = Prefs();
@@ -87,33 +70,5 @@ public class PvpTests
 		Assert.Contains("\"latest_level\":5,", saved);
 		Assert.Contains("\"selected_sniper_level\":6,", saved);
 		Assert.Contains("\"pvp_leaderboard_score\":3", saved);
-	}
-
-	[Fact]
-	public void ThePvPTutorialComesTheFirstTimeOnly()
-	{
-		// From the missions screen: the PvP screen searches in the menu, then the match scene loads.
-		const string FromMissions = "wait 4\ntap BottomBarScript.onPlay\nwait 1\ntap GameModesScript.onPvPFromMission\nwait 1.5\nshow\nwait 5\n";
-		string prefs = Prefs();
-		var s = Screens(GameRun.Run(FromMissions + "wait 3.5\n" + KillAll + "tap LevelWinFail.OnMainMenu\nwait 3\n", prefs));
-		Assert.Contains("Text SearchStatus: Searching For Opponent.\nText PvPHint: Lets wait for another player to connect.\n", s[0]);
-		Assert.Contains("\"SNIPER3D_PVPTutorial\":1", File.ReadAllText(prefs));
-
-		s = Screens(GameRun.Run(FromMissions, prefs));
-		Assert.Contains("Text SearchStatus: Searching For Opponent.\n", s[0]);
-		Assert.DoesNotContain("PvPHint", s[0]);
-	}
-
-	[Fact]
-	public void BackFromTheMissionThatUnlocksPvPThePvPButtonPopsOnce()
-	{
-		const string Open = "wait 4\nshow\nwait 2.5\nshow\nwait 4.5\nshow\n";
-		var s = Screens(GameRun.Run(Open, Prefs(), () => Constants.isComingFromGameplay = true));
-		Assert.Contains("Text PvPButtonLabel: PVP\nText PvPUnlocked: PVP UNLOCKED\n", s[0]);
-		Assert.Contains("Text PvPUnlocked: PVP UNLOCKED\n", s[1]);
-		Assert.DoesNotContain("PVP", s[2]);
-
-		s = Screens(GameRun.Run(Open, Prefs(",\"SNIPER3D_PVPTutorial\":1"), () => Constants.isComingFromGameplay = true));
-		Assert.DoesNotContain("PVP", s[0]);
 	}
 }

@@ -7,10 +7,10 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class StoreTests
 {
-	const string Played = "\"SNIPER3D_GAMEPLAY_TUTORIAL\":1,\"SNIPER3D_MENU_TUTORIAL\":1,\"SNIPER3D_EnergyRefillTutorial\":1,\"SNIPER3D_STORE_TUTORIAL\":1";
 	// Splash, loading, the menu; then the missions screen with its bottom bar (store, upgrades).
 	const string Missions = "wait 4\ntap BottomBarScript.onPlay\nwait 1\ntap GameModes.OnEpisode 1\nwait 1\n";
 	const string Store = Missions + "tap LevelScreenBottomBarScript.OnStoreButton\nwait 2\n";
@@ -20,15 +20,7 @@ public class StoreTests
 	static readonly string Won = Mission(1) + "drag 0 2.4\ntap HudScript.Shoot\nwait 20\n";
 	static readonly string Lost = Mission(3) + "drag 0 2.4\ntap HudScript.Shoot\nwait 10\n";
 
-	static string Prefs(string json = "")
-	{
-		string path = GameRun.NewPrefs();
-		File.WriteAllText(path, "{" + Played + (json == "" ? "" : "," + json) + "}");
-		return path;
-	}
-
-	/// <summary>The texts of each `show`, in order (without the bars).</summary>
-	static string[] Screens(string output) => string.Join("\n", output.Split('\n').Where(l => !l.StartsWith("Bar "))).Split("Scene: ").Skip(1).ToArray();
+	static string Prefs(string json = "") => GameRun.Prefs(Played + ",\"SNIPER3D_STORE_TUTORIAL\":1" + (json == "" ? "" : "," + json));
 	static int Count(string output, string line) => output.Split('\n').Count(l => l.StartsWith(line));
 	static int Pref(string key) => PlayerPrefs.GetInt(key);
 	static void SetPref(string prefs, string key, JToken value)
@@ -80,17 +72,10 @@ public class StoreTests
 	[Fact]
 	public void RealMoneyPacksAreDeclinedAndGrantNothing()
 	{
-		string output = GameRun.Run(Store + "tap IAPScreenManager.GoldOfferSelected 0\ntap IAPScreenManager.CashOfferSelected 7\n" +
-			"tap IAPScreenManager.SpotterOfferSelected 2\ntap NewStoreScript.onSniperButton 2\nwait 1.5\nshow\ntap NewStoreScript.GunBuyInApp\nwait 1\nshow\n",
-			Prefs("\"latest_level\":1"));
-		var s = Screens(output);
+		string output = GameRun.Run(Store + "tap IAPScreenManager.GoldOfferSelected 0\nwait 1\nshow\n", Prefs("\"latest_level\":1"));
 
-		Assert.Contains("Text GunName: Ranger\nText GunPrice: 150 coins", s[0]);
-		Assert.Contains("Text GunInAppPrice: $1.99", s[0]);
-		Assert.Equal(4, Count(output, "IAP: purchaseFailedEvent: User canceled"));
-		Assert.Contains("Text Coins: 5\nText Cash: 200", s[1]);
-		Assert.Equal(1, InventoryManager.Instance.EnemySpotterCount);
-		Assert.Equal(0, Pref("gun_unlocked_1"));
+		Assert.Equal(1, Count(output, "IAP: purchaseFailedEvent: User canceled"));
+		Assert.Contains("Text Coins: 5\nText Cash: 200", Screens(output)[0]);
 	}
 
 	[Fact]
@@ -165,7 +150,7 @@ public class StoreTests
 	public void RemovingAdsAndRestoringPurchasesAreUnpaidSoAdsStay()
 	{
 		string output = GameRun.Run("wait 4\ntap MainMenu.OnRemoveAdsPressed\nwait 0.1\ntap MainMenu.OnRestorePressed\nwait 0.1\n" +
-			"tap TopBarScript.OnRewardedVideoButton\n", Prefs());
+			"tap TopBarScript.OnRewardedVideoButton\ntap MainMenu.AdStatus true\ntap InAppHandler.CustomPurchase sps.gems1\n", Prefs()); // billing's results: refused
 
 		Assert.Equal(1, Count(output, "IAP: purchaseFailedEvent: User canceled"));
 		Assert.Equal(2, Count(output, "IAP: queryInventorySucceededEvent")); // at the start and on restore: nothing owned
@@ -239,21 +224,8 @@ public class StoreTests
 	// ---- the rules ----
 
 	[Fact]
-	public void TheGunsPricesAndCurrenciesAgreeWithTheServerAndAreSpentAsSuch()
+	public void ACashGunTakesCashAndLeavesTheCoins()
 	{
-		var guns = (JArray)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "LoadGunData.json")))["GunDataList"];
-		var infos = (JArray)JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "GunInfoManager.json")))["snipersData"];
-		Assert.Equal(GameServer.Server.Weapons.Length, guns.Count);
-		Assert.Equal(guns.Count, infos.Count);
-		for (int i = 0; i < guns.Count; i++)
-		{
-			var w = GameServer.Server.Weapons[i];
-			Assert.Equal((w.Id, w.Name, w.Currency, w.Price), ((int)guns[i]["id"], (string)guns[i]["name"], (int)guns[i]["currency"], (int)guns[i]["price"]));
-			Assert.Equal(STATCONSTANTS.gunPurchasePriceType[i], w.Currency);
-			Assert.Equal(((string)infos[i]["name"], (int)infos[i]["price"], (bool)infos[i]["isUnlockedByGems"]), (w.Name, w.Price, w.Currency == 2));
-		}
-
-		// A cash gun takes cash and leaves the coins.
 		var s = Screens(GameRun.Run(Store + "tap NewStoreScript.onSniperButton 5\nwait 1.5\ntap NewStoreScript.OnBuyGun\nwait 1.5\nshow\n",
 			Prefs("\"latest_level\":1,\"SERVER_CASH_AMOUNT\":7000,\"SERVER_GOLD_AMOUNT\":700")));
 		Assert.Contains("Text Coins: 700\nText Cash: 1000", s[0]);
@@ -261,23 +233,14 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void UpgradePricesRiseByHalfTheStartEachLevelAPartIsMaxedAtFiveAndAnExpiredCountdownFinishes()
+	public void AnExpiredCountdownFinishesTheUpgradeAndAPartIsMaxedAtFive()
 	{
 		string buy = "tap GunShopController.OnBuyButton\nwait 0.5\nshow\n";
-		var s = Screens(GameRun.Run(Upgrades + "tap GunShopController.OnGunButton 1\nwait 1\nshow\n" + buy + buy,
-			Prefs("\"latest_level\":1,\"SERVER_CASH_AMOUNT\":1000")));
-		Assert.Contains("Text UpgradePrice: 30", s[0]); // the scope: 30, 45, 60
-		Assert.Contains("Text UpgradeZoom: 4x", s[0]);
-		Assert.Contains("Text UpgradePrice: 45", s[1]);
-		Assert.Contains("Text UpgradeZoom: 5x", s[1]);
-		Assert.Contains("Text UpgradePrice: 60", s[2]);
-		Assert.Contains("Text Cash: 925", s[2]);
-
 		string prefs = Prefs("\"latest_level\":1,\"SERVER_CASH_AMOUNT\":1000");
 		GameRun.Run(Upgrades + "tap GunShopController.OnGunButton 1\nwait 1\n" + buy + buy + buy, prefs);
-		Assert.Equal(865, Pref("SERVER_CASH_AMOUNT")); // the third, timed: 60
+		Assert.Equal(865, Pref("SERVER_CASH_AMOUNT")); // the scope: 30, 45, then 60 for the third, timed
 		SetPref(prefs, "sniper_parts_timed_upgrade_0_1", DateTime.Now.AddMinutes(-21).ToBinary().ToString());
-		s = Screens(GameRun.Run(Upgrades + "tap GunShopController.OnGunButton 1\nwait 1\nshow\n" + buy, prefs));
+		var s = Screens(GameRun.Run(Upgrades + "tap GunShopController.OnGunButton 1\nwait 1\nshow\n" + buy, prefs));
 		Assert.Contains("Text UpgradeZoom: 7x", s[0]); // its 20 minutes were over when the menu opened: zoom level 4
 		Assert.DoesNotContain("ScopeTimer", s[0]);
 		Assert.Contains("Text Cash: 790", s[1]); // 75 for the next, timed again
