@@ -18,7 +18,7 @@ public class GameModeMissionDetails : MonoBehaviour {
 	void Start () 
 	{
 		LatestLevel = sniperLevelManager.GetLatestLevel();
-		LevelsCleared = LatestLevel - 1;
+		LevelsCleared = PreferenceManager.getLatestLevel();
 		LevelToPlay = sniperLevelManager._EpisodeInfo._EpisodeData[0]._LevelData[LatestLevel - 1];
 		if(isTraining==true)		
 		{

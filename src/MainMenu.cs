@@ -765,7 +765,7 @@ public class MainMenu : MonoBehaviour
 		}
 		else
 		{
-			OnEnergyPressed ();
+			MainMenuManager.Instance.OnEnergyPressed ();
 		}
 		
 		if(Constants.GotoGunshop == true)
@@ -813,7 +813,7 @@ public class MainMenu : MonoBehaviour
 		}
 		else
 		{
-			OnEnergyPressed ();
+			MainMenuManager.Instance.OnEnergyPressed ();
 		}
 		
 		if(Constants.GotoGunshop == true)
@@ -858,7 +858,7 @@ public class MainMenu : MonoBehaviour
 		}
 		else
 		{
-			OnEnergyPressed ();
+			MainMenuManager.Instance.OnEnergyPressed ();
 		}
 		
 	}
@@ -876,7 +876,7 @@ public class MainMenu : MonoBehaviour
 				break;
 			
 			case ServerConstants.ResponceStatusCodes.NotEnoughEnergy:
-				OnEnergyPressed ();
+				MainMenuManager.Instance.OnEnergyPressed ();
 				break;
 			
 			default:
@@ -1027,7 +1027,7 @@ public class MainMenu : MonoBehaviour
 		}
 		else
 		{
-			OnEnergyPressed ();
+			MainMenuManager.Instance.OnEnergyPressed ();
 		}
 	}
 }

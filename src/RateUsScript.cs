@@ -50,6 +50,7 @@ public class RateUsScript : MonoBehaviour
         Application.OpenURL("market://details?id=com.example.sniper");
         PreferenceManager.HasRatedUs = true;
         Constants.incrementPlayerCoins(30);
+        TopBarScript.Instance.UpdatePlayerCoinsInTopBar();
         menu.OnBackButtonPressed();
         
     }

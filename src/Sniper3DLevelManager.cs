@@ -28,6 +28,11 @@ public class Sniper3DLevelManager : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         MenuScript = MainMenuManager.Instance;
         MenuScript.LevelsEpisode = GetComponent<AnimateTweenUsingPositionArray>();
+        SetLatestLevel();
+        SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Missions;
+        Constants.Selected_Level = CurrentLevel;
+        Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
+        LevelSelected(_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[CurrentLevel - 1]);
     }
 
     public void GenerateLevelsPanelForEpisode(int _episodeNum)

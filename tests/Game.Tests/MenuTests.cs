@@ -58,6 +58,7 @@ public class MenuTests
 		Assert.Equal("The targets are at the rail yard.", Constants.Intel);
 		Assert.Equal(140, Constants.CashReward);
 		Assert.Equal(30, Constants.Level_XP);
+		Assert.Contains("Text MissionsCleared: 25/25", GameRun.Run(Open + "show\n", Prefs(Played + ",\"latest_level\":25")));
 	}
 
 	const string ChooseMissions = Open + "tap BottomBarScript.onPlay\nwait 1\ntap GameModes.OnEpisode 1\n";
@@ -66,14 +67,17 @@ public class MenuTests
 	[Fact]
 	public void StartingAMissionSpendsOneEnergyAfterTheServerSyncAndLoadsItsScene()
 	{
-		var s = Screens(GameRun.Run(ChooseFirst + "tap MainMenu.OnPlayButtonPressedNew\ntap MainMenu.OnPlayButtonPressedNew\nwait 1\nshow\nwait 3\nshow\n", Prefs(Played)));
+		// The missions screen has the latest unlocked mission selected.
+		var s = Screens(GameRun.Run(Open + "tap BottomBarScript.onPlay\nwait 1\ntap MainMenu.OnPlayButtonPressedNew\ntap MainMenu.OnPlayButtonPressedNew\nwait 1\nshow\nwait 3\nshow\n", Prefs(Played + ",\"latest_level\":1")));
 
 		Assert.Contains("Text Energy: 9\n", s[0]);
-		Assert.StartsWith("Level0", s[1]);
+		Assert.StartsWith("Level1", s[1]);
 
-		s = Screens(GameRun.Run(ChooseFirst + "tap MainMenu.OnPlayButtonPressedNew\nwait 4\nshow\n", Prefs(Played + ",\"total_energy\":{\"f\":0}")));
+		s = Screens(GameRun.Run(ChooseFirst + "wait 1\ntap MainMenu.OnPlayButtonPressedNew\nwait 4\nshow\ntap GetMoreEnergyScript.OnCancel\nwait 1\nshow\n", Prefs(Played + ",\"total_energy\":{\"f\":0}")));
 		Assert.StartsWith("Menu", s[0]);
 		Assert.Contains("Text EnergyNotFull: Refill energy for 10 coins", s[0]);
+		Assert.DoesNotContain("EnergyNotFull", s[1]); // cancel closes the panel it opened
+		Assert.Contains("Text Title: Mission 1\n", s[1]);
 	}
 
 	[Fact]
@@ -121,12 +125,13 @@ public class MenuTests
 	public void RatingTheGameWhenAskedGivesThirtyCoinsOnce()
 	{
 		string prefs = Prefs(Played + ",\"latest_level\":6,\"unlocked_sniper_level\":7");
-		string output = GameRun.Run(LostToMenu + "wait 7\nshow\ntap RateUsScript.OnYes\nwait 1\ntap MainMenu.OnFBLikePressed\n", prefs);
+		string output = GameRun.Run(LostToMenu + "wait 7\nshow\ntap RateUsScript.OnYes\nwait 1\nshow\ntap MainMenu.OnFBLikePressed\n", prefs);
 
 		Assert.Contains("Text RateUsTitle: Enjoying the game? Rate us!", output);
 		Assert.Contains("OpenURL: market://details?id=com.example.sniper", output);
 		Assert.Contains("OpenURL: https://www.facebook.com/ExampleGameStudio", output);
 		Assert.Contains("\"SERVER_GOLD_AMOUNT\":35", File.ReadAllText(prefs));
+		Assert.Contains("Text Coins: 35\n", Screens(output)[1]);
 		Assert.DoesNotContain("RateUsTitle", GameRun.Run(LostToMenu + "wait 7\nshow\n", prefs));
 		Assert.DoesNotContain("RateUsTitle", GameRun.Run(LostToMenu + "wait 7\nshow\n", Prefs(Played + ",\"latest_level\":5")));
 	}
@@ -152,7 +157,8 @@ public class MenuTests
 	[Fact]
 	public void TheFirstRunPointsAtPlayWhichStartsTheTutorialMissionWithoutEnergy()
 	{
-		var s = Screens(GameRun.Run(Open + "show\ntap BottomBarScript.onPlay\nwait 0.1\nshow\n"));
+		string prefs = NewPrefs();
+		var s = Screens(GameRun.Run(Open + "show\ntap BottomBarScript.onPlay\nwait 0.1\nshow\n", prefs));
 
 		Assert.Contains("Text PlayHint: Tap PLAY to start your first mission", s[0]);
 		Assert.StartsWith("GameplayScene", s[1]);
@@ -161,7 +167,7 @@ public class MenuTests
 		Assert.Equal("Take out the targets at the harbour.", Constants.Level_Message);
 		Assert.Equal(10f, UnityEngine.PlayerPrefs.GetFloat("total_energy"));
 
-		s = Screens(GameRun.Run(Open + "show\n", Prefs(Played)));
+		s = Screens(GameRun.Run(Open + "show\n", prefs)); // the step it asked for was taken
 		Assert.DoesNotContain("PlayHint", s[0]);
 	}
 

@@ -72,7 +72,7 @@ public class ModesTests
 		Assert.Contains("Text Timer: 119\n", s[0]);
 		Assert.Contains("Text TargetsToKill: 3\n", s[0]);
 		Assert.Equal(3, s[0].Split('\n').Count(l => l.StartsWith("Target Target") && l.Contains(" hp 100")));
-		Assert.Contains("Text WinMessage: MISSION COMPLETE", s[1]);
+		Assert.Contains("Text WinMessage: TARGET ELIMINATED", s[1]);
 		Assert.Equal(1, PlayerPrefs.GetInt("Times_Played_endless_level"));
 		Assert.Equal(3, PlayerPrefs.GetInt("target_to_destroy"));
 	}

@@ -51,7 +51,7 @@ public class PvpTests
 		Assert.Contains("Bot 3 killed Bot 1\n", output);
 		Assert.Contains("Text OpponentsLeft: 2\n", s[0]);
 		Assert.Contains("Target Bot 3 hp 50:", s[0]);
-		Assert.Contains("Text FailMessage: MISSION FAILED\n", s[1]);
+		Assert.Contains("Text FailMessage: YOU HAVE BEEN KILLED\n", s[1]);
 		Assert.Contains("Text Rank: # 2\nText Kills: 0\n", s[1]); // the last bot standing is first
 		Assert.StartsWith("Menu", s[2]);
 	}
