@@ -28,7 +28,9 @@ public class GameModesScript : MonoBehaviour {
 
 	public void onPvPButton()
 	{
-		if(EnergyManager.HasEnoughEnergyToPlay(2))
+		if(!SingeltonBase<LevelInfoManager>.Instance.IsPvPUnlocked)
+			UnlockMessage.gameObject.SetActive(true);
+		else if(EnergyManager.HasEnoughEnergyToPlay(2))
 		{
 			EnergyManager.UseEnergy(); 
 			EnergyManager.UseEnergy(); 
@@ -44,7 +46,9 @@ public class GameModesScript : MonoBehaviour {
 
 	public void onPvPFromMission()
 	{
-		if(EnergyManager.HasEnoughEnergyToPlay(2))
+		if(!SingeltonBase<LevelInfoManager>.Instance.IsPvPUnlocked)
+			UnlockMessage.gameObject.SetActive(true);
+		else if(EnergyManager.HasEnoughEnergyToPlay(2))
 		{
 			EnergyManager.UseEnergy(); 
 			EnergyManager.UseEnergy(); 
@@ -72,6 +76,7 @@ public class GameModesScript : MonoBehaviour {
 	private void OnPvPActions()
 	{
 		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType=LevelInfoManager.LevelType.PVP;
+		Constants.Selected_Level = Constants.CashReward = Constants.Level_XP = 0;
 		Constants.isMultiplayerMode = true;
 		SceneManager.LoadScene("MultiplayerGameplayScene");
 	}
@@ -79,6 +84,7 @@ public class GameModesScript : MonoBehaviour {
 	private void OnPvPFromMissionActions()
 	{
 		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType=LevelInfoManager.LevelType.PVP;
+		Constants.Selected_Level = Constants.CashReward = Constants.Level_XP = 0;
 		MainMenuManager.Instance.OnPVPFromMissions();
 		FindObjectOfType<MultiplayerUIController>().OnGoButtonPressed();
 	}

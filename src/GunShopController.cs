@@ -977,7 +977,7 @@ public class GunShopController : MonoBehaviour
                 price = (gunInfo.magzineStartingPrice * ((GetSelectedGunUpgradeLevel((int)GunAttributes.Ammo) - 1) * 0.5f)) + gunInfo.magzineStartingPrice;
                 break;
             case 4:
-                price = (gunInfo.gripStartingPrice * ((GetSelectedGunUpgradeLevel((int)GunAttributes.Ammo) - 1) * 0.5f)) + gunInfo.gripStartingPrice;
+                price = (gunInfo.gripStartingPrice * ((GetSelectedGunUpgradeLevel((int)GunAttributes.Range) - 1) * 0.5f)) + gunInfo.gripStartingPrice;
                 break;
         }
         return Mathf.RoundToInt(price);
@@ -1022,7 +1022,7 @@ public class GunShopController : MonoBehaviour
                         SingeltonBase<GAManager>.Instance.LogDesignEvent("GunShop:Gun" + selectedGun + ":Upgrades:Magazine:Level" + upgradeLevel);
                         break;
                     case 4:
-                        SingeltonBase<GunInfoManager>.Instance.SetSniperUpgrade(selectedGun, (int)GunAttributes.Ammo, GetSelectedGunUpgradeLevel((int)GunAttributes.Ammo) + 1);
+                        SingeltonBase<GunInfoManager>.Instance.SetSniperUpgrade(selectedGun, (int)GunAttributes.Range, GetSelectedGunUpgradeLevel((int)GunAttributes.Range) + 1);
                         SingeltonBase<GunInfoManager>.Instance.SetSniperPartsUpgrade(selectedGun, (int)GunAttributesParts.Grip, GetSelectedSniperPartsUpgrade((int)GunAttributesParts.Grip) + 1);
 
                         upgradeLevel = GetSelectedSniperPartsUpgrade((int)GunAttributesParts.Grip);

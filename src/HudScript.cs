@@ -1117,14 +1117,14 @@ public class HudScript : MonoBehaviour
 
 	public void onRestart()
 	{
-		Time.timeScale = 1f;
-		Constants.reset();
 		if (!Constants.EventFlowString.Contains("Retry"))
 		{
 			Constants.AppendIfContainsAndLog(ref Constants.EventFlowString, ":Retry", "FreeDialogue");
 		}
 		if (EnergyManager.HasEnoughEnergyToPlay(1))
 		{
+			Time.timeScale = 1f;
+			Constants.reset();
 			EnergyManager.UseEnergy();
 			SwitchScreenScript.Target = Application.loadedLevelName;
 			Application.LoadLevel("LoadingScene");

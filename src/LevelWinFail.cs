@@ -374,7 +374,7 @@ public class LevelWinFail : MonoBehaviour
         }
         else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
         {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("Boss:Mission" + ((int)(Constants.Selected_Level)).ToString() + ":Victory:Next");
+            SingeltonBase<GAManager>.Instance.LogDesignEvent("Boss:Mission" + SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel.ToString() + ":Victory:Next");
         }
         ShowAdd();
         Constants.reset();
@@ -395,7 +395,7 @@ public class LevelWinFail : MonoBehaviour
         Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Next", ":Play");
 
 
-        if (Constants.Selected_Level <= 1 && !Constants.isMultiplayerMode && SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType != LevelInfoManager.LevelType.Boss)
+        if (Constants.Selected_Level <= 1 && !Constants.isMultiplayerMode && SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
         {
             SwitchScreenScript.Target = "GameplayScene";
             Constants.Selected_Level++;
@@ -537,7 +537,7 @@ public class LevelWinFail : MonoBehaviour
         }
 
 
-        if (PreferenceManager.GetHasFinishedLevel(Constants.Selected_Level))
+        if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions && PreferenceManager.GetHasFinishedLevel(Constants.Selected_Level))
         {
             xp = 0;
         }
@@ -742,7 +742,7 @@ public class LevelWinFail : MonoBehaviour
 
 
             CashReward.text = cash.ToString();
-            goldReward = 0;
+            gold = 0;
         }
         else
         {

@@ -4,7 +4,8 @@
  * levels panel with the menu's PvP level panel. The selected level is Constants.Selected_Level,
  * looked up in the episodes, whose first level number is LevelToUnlockEpisode + 1. The boss tab,
  * once campaign progress unlocks it, selects the latest boss unlocked from the boss episode; the
- * endless tab selects the endless mission. Play then starts the selected kind.
+ * endless tab selects the endless mission. Neither leaves a campaign mission selected (Selected_Level
+ * 0), and the endless mission has no campaign reward. Play then starts the selected kind.
  */
 using UnityEngine;
 
@@ -36,6 +37,7 @@ public class LevelWindowManager : MonoBehaviour
 			return;
 		levels.SelectedLevelType = LevelInfoManager.LevelType.Boss;
 		levels.SelectedBossLevel = levels.UnlockedBossLevel;
+		Constants.Selected_Level = 0;
 		FindObjectOfType<Sniper3DLevelManager>().setLevelInfoInConstants();
 		if (Constants.bossTutorialPlaying)
 		{
@@ -47,6 +49,7 @@ public class LevelWindowManager : MonoBehaviour
 	public void OnEndlessClicked()
 	{
 		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Endless;
+		Constants.Selected_Level = Constants.CashReward = Constants.Level_XP = 0;
 	}
 
 	public Sniper3DLevelData getSelectedLevelData()

@@ -78,7 +78,8 @@ public class MultiplayerManager : MonoBehaviour
 			Bots.Add(bot);
 		}
 		PVPScreen.stopMultiplayerConnectionTextCoroutine();
-		PVPScreen.setPlayer1Data(Constants.Player1Name, 0);
+		UserData player = SingeltonBase<LeaderBoardManager>.Instance.getPlayerData();
+		PVPScreen.setPlayer1Data(player != null ? player.name : null, 0);
 		PVPScreen.setBotData();
 		PVPScreen.updatePlayer1TextMeshes();
 		PVPScreen.updatePlayer2TextMeshes();

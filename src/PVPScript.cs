@@ -37,7 +37,7 @@ public class PVPScript : MonoBehaviour {
 	}
 	public void setPlayer1Data(string name,int rank)
 	{
-		Constants.Player1Name = "Player1";
+		Constants.Player1Name = name;
 		Constants.Player1Rank = rank+1;
 		
 		if (Constants.Player1Name == null)

@@ -181,6 +181,7 @@ public class Sniper3DEnemyHandler : MonoBehaviour
         else
         {
             LMC.g_enemyUnitsRemaining--; //decrement the list
+            GameManager.Instance.hudScript.setEnemiesCount(totalEnemies - LMC.g_enemyUnitsRemaining);
             if (Constants.isMultiplayerMode)
             {
                 GameManager.Instance.hudScript.RemainingEnemiesText.text = LMC.g_enemyUnitsRemaining.ToString();

@@ -4,9 +4,12 @@ using B = Build;
 
 static partial class Menu
 {
-	// The PvP screen (from the missions screen's PvP button): the search for an opponent, whose Go button starts it.
+	// The PvP screen (from the missions screen's PvP button): the search for an opponent, whose Go button starts it; and the
+	// message the PvP buttons show while PvP is locked.
 	static void PvP(Transform root)
 	{
+		var locked = GameObjectOf<GameModesScript>().UnlockMessage = B.Text("PvPLocked", root, "Clear 5 missions to unlock PvP");
+		locked.gameObject.SetActive(false);
 		var p = B.Panel("PvP", root);
 		var s = p.gameObject.AddComponent<PVPScript>();
 		s.MultiplayerConnectionStatus = B.Text("SearchStatus", p.transform);

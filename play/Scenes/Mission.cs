@@ -12,7 +12,8 @@ using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 
 /// <summary>play/data/Missions.json: each mission's and each boss mission's characters ("target", "boss", "shooter" or
-/// "civilian") and time limit in seconds (0: none); missions past a list are laid out as its last one.</summary>
+/// "civilian", after "helmeted" and "armored" for one wearing a helmet and body armor) and time limit in seconds (0: none);
+/// missions past a list are laid out as its last one.</summary>
 class Missions
 {
 	public Level[] Levels, Bosses;
@@ -288,10 +289,12 @@ static class MissionScene
 	/// <summary>A character's prefab, or with prefab false the character itself at its spawn point, on its beat.</summary>
 	internal static Mission.MissionEnemy Character(string role, int i, int count, RuntimeAnimatorController controller, bool prefab = true)
 	{
+		bool helmeted = role.Contains("helmeted "), armored = role.Contains("armored ");
+		role = role.Substring(role.LastIndexOf(' ') + 1);
 		bool civilian = role == "civilian", shooter = role == "shooter";
 		var at = new Vector3((i - (count - 1) / 2f) * 8, 0, 50);
 		var name = char.ToUpper(role[0]) + role.Substring(1) + (i + 1);
-		var e = new Mission.MissionEnemy { name = name, canShoot = shooter, Iscivilian = civilian, IsBoss = role == "boss", spawnPoint = Build.Obj(name + "Spawn", null).transform };
+		var e = new Mission.MissionEnemy { name = name, canShoot = shooter, Iscivilian = civilian, IsBoss = role == "boss", isHelemtedEnemy = helmeted, isArmoredEnemy = armored, spawnPoint = Build.Obj(name + "Spawn", null).transform };
 		e.spawnPoint.position = at;
 		e.enemyTargets = Build.Obj(name + "Beat", null);
 		AddPoint(e.enemyTargets, at, Point.Anim.IDLE, 4);

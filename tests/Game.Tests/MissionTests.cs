@@ -89,6 +89,12 @@ public class MissionTests
 
 		s = Screens(GameRun.Run(Mission4 + Begin + "tap HudScript.OnSloMoPressed\nwait 1\nshow\n", Prefs(",\"slowmo_count\":0")));
 		Assert.Contains("Text SlowMotionOfferText: OUT OF SLOW MOTION: BUY MORE", s[0]);
+
+		// Mission 7 teaches armor piercing: a head shot at its helmeted Target2 (9.1° left) kills only with piercing on.
+		string mission7 = Mission4.Replace("#4", "#7") + Begin, target2Head = "drag -109 2\ntap HudScript.Shoot\nwait 0.3\nshow\n";
+		string unlocked = Played + ",\"latest_level\":6";
+		Assert.Contains("Target Target2(Clone) hp 100", Screens(GameRun.Run(mission7 + target2Head, GameRun.Prefs(unlocked)))[0]);
+		Assert.Contains("Target Target2(Clone) hp 0", Screens(GameRun.Run(mission7 + "tap HudScript.OnArmorPiercing\n" + target2Head, GameRun.Prefs(unlocked)))[0]);
 	}
 
 	[Fact]
@@ -153,11 +159,13 @@ public class MissionTests
 		Assert.Contains("Text FailReason: Time is up\n", Screens(late)[0]);
 
 		// The shooter down, Target4 runs for the exit and gets away.
-		string escaped = GameRun.Run(Mission4 + Begin + ShooterHead + "tap HudScript.Shoot\nwait 5\nshow\nwait 14\nshow\n", Prefs());
+		string prefs = Prefs();
+		string escaped = GameRun.Run(Mission4 + Begin + ShooterHead + "tap HudScript.Shoot\nwait 5\nshow\nwait 14\nshow\n", prefs);
 		var s = Screens(escaped);
 		Assert.Contains("Target Target4(Clone) hp 100", s[0]);
 		Assert.Contains("Text FailMessage:", s[1]);
 		Assert.DoesNotContain("Target Target4", s[1]);
+		Assert.Contains("\"SERVER_GOLD_AMOUNT\":5,", File.ReadAllText(prefs)); // the head shot of a lost mission pays no coin
 	}
 
 	[Fact]
@@ -174,6 +182,9 @@ public class MissionTests
 		Assert.Contains("Level3\nText MissionTitle: Mission 4", s[2]);
 		Assert.StartsWith("Menu", s[3]);
 		Assert.Contains("\"total_energy\":{\"f\":8}", File.ReadAllText(prefs));
+
+		s = Screens(GameRun.Run(Mission4 + Begin + "wait 1\ntap HudScript.onPause\ntap HudScript.onRestart\nwait 3\nshow\n", Prefs(",\"total_energy\":{\"f\":1}")));
+		Assert.Contains("Text Timer: 43\n", s[0]); // no energy to restart: still paused
 	}
 
 	[Fact]

@@ -10,16 +10,18 @@ using static GameRun;
 public class ModesTests
 {
 	const string MissionsScreen = "wait 4\ntap BottomBarScript.onPlay\nwait 1\n";
-	const string Boss = MissionsScreen + "tap LevelWindowManager.OnBossClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
-	const string Endless = MissionsScreen + "tap LevelWindowManager.OnEndlessClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
+	// A campaign mission chosen (mission 7, mission 1), then the boss or the endless tab.
+	const string Boss = MissionsScreen + "tap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow#7.OnLevelWindowClicked\ntap LevelWindowManager.OnBossClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
+	const string Endless = MissionsScreen + "tap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow#1.OnLevelWindowClicked\ntap LevelWindowManager.OnEndlessClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5.5\n";
 
 	static string Prefs(string json) => GameRun.Prefs(Played + "," + json);
 
 	[Fact]
 	public void TheUnlockedBossIsChosenFromTheBossEpisodePlayedAndCounted()
 	{
-		var s = Screens(GameRun.Run(Boss + "show\ntap HudScript.OnBeginPressed\nwait 0.2\ndrag 0 2\ntap HudScript.Shoot\nwait 20\nshow\n",
-			Prefs("\"latest_level\":7,\"unlocked_sniper_level\":8,\"selected_sniper_level\":8")));
+		string output = GameRun.Run(Boss + "show\ntap HudScript.OnBeginPressed\nwait 0.2\ndrag 0 2\ntap HudScript.Shoot\nwait 20\nshow\ntap LevelWinFail.OnNext\n",
+			Prefs("\"latest_level\":7,\"unlocked_sniper_level\":8,\"selected_sniper_level\":8,\"finished_level_0\":1")); // a mode won before
+		var s = Screens(output);
 
 		Assert.StartsWith("BossGameplayScene", s[0]);
 		Assert.Contains("Text MissionTitle: Boss 1\n", s[0]);
@@ -27,6 +29,9 @@ public class ModesTests
 		Assert.Contains("Text Cash: 500\n", s[1]);
 		Assert.Equal(1, PlayerPrefs.GetInt("prev_boss_status"));
 		Assert.Equal(7, PlayerPrefs.GetInt("latest_level")); // a boss is no campaign mission
+		Assert.Equal(0, PlayerPrefs.GetInt("finished_level_7"));
+		Assert.Equal(100, PlayerPrefs.GetInt("SERVER_XP_AMOUNT")); // its own XP
+		Assert.Contains("GA design: Boss:Mission1:Victory:Next", output);
 	}
 
 	[Fact]
@@ -66,13 +71,16 @@ public class ModesTests
 	public void TheFirstEndlessMissionIsWonByItsThreeTargetsAndTheNextAsksForMore()
 	{
 		var s = Screens(GameRun.Run(Endless + "tap HudScript.OnBeginPressed\nwait 0.2\nshow\ndrag -68 2\ntap HudScript.Shoot\nwait 0.3\n" +
-			"drag 118 0\ntap HudScript.Shoot\nwait 0.3\ndrag 110 0\ntap HudScript.Shoot\nwait 20\nshow\n", Prefs("\"latest_level\":3")));
+			"drag 118 0\ntap HudScript.Shoot\nwait 0.3\nshow\ndrag 110 0\ntap HudScript.Shoot\nwait 20\nshow\ntap LevelWinFail.OnNext\nwait 4\nshow\n", Prefs("\"latest_level\":3")));
 
 		Assert.StartsWith("GameplayScene", s[0]);
 		Assert.Contains("Text Timer: 119\n", s[0]);
 		Assert.Contains("Text TargetsToKill: 3\n", s[0]);
 		Assert.Equal(3, s[0].Split('\n').Count(l => l.StartsWith("Target Target") && l.Contains(" hp 100")));
-		Assert.Contains("Text WinMessage: MISSION COMPLETE", s[1]);
+		Assert.Contains("Text Killed: 2\n", s[1]);
+		Assert.Contains("Text WinMessage: MISSION COMPLETE", s[2]);
+		Assert.Contains("Text Cash: 0\n", s[2]); // not mission 1's reward
+		Assert.StartsWith("Menu", s[3]); // not another endless mission
 		Assert.Equal(1, PlayerPrefs.GetInt("Times_Played_endless_level"));
 		Assert.Equal(3, PlayerPrefs.GetInt("target_to_destroy"));
 	}

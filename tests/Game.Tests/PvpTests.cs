@@ -25,7 +25,7 @@ public class PvpTests
 		Assert.Contains("Text Energy: 8\n", s[0]);
 		Assert.Contains("Text SearchStatus: Searching For Opponent.\n", s[1]);
 		Assert.Contains("Text CountDownTitle: THE MATCH WILL BEGIN IN\nText CountDown: 3\n", s[2]);
-		Assert.Contains("Text Player1Name: Player1\nText Player1Rank: 1\nText Player1Gun: Hunter\n", s[2]);
+		Assert.Contains("Text Player1Name: Player\nText Player1Rank: 1\nText Player1Gun: Hunter\n", s[2]); // the menu's player name
 		Assert.Contains("Text Player2Name: Hawkeye\n", s[2]); // a name and a gun of play/data/PVPScript.json
 		Assert.Contains("Text OpponentsLeft: 3\n", s[3]);
 		Assert.DoesNotContain("CountDown", s[3]);
@@ -40,6 +40,16 @@ public class PvpTests
 		Assert.StartsWith("Menu", s[0]);
 		Assert.Contains("Text Energy: 1\n", s[0]);
 		Assert.Contains("Text EnergyNotFull: Refill energy for 10 coins", s[0]);
+	}
+
+	[Fact]
+	public void WhileLockedThePvPButtonsShowTheUnlockMessageAndStartNothing()
+	{
+		var s = Screens(GameRun.Run(PvP + "wait 2\nshow\ntap BottomBarScript.onPlay\nwait 1\ntap GameModesScript.onPvPFromMission\nwait 7\nshow\n", GameRun.Prefs(Played)));
+
+		Assert.Contains("Text PvPLocked: Clear 5 missions to unlock PvP", s[0]);
+		Assert.Contains("Text Energy: 10\n", s[1]);
+		Assert.StartsWith("Menu", s[1]);
 	}
 
 	[Fact]
@@ -60,7 +70,9 @@ public class PvpTests
 	public void KillingEveryBotWinsRankOneWithTheKillsAndLeavesTheCampaignAsItWas()
 	{
 		string prefs = Prefs();
-		var s = Screens(GameRun.Run(PvP + "wait 11\n" + KillAll + "show\ntap LevelWinFail.OnMainMenu\nwait 3\nshow\n", prefs));
+		// From the missions screen with mission 3 chosen: the search in the menu, then the countdown.
+		var s = Screens(GameRun.Run("wait 4\ntap BottomBarScript.onPlay\nwait 1\ntap GameModes.OnEpisode 1\ntap Sniper3DLevelWindow#3.OnLevelWindowClicked\n" +
+			"tap GameModesScript.onPvPFromMission\nwait 12\n" + KillAll + "show\ntap LevelWinFail.OnMainMenu\nwait 3\nshow\n", prefs));
 
 		Assert.Contains("Text Rank: # 1\nText Kills: 3\nText HeadShotKills: 2\n", s[0]);
 		Assert.DoesNotContain("Text Cash:", s[0]);
@@ -70,5 +82,7 @@ public class PvpTests
 		Assert.Contains("\"latest_level\":5,", saved);
 		Assert.Contains("\"selected_sniper_level\":6,", saved);
 		Assert.Contains("\"pvp_leaderboard_score\":3", saved);
+		Assert.Contains("\"SERVER_CASH_AMOUNT\":200,", saved); // nor mission 3's reward
+		Assert.DoesNotContain("finished_level_3", saved);
 	}
 }

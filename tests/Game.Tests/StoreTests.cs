@@ -105,6 +105,11 @@ public class StoreTests
 		Assert.Contains("Text UpgradeDamage: 65", s[1]);
 		Assert.DoesNotContain("MuzzleTimer", s[1]);
 		Assert.Equal(4, Pref("sniper_parts_upgrades_0_0"));
+
+		s = Screens(GameRun.Run(Upgrades + "tap GunShopController.OnGunButton 4\nwait 1\n" + buy + "show\n", Prefs("\"latest_level\":1")));
+		Assert.Contains("Text UpgradeRange: 165m\n", s[0]); // the grip raises the range it shows, and not the clip
+		Assert.Contains("Text UpgradeAmmo: 4\n", s[0]);
+		Assert.Contains("Text UpgradePrice: 38", s[0]); // priced from the range's level
 	}
 
 	[Fact]
