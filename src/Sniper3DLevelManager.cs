@@ -29,10 +29,6 @@ public class Sniper3DLevelManager : MonoBehaviour
         MenuScript = MainMenuManager.Instance;
         MenuScript.LevelsEpisode = GetComponent<AnimateTweenUsingPositionArray>();
         SetLatestLevel();
-        SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Missions;
-        Constants.Selected_Level = CurrentLevel;
-        Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
-        LevelSelected(_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[CurrentLevel - 1]);
     }
 
     public void GenerateLevelsPanelForEpisode(int _episodeNum)
@@ -211,9 +207,14 @@ public class Sniper3DLevelManager : MonoBehaviour
         Constants.CurrentLevelRequiresSniper = true;
     }
 
+    // Selects the latest unlocked mission, as its window would.
     public void SetLatestLevel()
     {
         CurrentLevel = GetLatestLevel();
+        SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Missions;
+        Constants.Selected_Level = CurrentLevel;
+        Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
+        LevelSelected(_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[CurrentLevel - 1]);
     }
 
     public int GetLatestLevel()
