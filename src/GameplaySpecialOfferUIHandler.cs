@@ -130,7 +130,10 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
 
 	public void onBuyGunInAppPressed ()
 	{
-		FindObjectOfType<IAPScreenManager>().GunBuyOfferSelected(discountedGunData.GunId-1);
+		if (discountedGunData.isMaxedOffer)
+			FindObjectOfType<IAPScreenManager>().GunMaxedOfferSelected(discountedGunData.GunId-1);
+		else
+			FindObjectOfType<IAPScreenManager>().GunBuyOfferSelected(discountedGunData.GunId-1);
 	}
 	void setBoughtGunAfterInApp(int index)
 	{
@@ -191,13 +194,14 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
 			buyFromPlay=(Constants.getPlayerCoins () >= SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.DiscountedPrice);
 		if(buyFromPlay) 
 		{ 
+			SmartDiscountManager.DiscountedGunData offer = SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject;
 			ServerCallHandler.BuyWeaponFromGameplay(this,SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId + 1, (code, msg, itemID) => {
 				if(code != ServerConstants.ResponceStatusCodes.Success){
 					return;
 				}
-				Constants.setIsGunUnLocked(SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId+1,true);
+				Constants.setIsGunUnLocked(offer.GunId,true);
 				if(GunIsGoldPurchase)
-					Constants.decrementPlayerCoins(SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.DiscountedPrice);
+					Constants.decrementPlayerCoins(offer.DiscountedPrice);
 				Constants.EventFlowString+=":Success";
 				Constants.ReportEventFlowString();
 				Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2,":Success",":Play");

@@ -1,8 +1,9 @@
 /*
  * The rifles the player carries: the Gun components among its children, in order, one per gun
- * index. The one the player has equipped (PreferenceManager.getSelectedGun) is taken out when the
- * player appears; SwitchGun(index) takes out that one, SwitchGun() the next (after the last comes
- * the first). Only the current rifle is active. No switching during a reload.
+ * index. The one the player has equipped (PreferenceManager.getSelectedGun, which is the try-gun
+ * offer's gun while that offer is active) is taken out when the player appears; SwitchGun(index)
+ * takes out that one, SwitchGun() the next (after the last comes the first). Only the current
+ * rifle is active. No switching during a reload.
  */
 using UnityEngine;
 

@@ -38,30 +38,66 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 
 
 	//unlocked-guns
-	private bool[] 			unlockedSnipers		= { true, false, false, false};	//by default only first gun is unlocked
+	private bool[] 			unlockedSnipers		= { true, false, false, false, false, false, false, false, false, false, false, false, false, false, false, false};	//by default only first gun is unlocked
 	/// <summary>
 	/// Like unlockedSnipers, these defaults reach PlayerPrefs only when the key for gun 0 is
 	/// missing; after that, every Get overwrites the array with the saved values.
 	/// </summary>
 	private bool[] 			unlockedSMGs		= { true, false, false, false};	//by default only first gun is unlocked
 
-	//sniper-guns: a row for each of the store's 12 guns (LoadGunData.GunDataList), every level 1 to begin with
-	private int[,] 		sniperUpgrades		= 	Filled(12, 6, 1);
+	//sniper-guns
+	private int[,] 		sniperUpgrades		= 	{	{1, 1, 1, 1, 1, 1},
+													  	{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1}	};
 
 	//sniper-parts-upgrade
-	private int[,] 		sniperPartsUpgrades	= 	Filled(12, 6, 1);
+	private int[,] 		sniperPartsUpgrades	= 	{	{1, 1, 1, 1, 1, 1},
+													  	{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+														{1, 1, 1, 1, 1, 1},
+                                                        {1, 1, 1, 1, 1, 1}    };
 
 	//sniper-parts-timed-upgrade
-	private string[,] 	sniperTimedUpgrade	= 	Filled(12, 5, string.Empty);
-
-	static T[,] Filled<T>(int guns, int columns, T value)
-	{
-		T[,] table = new T[guns, columns];
-		for (int i = 0; i < guns; i++)
-			for (int j = 0; j < columns; j++)
-				table[i, j] = value;
-		return table;
-	}
+	private string[,] 	sniperTimedUpgrade	= 	{	{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+													  	{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty,string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty, string.Empty},
+														{string.Empty, string.Empty, string.Empty, string.Empty,string.Empty}	};
 
 	//smg-parts-upgrade
 	private int[,] 		smgUpgrades	= 	{	{1, 1, 1, 1, 1, 1},
@@ -72,15 +108,16 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 
 
 	/// <summary>
-	/// The getter stores 0 when the key is missing and reads PlayerPrefs on every access. The
-	/// setter saves at once and does not check the range.
+	/// The getter stores 0 when the key is missing and reads PlayerPrefs on every access, through
+	/// PreferenceManager.getSelectedGun (in a mission, the try-gun offer's gun while that offer is
+	/// active). The setter saves at once and does not check the range.
 	/// </summary>
 	public int SelectedSniper
 	{
 		get 
 		{
 			if( !PlayerPrefs.HasKey("selected_sniper") ) { PlayerPrefs.SetInt("selected_sniper", 0);}
-			selectedSniper = PlayerPrefs.GetInt("selected_sniper"); 
+			selectedSniper = PreferenceManager.getSelectedGun(); 
 			return selectedSniper;
 		}
 		set{ selectedSniper = value; PlayerPrefs.SetInt("selected_sniper", selectedSniper); }
@@ -99,8 +136,7 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 
 	/// <summary>
 	/// Only the key for gun 0 is checked before the defaults are written, so they are written once
-	/// per device. An index outside 0 to 3 throws, because the return reads the four-slot array
-	/// directly.
+	/// per device.
 	/// </summary>
 	public bool GetUnlockedSnipers(int sniperNo)
 	{
@@ -116,7 +152,7 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 		for(int i=0;i<unlockedSnipers.Length;i++)
 		{
 			// The whole array is refreshed, not just the requested slot, so the cache matches
-			// PlayerPrefs before a later SetUnlockedSniper writes all four slots back.
+			// PlayerPrefs before a later SetUnlockedSniper writes every slot back.
 			unlockedSnipers[i] = (PlayerPrefs.GetInt(string.Format("unlocked_sniper_{0}",i)) == 1) ? true : false;
 		}	
 		return unlockedSnipers[sniperNo];

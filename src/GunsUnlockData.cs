@@ -1,5 +1,5 @@
 /*
- * Static table mapping gun numbers 1 to 12 to a value of 1 each, alongside a static maxKeys of 10;
+ * Static table mapping gun numbers 1 to 16 to a value of 1 each, alongside a static maxKeys of 10;
  * the component itself does nothing.
  */
 using UnityEngine;
@@ -23,6 +23,10 @@ public class GunsUnlockData : MonoBehaviour {
 		, {10, 1}
 		, {11, 1}
 		, {12, 1}
+		, {13, 1}
+		, {14, 1}
+		, {15, 1}
+		, {16, 1}
 	};
 
 	// Use this for initialization

@@ -37,8 +37,9 @@ public static class PreferenceManager {
 	public static void setGameTutorialShown() { SetBool("game_tutorial_shown", true); }
 
 	// Guns
-	// The equipped gun: the same saved value as GunInfoManager.SelectedSniper, which the missions' damage, ammo and range read.
-	public static int getSelectedGun() { return PlayerPrefs.GetInt("selected_sniper", 0); }
+	// The equipped gun: the same saved value as GunInfoManager.SelectedSniper, which the missions' damage, ammo and range read;
+	// in a mission (GameManager), while the try-gun offer is active, the offered gun.
+	public static int getSelectedGun() { return GameManager.Instance && SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1 ? SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId : PlayerPrefs.GetInt("selected_sniper", 0); }
 	public static void setSelectedGun(int gun) { PlayerPrefs.SetInt("selected_sniper", gun); }
 	public static bool getGunUnlock(int gun) { return PlayerPrefs.GetInt("gun_unlocked_" + gun, 0) == 1; }
 	public static void setGunUnlock(int gun, int flag) { PlayerPrefs.SetInt("gun_unlocked_" + gun, flag); }

@@ -7,8 +7,6 @@ using B = Build;
 
 static class MissionOffers
 {
-	const int Guns = 12; // play/data/LoadGunData.json's guns, one model each
-
 	public static void Add(HudScript hud, LevelWinFail result)
 	{
 		Build.Add<LoadGunData>("GunData"); // the menu's stays when there is one
@@ -55,8 +53,8 @@ static class MissionOffers
 
 	static GameObject[] Models(Transform parent)
 	{
-		var m = new GameObject[Guns];
-		for (int i = 0; i < Guns; i++) { m[i] = B.Obj("Gun" + (i + 1), parent); m[i].SetActive(false); }
+		var m = new GameObject[SingeltonBase<LoadGunData>.Instance.GunDataList.Count]; // one model a gun
+		for (int i = 0; i < m.Length; i++) { m[i] = B.Obj("Gun" + (i + 1), parent); m[i].SetActive(false); }
 		return m;
 	}
 }

@@ -28,7 +28,8 @@ namespace GameServer {
 		public static readonly Weapon[] Weapons = {
 			new(1, "Hunter", 1, 0), new(2, "Ranger", 2, 150), new(3, "Marksman", 2, 300), new(4, "Longshot", 2, 600),
 			new(5, "Striker", 1, 6000), new(6, "Viper", 1, 9000), new(7, "Cobra", 1, 13000), new(8, "Raptor", 1, 18000),
-			new(9, "Thunder", 1, 25000), new(10, "Titan", 1, 34000), new(11, "Phantom", 1, 45000), new(12, "Reaper", 1, 60000) };
+			new(9, "Thunder", 1, 25000), new(10, "Titan", 1, 34000), new(11, "Phantom", 1, 45000), new(12, "Reaper", 1, 60000),
+			new(13, "Sniper5", 2, 1000), new(14, "Sniper6", 2, 1500), new(15, "Sniper7", 2, 2200), new(16, "Sniper8", 2, 3000) };
 		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
 
 		public static void Main(string[] args) {

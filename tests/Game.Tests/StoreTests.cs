@@ -194,10 +194,12 @@ public class StoreTests
 
 		// The first boss mission lost by time.
 		s = Screens(GameRun.Run("wait 4\ntap BottomBarScript.onPlay\nwait 1\ntap LevelWindowManager.OnBossClicked\ntap MainMenu.OnPlayButtonPressedNew\nwait 5\n" +
-			"tap HudScript.OnBeginPressed\nwait 65\nshow\ntap GameplaySpecialOfferUIHandler.onTryPressed\nwait 5\nshow\n", Prefs("\"unlocked_sniper_level\":8")));
+			"tap HudScript.OnBeginPressed\nwait 65\nshow\ntap GameplaySpecialOfferUIHandler.onTryPressed\nwait 5\nshow\ntap HudScript.OnBeginPressed\nwait 1\nshow\n", Prefs("\"unlocked_sniper_level\":8")));
 		Assert.Contains("Text TryGun: Ranger\nText TryButton: TRY IT NOW", s[0]);
 		Assert.Contains("Text BeginButton: BEGIN", s[1]); // the mission again, with the offer's gun to try
 		Assert.Equal(1, Pref("try_gun_offer"));
+		Assert.Contains("Text Bullets: 5\nText ClipSize: 5", s[2]); // the Ranger in hand, not the Hunter (4)
+		Assert.Contains("Text ZoomMax: 5x", s[2]);
 	}
 
 	[Fact]
@@ -298,9 +300,12 @@ public class StoreTests
 		GameRun.Run("wait 6\n", Prefs("\"gun_unlocked_1\":1,\"gun_unlocked_2\":1,\"gun_unlocked_3\":1,\"gun_maxed_1\":1"));
 		Assert.Equal("2:300:20:93:15:sps.gems1:5:Marksman:2:True", PlayerPrefs.GetString("running_offer_object"));
 
-		var s = Screens(GameRun.Run(Lost + "show\n", Prefs("\"latest_level\":3,\"gun_unlocked_1\":1,\"gun_unlocked_2\":1,\"gun_unlocked_3\":1")));
+		var s = Screens(GameRun.Run(Lost + "show\ntap GameplaySpecialOfferUIHandler.onBuyGunInAppPressed\nwait 0.1\ntap LevelWinFail.OnMainMenu\nwait 5\n" +
+			"tap Sniper3DWeaponSuggestionScreen.CheckoutButtonPressed\nwait 2\nshow\n", Prefs("\"latest_level\":3,\"gun_unlocked_1\":1,\"gun_unlocked_2\":1,\"gun_unlocked_3\":1")));
 		Assert.Contains("Text OfferGun: Ranger", s[0]); // a maxed Ranger, for its price alone
 		Assert.Contains("Text OfferDiscountedPrice: $1.99", s[0]);
 		Assert.DoesNotContain("OfferPrice:", s[0]);
+		Assert.Contains("Billing: sps.mgun2 asked for", s[0]); // BUY NOW: the maxed SKU
+		Assert.Contains("Text GunName: Sniper5\nText GunPrice: 1000 coins", s[1]); // then the suggestion: the first locked gun past the four
 	}
 }
