@@ -1,6 +1,5 @@
 // Stand-in for the GameAnalytics Unity SDK (namespace GameAnalyticsSDK): each event is written as one line to standard output.
 using System;
-using System.Globalization;
 
 namespace GameAnalyticsSDK
 {
@@ -9,7 +8,6 @@ namespace GameAnalyticsSDK
 	public static class GameAnalytics
 	{
 		public static void NewDesignEvent(string eventName) => Console.WriteLine("GA design: " + eventName);
-		public static void NewDesignEvent(string eventName, float eventValue) => Console.WriteLine("GA design: " + eventName + " = " + eventValue.ToString(CultureInfo.InvariantCulture));
 		public static void NewProgressionEvent(GAProgressionStatus progressionStatus, string progression01, string progression02, string progression03, int score)
 			=> Console.WriteLine("GA progression: " + progressionStatus + " " + progression01 + ":" + progression02 + ":" + progression03 + " score " + score);
 		public static void NewBusinessEventGooglePlay(string currency, int amount, string itemType, string itemId, string cartType, string receipt, string signature)

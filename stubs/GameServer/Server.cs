@@ -1,6 +1,6 @@
-// Stand-in for the game's server: answers the gw3d_*.aspx pages that src/RequestBuilder.cs addresses
+// Stand-in for the game's server: answers the gw3d_*.aspx pages that src/ServerCallHandler.cs posts
 // (form fields or query parameters) from the account it keeps for each device (imeiNumber), on 127.0.0.1.
-// Answers are JSON: {status, message, itemId, sku, gang, gained, account, weapons, leaders}.
+// Answers are JSON: {status, message, itemId, sku, gang, gained}.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,17 +13,14 @@ using Microsoft.Extensions.Logging;
 
 namespace GameServer {
 	public class Account {
-		public int GangId, Cash = 200, Gold = 5, Xp, KillPoints;
-		public float Energy = Server.MaxEnergy, Health = Server.MaxHealth;
-		public string Name = "", Email = "";
-		public SortedSet<int> FinishedMissions = new SortedSet<int>(), Weapons = new SortedSet<int> { 1 };
+		public int GangId, Cash = 200, Gold = 5, Xp;
+		public SortedSet<int> Weapons = new SortedSet<int> { 1 };
 	}
 
 	// A weapon on sale (as the game's gun data, play/data/LoadGunData.json): currency 1 cash, 2 gold; the discounted price is half.
 	public record Weapon(int Id, string Name, int Currency, int Price);
 
 	public static class Server {
-		public const float MaxEnergy = 10, MaxHealth = 10;
 		public const int RefillPrice = 10;
 		public static readonly Weapon[] Weapons = {
 			new(1, "Hunter", 1, 0), new(2, "Ranger", 2, 150), new(3, "Marksman", 2, 300), new(4, "Longshot", 2, 600),
@@ -69,10 +66,8 @@ namespace GameServer {
 
 		static Dictionary<string, object> Reply(string status, string message, Account a = null) {
 			var r = new Dictionary<string, object> { ["status"] = status, ["message"] = message };
-			if (a != null) {
+			if (a != null)
 				r["gang"] = new { a.GangId, experiencePoints = a.Xp };
-				r["account"] = new { cash = a.Cash, gold = a.Gold, energy = a.Energy, health = a.Health, xp = a.Xp, killPoints = a.KillPoints, finishedMissions = a.FinishedMissions, weapons = a.Weapons };
-			}
 			return r;
 		}
 
@@ -87,24 +82,13 @@ namespace GameServer {
 			if (!p.TryGetValue("imeiNumber", out string imei) || imei == "")
 				return Reply("Failure", "No device id was sent.");
 			if (!accounts.TryGetValue(imei, out Account a)) {
-				if (page != "gw3d_login.aspx" && page != "gw3d_register.aspx")
+				if (page != "gw3d_login.aspx")
 					return Reply("NotLoggedIn", "This device has no account; log in first.");
 				accounts[imei] = a = new Account { GangId = accounts.Count + 1 };
 			}
-			if (page != "gw3d_login.aspx" && page != "gw3d_register.aspx" && Int(p, "gangId") != a.GangId)
-				return Reply("NotLoggedIn", "The account id does not match this device; log in again.", a);
 			switch (page) {
 			case "gw3d_login.aspx":
 				return Reply("Success", "Logged in.", a);
-			case "gw3d_register.aspx":
-				a.Email = p.GetValueOrDefault("eid", "");
-				a.Name = p.GetValueOrDefault("name", "");
-				return Reply("Success", "Registered.", a);
-			case "gw3d_getweaponslist.aspx": {
-				var r = Reply("Success", "Weapons.", a);
-				r["weapons"] = Weapons.Select(w => new { id = w.Id, name = w.Name, currency = w.Currency, price = w.Price, isUnlocked = a.Weapons.Contains(w.Id) });
-				return r;
-			}
 			case "gw3d_store.aspx":
 				return Store(p, a);
 			case "gw3d_availstatsrefill.aspx": {
@@ -114,65 +98,43 @@ namespace GameServer {
 				if (a.Gold < RefillPrice)
 					return Reply("StoreNotEnoughGold", "Not enough gold for the refill.", a);
 				a.Gold -= RefillPrice;
-				if (type == 1) a.Health = MaxHealth; else a.Energy = MaxEnergy;
 				return Gained(Reply("Success", type == 1 ? "Health refilled." : "Energy refilled.", a), 0, -RefillPrice);
 			}
 			case "gw3d_sync.aspx":
-				if (Int(p, "missionStart") == 1 && Int(p, "CurrentEnergy") < 1)
+				if (Int(p, "CurrentEnergy") < 1)
 					return Reply("NotEnoughEnergy", "Not enough energy to start the mission.", a);
-				a.Energy = Math.Clamp(Int(p, "CurrentEnergy") - Int(p, "missionStart"), 0, MaxEnergy);
-				a.Health = Math.Clamp(Int(p, "CurrentHealth"), 0, MaxHealth);
-				return Reply("Success", Int(p, "missionStart") == 1 ? "Mission " + Int(p, "missionID") + " started." : "Synced.", a);
+				return Reply("Success", "Mission " + Int(p, "missionID") + " started.", a);
 			case "gw3d_missioncompleted.aspx": {
 				int cash = Int(p, "CashGained"), gold = Int(p, "GoldGained"), xp = Int(p, "ExperiencePointsGained"), kp = Int(p, "KillPointsGained");
-				if (cash < 0 || gold < 0 || xp < 0 || kp < 0)
-					return Reply("Failure", "A mission cannot take anything away.", a);
-				a.Cash += cash; a.Gold += gold; a.Xp += xp; a.KillPoints += kp;
-				a.Energy = Math.Clamp(Int(p, "CurrentEnergy"), 0, MaxEnergy);
-				a.Health = Math.Clamp(Int(p, "CurrentHealth"), 0, MaxHealth);
-				if (cash > 0 || xp > 0)
-					a.FinishedMissions.Add(Int(p, "missionID"));
+				a.Cash += cash; a.Gold += gold; a.Xp += xp;
 				return Gained(Reply("Success", "Mission " + Int(p, "missionID") + " completed.", a), cash, gold, xp, kp);
-			}
-			case "gw3d_leadersboard.aspx": {
-				var r = Reply("Success", "Leaderboard.", a);
-				r["leaders"] = accounts.Values.OrderByDescending(x => Int(p, "leaderBoardCategory") == 2 ? x.KillPoints : x.Xp)
-					.Take(10).Select(x => new { name = x.Name, xp = x.Xp, killPoints = x.KillPoints });
-				return r;
 			}
 			}
 			return Reply("Failure", "Unknown page " + page + ".", a);
 		}
 
-		// A weapon (ItemId, IsDiscounted = half price) or upgrades (IsUpgradeItems: cashTodeduct, goldTodeduct).
+		// A weapon (ItemId, IsDiscounted = half price).
 		static Dictionary<string, object> Store(Dictionary<string, string> p, Account a) {
-			int cash, gold, id = Int(p, "ItemId");
-			if (Int(p, "IsUpgradeItems") == 1) {
-				cash = Int(p, "cashTodeduct"); gold = Int(p, "goldTodeduct");
-				if (cash < 0 || gold < 0)
-					return Reply("Failure", "A price cannot be negative.", a);
-			} else {
-				Weapon w = Weapons.FirstOrDefault(x => x.Id == id);
-				if (w == null)
-					return Reply("Failure", "No weapon " + id + " is on sale.", a);
-				if (a.Weapons.Contains(id)) {
-					var owned = Gained(Reply("Success", w.Name + " is already yours.", a), 0, 0);
-					owned["itemId"] = id;
-					return owned;
-				}
-				int price = Int(p, "IsDiscounted") == 1 ? w.Price / 2 : w.Price;
-				cash = w.Currency == 1 ? price : 0;
-				gold = w.Currency == 2 ? price : 0;
+			int id = Int(p, "ItemId");
+			Weapon w = Weapons.FirstOrDefault(x => x.Id == id);
+			if (w == null)
+				return Reply("Failure", "No weapon " + id + " is on sale.", a);
+			if (a.Weapons.Contains(id)) {
+				var owned = Gained(Reply("Success", w.Name + " is already yours.", a), 0, 0);
+				owned["itemId"] = id;
+				return owned;
 			}
+			int price = Int(p, "IsDiscounted") == 1 ? w.Price / 2 : w.Price;
+			int cash = w.Currency == 1 ? price : 0;
+			int gold = w.Currency == 2 ? price : 0;
 			if (cash > a.Cash)
 				return Reply("StoreNotEnoughCash", "Not enough cash.", a);
 			if (gold > a.Gold)
 				return Reply("StoreNotEnoughGold", "Not enough gold.", a);
 			a.Cash -= cash; a.Gold -= gold;
-			if (Int(p, "IsUpgradeItems") != 1)
-				a.Weapons.Add(id);
+			a.Weapons.Add(id);
 			var r = Gained(Reply("Success", "Bought.", a), -cash, -gold);
-			if (id > 0) r["itemId"] = id;
+			r["itemId"] = id;
 			return r;
 		}
 	}

@@ -16,14 +16,11 @@ namespace UnityEngine
 		public const float FixedStep = 0.02f;
 		/// <summary>Builds the named scene; called during a load with AddComponent's Awake/OnEnable deferred until it returns.</summary>
 		public static Action<string> SceneBuilder;
-		/// <summary>Scene names in build order, for LoadLevel(int) and loadedLevel.</summary>
+		/// <summary>Scene names in build order, for the level index OnLevelWasLoaded gets.</summary>
 		public static readonly List<string> BuildScenes = new List<string>();
-		/// <summary>User layer names, from layer 8 on.</summary>
-		public static readonly List<string> Layers = new List<string>();
 		public static readonly List<string> Errors = new List<string>();
 		public static int Seed = 1;
 		public static string ActiveScene { get; private set; } = "";
-		public static bool Building => building;
 		public static bool QuitRequested { get; internal set; }
 		public static IEnumerable<GameObject> AllObjects => Live().ToList();
 		/// <summary>Components created so far by the scene being built (their Awake/OnEnable still to come).</summary>
@@ -56,7 +53,6 @@ namespace UnityEngine
 			var act = Live().Where(g => g.activeInHierarchy);
 			return t.IsAssignableFrom(typeof(GameObject)) && t != typeof(Object) ? act : act.SelectMany(g => g.Alive).Where(t.IsInstanceOfType);
 		}
-		public static Type FindType(string name) => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(x => x != null);
 
 		public static void Run(float unscaledSeconds) { for (int n = (int)Math.Round(unscaledSeconds / FixedStep); n > 0 && !QuitRequested; n--) Step(); }
 
@@ -100,7 +96,7 @@ namespace UnityEngine
 			foreach (var g in objects.Where(g => !g.destroyed && g.tr.parent == null && !g.keep).ToList()) DestroyNow(g, true);
 			objects.RemoveAll(g => g.destroyed);
 			levelIndex = BuildScenes.IndexOf(name);
-			ActiveScene = name; Time.LevelLoaded();
+			ActiveScene = name;
 			building = true;
 			try { SceneBuilder?.Invoke(name); }
 			catch (Exception e) { Report(e, "SceneBuilder(" + name + ")"); }
@@ -238,7 +234,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, root = e, method = method ?? Name(e) };
+			var co = new Coroutine { owner = owner, method = method ?? Name(e) };
 			co.stack.Push(e); coroutines.Add(co);
 			Advance(co);
 			return co;
@@ -289,25 +285,19 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		static double t, ut, levelStart;
+		static double t, ut;
 		static float scale = 1;
 		internal static int frames;
 		public static float time => (float)t;
 		public static float deltaTime => EngineHost.FixedStep * scale;
-		public static float smoothDeltaTime => deltaTime;
 		public static float unscaledTime => (float)ut;
 		public static float unscaledDeltaTime => EngineHost.FixedStep;
 		public static float realtimeSinceStartup => (float)ut;
-		public static float fixedTime => (float)t;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedUnscaledDeltaTime => EngineHost.FixedStep;
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0, value); } }
 		public static int frameCount => frames;
-		public static float timeSinceLevelLoad => (float)(t - levelStart);
-		internal static void LevelLoaded() { levelStart = t; }
 		internal static void Advance() { frames++; ut = frames * (double)EngineHost.FixedStep; t += EngineHost.FixedStep * (double)scale; }
-		internal static void Reset() { t = ut = levelStart = 0; frames = 0; scale = 1; fixedDeltaTime = 0.02f; }
+		internal static void Reset() { t = ut = 0; frames = 0; scale = 1; fixedDeltaTime = 0.02f; }
 	}
 
 	public class YieldInstruction { }
@@ -316,7 +306,7 @@ namespace UnityEngine
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal MonoBehaviour owner; internal IEnumerator root; internal string method;
+		internal MonoBehaviour owner; internal string method;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait; internal int frame, phase; internal float until; internal bool done;
 	}
@@ -333,130 +323,61 @@ namespace UnityEngine
 		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
 		public override bool keepWaiting => Time.realtimeSinceStartup < until;
 	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		Func<bool> p; public WaitUntil(Func<bool> predicate) { p = predicate; }
-		public override bool keepWaiting => !p();
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; }
-		public override bool keepWaiting => p();
-	}
 	public class AsyncOperation : YieldInstruction
 	{
 		internal string scene; bool done;
 		public bool isDone => done;
 		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 		public event Action<AsyncOperation> completed;
 		internal void Finish() { done = true; completed?.Invoke(this); }
 		internal static AsyncOperation Done() { var a = new AsyncOperation { progress = 1 }; a.done = true; return a; }
 	}
-
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { English = 10, Unknown = 42 }
 
 	public static class Application
 	{
 		public delegate void LowMemoryCallback();
 		public static event LowMemoryCallback lowMemory;
 		internal static void RaiseLowMemory() => lowMemory?.Invoke();
-		public static bool isPlaying => true;
-		public static bool isEditor => false;
-		public static bool isMobilePlatform => true;
-		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static string persistentDataPath => Path.GetTempPath();
-		public static string temporaryCachePath => Path.GetTempPath();
-		public static string dataPath => AppContext.BaseDirectory;
-		public static string version => "1.0";
-		public static string identifier => "com.game.app";
-		public static string bundleIdentifier => identifier;
-		public static string unityVersion => "5.6.0f3";
-		public static SystemLanguage systemLanguage => SystemLanguage.English;
-		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
-		public static void Quit() { EngineHost.QuitRequested = true; }
 		[Obsolete] public static string loadedLevelName => EngineHost.ActiveScene;
-		[Obsolete] public static int loadedLevel => EngineHost.levelIndex;
-		[Obsolete] public static int levelCount => EngineHost.BuildScenes.Count;
 		[Obsolete] public static void LoadLevel(string name) => EngineHost.RequestLoad(name);
-		[Obsolete] public static void LoadLevel(int index) => EngineHost.RequestLoad(EngineHost.BuildScenes[index]);
 		[Obsolete] public static AsyncOperation LoadLevelAsync(string name) => SceneManager.LoadSceneAsync(name);
-		[Obsolete] public static AsyncOperation LoadLevelAsync(int index) => SceneManager.LoadSceneAsync(index);
 	}
 
 	public static class Resources
 	{
 		public static AsyncOperation UnloadUnusedAssets() => AsyncOperation.Done();
-		public static Object Load(string path) => null;
-		public static Object Load(string path, Type t) => null;
-		public static T Load<T>(string path) where T : Object => null;
-		public static Object[] LoadAll(string path) => new Object[0];
-		public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-		public static void UnloadAsset(Object o) { }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild => true;
 		static string S(object m) => m == null ? "Null" : m.ToString();
 		public static void Log(object message) => Console.WriteLine(S(message));
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-		public static void LogWarning(object message) { Console.Out.Flush(); Console.Error.WriteLine("Warning: " + S(message)); }
-		public static void LogWarning(object message, Object context) => LogWarning(message);
-		public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
 		public static void LogError(object message) { Console.Out.Flush(); Console.Error.WriteLine("Error: " + S(message)); }
-		public static void LogError(object message, Object context) => LogError(message);
-		public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
-		public static void LogException(Exception e) => EngineHost.Report(e, "Debug.LogException");
-		public static void LogException(Exception e, Object context) => LogException(e);
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void Break() { }
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 	public struct Scene
 	{
 		string n;
 		internal Scene(string name) { n = name; }
 		public string name => n;
-		public int buildIndex => EngineHost.BuildScenes.IndexOf(n);
-		public bool isLoaded => n != null;
-		public bool IsValid() => n != null;
-		public string path => n;
 		public override string ToString() => n;
 	}
 	public static class SceneManager
 	{
 		public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
 		internal static void RaiseLoaded(Scene s) => sceneLoaded?.Invoke(s, LoadSceneMode.Single);
-		public static int sceneCount => 1;
-		public static int sceneCountInBuildSettings => EngineHost.BuildScenes.Count;
 		public static Scene GetActiveScene() => new Scene(EngineHost.ActiveScene);
 		public static void LoadScene(string sceneName) => EngineHost.RequestLoad(sceneName);
-		public static void LoadScene(int sceneBuildIndex) => EngineHost.RequestLoad(EngineHost.BuildScenes[sceneBuildIndex]);
-		public static void LoadScene(string sceneName, LoadSceneMode mode) => LoadScene(sceneName);
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			var a = new AsyncOperation { scene = sceneName }; EngineHost.asyncLoads.Add(a); return a;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(EngineHost.BuildScenes[sceneBuildIndex]);
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) => LoadSceneAsync(sceneName);
 	}
 }

@@ -5,11 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum HideFlags { HideAndDontSave = 61 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
 
@@ -25,7 +24,6 @@ namespace UnityEngine
 			get { return this is Component c ? c.go.objName : objName; }
 			set { if (this is Component c) c.go.objName = value ?? ""; else objName = value ?? ""; }
 		}
-		public int GetInstanceID() => id;
 		internal static bool Dead(Object o) => (object)o == null || o.destroyed;
 		public static bool operator ==(Object a, Object b) { bool an = Dead(a), bn = Dead(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) => !(a == b);
@@ -37,28 +35,17 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) { if (!Dead(obj)) EngineHost.QueueDestroy(obj, t); }
 		public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-		public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
-		public static void DestroyImmediate(Object obj) { if (!Dead(obj)) EngineHost.DestroyNow(obj, true); }
-		public static void DestroyImmediate(Object obj, bool allowAssets) => DestroyImmediate(obj);
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject ?? (target as Component)?.go;
 			if (g != null) g.tr.root.go.keep = true;
 		}
-		public static Object Instantiate(Object original) => Cloner.Clone(original, null, null, null, true);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation, null, true);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone(original, position, rotation, parent, true);
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, null, null, parent, false);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Clone(original, null, null, parent, instantiateInWorldSpace);
 		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null, null, true);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation, null, true);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, position, rotation, parent, true);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, null, null, parent, false);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, null, null, parent, worldPositionStays);
 
 		public static Object FindObjectOfType(Type type) => EngineHost.FindAll(type).FirstOrDefault();
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object[] FindObjectsOfType(Type type) => EngineHost.FindAll(type).ToArray();
 		public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.FindAll(typeof(T)).Cast<T>().ToArray();
 	}
 
@@ -88,15 +75,11 @@ namespace UnityEngine
 		public bool CompareTag(string t) => tagName == t;
 		public bool activeSelf => activeFlag;
 		public bool activeInHierarchy => activeFlag && !destroyed && (tr.parent == null ? !asset : tr.parent.go.activeInHierarchy);
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool isStatic { get; set; }
-		public Scene scene => new Scene(keep ? "DontDestroyOnLoad" : EngineHost.ActiveScene);
 		public void SetActive(bool value)
 		{
 			if (value == activeFlag || destroyed) return;
 			EngineHost.ChangeActive(this, () => activeFlag = value);
 		}
-		[Obsolete] public void SetActiveRecursively(bool state) { foreach (var t in tr.Tree()) t.go.SetActive(state); }
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
@@ -117,15 +100,6 @@ namespace UnityEngine
 			if (c is MonoBehaviour mb) EngineHost.behaviours.Add(mb);
 			if (EngineHost.building) EngineHost.pendingAwake.Add(c);
 		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			var g = new GameObject(type.ToString());
-			g.AddComponent<MeshFilter>(); g.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) g.AddComponent<SphereCollider>();
-			else if (type == PrimitiveType.Capsule) g.AddComponent<CapsuleCollider>();
-			else g.AddComponent<BoxCollider>();
-			return g;
-		}
 
 		internal IEnumerable<Component> Alive => comps.Where(c => !c.destroyed);
 		public Component GetComponent(Type type) => Alive.FirstOrDefault(type.IsInstanceOfType);
@@ -133,43 +107,24 @@ namespace UnityEngine
 		public Component GetComponent(string type) => Alive.FirstOrDefault(c => c.GetType().Name == type || c.GetType().FullName == type);
 		public Component[] GetComponents(Type type) => Alive.Where(type.IsInstanceOfType).ToArray();
 		public T[] GetComponents<T>() => Alive.OfType<T>().ToArray();
-		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(Alive.OfType<T>()); }
 		IEnumerable<Component> InChildren(bool inactive) => tr.Tree(inactive ? null : (Func<Transform, bool>)(t => t.go.activeInHierarchy)).SelectMany(t => t.go.Alive);
-		public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
 		public Component GetComponentInChildren(Type type, bool includeInactive) => InChildren(includeInactive).FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => InChildren(includeInactive).Where(type.IsInstanceOfType).ToArray();
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => InChildren(includeInactive).OfType<T>().ToArray();
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-		public void GetComponentsInChildren<T>(List<T> result) => GetComponentsInChildren(false, result);
 		IEnumerable<Component> InParent(bool inactive) { for (var t = tr; t != null; t = t.parent) if (inactive || t.go.activeInHierarchy) foreach (var c in t.go.Alive) yield return c; }
 		public Component GetComponentInParent(Type type) => InParent(false).FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-		public Component[] GetComponentsInParent(Type type, bool includeInactive = false) => InParent(includeInactive).Where(type.IsInstanceOfType).ToArray();
-		public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
 		public T[] GetComponentsInParent<T>(bool includeInactive) => InParent(includeInactive).OfType<T>().ToArray();
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!EngineHost.Send(this, methodName, value, false) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (var t in tr.Tree(x => x.go.activeInHierarchy).ToList()) any |= EngineHost.Send(t.go, methodName, parameter, false);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
@@ -178,22 +133,9 @@ namespace UnityEngine
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
 		}
 
-		public static GameObject Find(string name)
-		{
-			if (name.Contains("/"))
-			{
-				string p = name.TrimStart('/'); int i = p.IndexOf('/');
-				foreach (var g in EngineHost.Live()) if (g.tr.parent == null && g.name == p.Substring(0, i)) { var t = g.tr.Find(p.Substring(i + 1)); if (t != null && t.go.activeInHierarchy) return t.go; }
-				return null;
-			}
-			return EngineHost.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-		}
 		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 		public static GameObject FindGameObjectWithTag(string tag) => EngineHost.Live().FirstOrDefault(g => g.tagName == tag && g.activeInHierarchy);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.Live().Where(g => g.tagName == tag && g.activeInHierarchy).ToArray();
 	}
-
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class Component : Object
 	{
@@ -206,35 +148,14 @@ namespace UnityEngine
 		internal virtual void Deactivate() { }
 		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(string type) => go.GetComponent(type);
-		public Component[] GetComponents(Type type) => go.GetComponents(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public void GetComponents<T>(List<T> results) => go.GetComponents(results);
-		public Component GetComponentInChildren(Type t) => go.GetComponentInChildren(t);
-		public Component GetComponentInChildren(Type t, bool includeInactive) => go.GetComponentInChildren(t, includeInactive);
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => go.GetComponentsInChildren(t, includeInactive);
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => go.GetComponentsInChildren(includeInactive, result);
-		public Component GetComponentInParent(Type t) => go.GetComponentInParent(t);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public Component[] GetComponentsInParent(Type t, bool includeInactive = false) => go.GetComponentsInParent(t, includeInactive);
-		public T[] GetComponentsInParent<T>() => go.GetComponentsInParent<T>();
-		public T[] GetComponentsInParent<T>(bool includeInactive) => go.GetComponentsInParent<T>(includeInactive);
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
-		public void BroadcastMessage(string methodName, object parameter) => go.BroadcastMessage(methodName, parameter);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => go.BroadcastMessage(methodName, parameter, options);
-		public void SendMessageUpwards(string methodName) => go.SendMessageUpwards(methodName);
-		public void SendMessageUpwards(string methodName, object value) => go.SendMessageUpwards(methodName, value);
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) => go.SendMessageUpwards(methodName, options);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => go.SendMessageUpwards(methodName, value, options);
 	}
 
 	public class Behaviour : Component
@@ -267,16 +188,10 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; } = true;
 		public static void print(object message) => Debug.Log(message);
 		public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, -1);
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => EngineHost.invokes.RemoveAll(i => i.owner == (object)this);
 		public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(i => i.owner == (object)this && i.name == methodName);
-		public bool IsInvoking() => EngineHost.invokes.Any(i => i.owner == (object)this);
-		public bool IsInvoking(string methodName) => EngineHost.invokes.Any(i => i.owner == (object)this && i.name == methodName);
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCo(this, routine, null);
-		[Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
@@ -287,8 +202,6 @@ namespace UnityEngine
 			catch (Exception e) { EngineHost.Report(e, GetType().Name + "." + methodName); return null; }
 			return r is IEnumerator e2 ? EngineHost.StartCo(this, e2, methodName) : null;
 		}
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in EngineHost.coroutines) if (c.owner == (object)this && c.root == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopCoroutine(string methodName) { foreach (var c in EngineHost.coroutines) if (c.owner == (object)this && c.method == methodName) c.done = true; }
 		public void StopAllCoroutines() { foreach (var c in EngineHost.coroutines) if (c.owner == (object)this) c.done = true; }
 	}
@@ -301,8 +214,6 @@ namespace UnityEngine
 			foreach (var m in new[] { "Awake", "OnEnable" }) { var mi = EngineHost.FindMethod(type, m, false); if (mi != null) EngineHost.Call(s, mi, null); }
 			return s;
 		}
-		public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-		public static ScriptableObject CreateInstance(string className) => CreateInstance(EngineHost.FindType(className));
 	}
 
 	// Instantiate: copies an object tree and the serialized fields of its components, remapping inner references.

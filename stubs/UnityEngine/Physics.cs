@@ -5,23 +5,19 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1 }
 	[Flags]
 	public enum RigidbodyConstraints
 	{
 		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezeAll = 126
 	}
-	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum QueryTriggerInteraction { UseGlobal, Ignore }
 
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-		public PhysicMaterial material { get; set; }
-		public PhysicMaterial sharedMaterial { get; set; }
 		public Rigidbody attachedRigidbody => go.GetComponentInParent<Rigidbody>() ?? go.GetComponentsInParent<Rigidbody>(true).FirstOrDefault();
 		internal virtual Vector3 LocalCenter => Vector3.zero;
 		internal virtual Vector3 LocalSize => Vector3.one;
@@ -34,8 +30,6 @@ namespace UnityEngine
 				return b;
 			}
 		}
-		public Vector3 ClosestPoint(Vector3 p) => bounds.ClosestPoint(p);
-		public Vector3 ClosestPointOnBounds(Vector3 p) => bounds.ClosestPoint(p);
 		/// <summary>Distance along the ray to the surface, or -1; box test in the collider's local space by default.</summary>
 		internal virtual float Hit(Ray r, out Vector3 normal)
 		{
@@ -67,14 +61,6 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 		internal override Vector3 LocalCenter => center;
 		internal override Vector3 LocalSize => size;
-	}
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
-		Bounds B => (sharedMesh ?? GetComponent<MeshFilter>()?.sharedMesh)?.bounds ?? new Bounds(Vector3.zero, Vector3.one);
-		internal override Vector3 LocalCenter => B.center;
-		internal override Vector3 LocalSize => B.size;
 	}
 	public class SphereCollider : Collider
 	{
@@ -116,20 +102,6 @@ namespace UnityEngine
 			return best;
 		}
 	}
-	public class CharacterController : Collider
-	{
-		public float radius { get; set; } = 0.5f;
-		public float height { get; set; } = 2f;
-		public Vector3 center { get; set; }
-		public Vector3 velocity { get; private set; }
-		public bool isGrounded => true;
-		internal override Vector3 LocalCenter => center;
-		internal override Vector3 LocalSize => new Vector3(radius * 2, height, radius * 2);
-		public CollisionFlags Move(Vector3 motion) { transform.position += motion; velocity = motion / Math.Max(Time.deltaTime, 1e-6f); return CollisionFlags.None; }
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
-	}
-	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public class PhysicMaterial : Object { }
 
 	public class Rigidbody : Component
 	{
@@ -140,37 +112,12 @@ namespace UnityEngine
 		public float mass { get; set; } = 1f;
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
-		public bool freezeRotation { get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; } set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; } }
-		public bool detectCollisions { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
-		public CollisionDetectionMode collisionDetectionMode { get; set; }
-		public RigidbodyInterpolation interpolation { get; set; }
-		public Vector3 centerOfMass { get; set; }
-		public float maxAngularVelocity { get; set; } = 7f;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 p) => position = p;
-		public void MoveRotation(Quaternion r) => rotation = r;
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
-		public bool IsSleeping() => velocity == Vector3.zero && angularVelocity == Vector3.zero;
 		Vector3 Dv(Vector3 f, ForceMode m) => m == ForceMode.Force ? f / mass * Time.fixedDeltaTime : m == ForceMode.Acceleration ? f * Time.fixedDeltaTime : m == ForceMode.Impulse ? f / mass : f;
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { if (!isKinematic) velocity += Dv(force, mode); }
-		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
 		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
-		public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddRelativeForce(new Vector3(x, y, z), mode);
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += Dv(torque, mode); }
-		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddTorque(new Vector3(x, y, z), mode);
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => AddTorque(transform.TransformDirection(torque), mode);
-		public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddRelativeTorque(new Vector3(x, y, z), mode);
-		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(force, mode);
-		public void AddExplosionForce(float force, Vector3 pos, float radius, float upwards = 0, ForceMode mode = ForceMode.Force)
-		{
-			var d = position - pos; float dist = d.magnitude;
-			if (radius > 0 && dist > radius) return;
-			var dir = (d.normalized + Vector3.up * upwards).normalized; if (dir == Vector3.zero) dir = Vector3.up;
-			AddForce(dir * force * (radius > 0 ? 1 - dist / radius : 1), mode);
-		}
 		internal void Integrate(float dt)
 		{
 			if (isKinematic) return;
@@ -196,9 +143,6 @@ namespace UnityEngine
 		public float distance { get; set; }
 		public Collider collider { get; internal set; }
 		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
-		public Vector2 textureCoord => Vector2.zero;
-		public int triangleIndex => -1;
 	}
 	public struct ContactPoint
 	{
@@ -206,23 +150,18 @@ namespace UnityEngine
 		public Vector3 normal { get; internal set; }
 		public Collider thisCollider { get; internal set; }
 		public Collider otherCollider { get; internal set; }
-		public float separation => 0;
 	}
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider?.gameObject;
-		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
-		public Vector3 impulse => Vector3.zero;
 	}
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+		public const int DefaultRaycastLayers = -5;
 		internal static HashSet<(Collider, Collider)> pairs = new HashSet<(Collider, Collider)>();
 
 		internal static float HitSphere(Ray r, Vector3 c, float rad, out Vector3 normal)
@@ -245,13 +184,7 @@ namespace UnityEngine
 		{
 			var all = RaycastAll(ray, maxDistance, layerMask, q); hitInfo = all.FirstOrDefault(); return all.Length > 0;
 		}
-		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(ray, out _, maxDistance, layerMask, q);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, q);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask, q);
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, (end - start).magnitude, layerMask);
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
-			=> Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0 && (c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
 
 		/// <summary>One fixed step: rigidbodies and agents move, then trigger and collision messages for overlapping bounds.</summary>
 		internal static void Simulate(float dt)
@@ -297,30 +230,16 @@ namespace UnityEngine.AI
 	{
 		Vector3 dest; bool path;
 		public float speed { get; set; } = 3.5f;
-		public float angularSpeed { get; set; } = 120f;
-		public float acceleration { get; set; } = 8f;
 		public float stoppingDistance { get; set; }
 		public float baseOffset { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public float height { get; set; } = 2f;
 		public bool updateRotation { get; set; } = true;
 		public bool updatePosition { get; set; } = true;
-		public bool autoBraking { get; set; } = true;
 		public bool isStopped { get; set; }
 		public Vector3 velocity { get; set; }
 		public bool hasPath => path;
-		public bool pathPending => false;
-		public bool isOnNavMesh => true;
-		public Vector3 nextPosition => transform.position;
-		public Vector3 steeringTarget => dest;
 		public Vector3 destination { get { return dest; } set { SetDestination(value); } }
-		public float remainingDistance => path ? Vector3.Distance(transform.position, dest) : 0;
 		public bool SetDestination(Vector3 target) { dest = target; path = true; return true; }
-		public void ResetPath() { path = false; velocity = Vector3.zero; }
 		[Obsolete] public void Stop() { isStopped = true; velocity = Vector3.zero; }
-		[Obsolete] public void Resume() { isStopped = false; }
-		public bool Warp(Vector3 p) { transform.position = p; return true; }
-		public void Move(Vector3 offset) { transform.position += offset; }
 		internal void Move(float dt)
 		{
 			if (!path || isStopped) return;

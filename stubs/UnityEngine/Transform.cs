@@ -32,16 +32,11 @@ namespace UnityEngine
 		public Vector3 lossyScale => parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
 		public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-		public void SetSiblingIndex(int i) { if (parentT == null) return; var l = parentT.children; l.Remove(this); l.Insert(Math.Max(0, Math.Min(i, l.Count)), this); }
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -61,8 +56,6 @@ namespace UnityEngine
 			}
 		}
 		static float D(float a, float b) => b == 0 ? a : a / b;
-		public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -75,7 +68,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		[Obsolete] public Transform FindChild(string n) => Find(n);
 		internal IEnumerable<Transform> Tree(Func<Transform, bool> filter = null)
 		{
 			if (destroyed || (filter != null && !filter(this))) yield break;
@@ -92,22 +84,12 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 		public Vector3 InverseTransformPoint(Vector3 p) { var s = lossyScale; var v = Quaternion.Inverse(rotation) * (p - position); return new Vector3(D(v.x, s.x), D(v.y, s.y), D(v.z, s.z)); }
-		public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-		public Vector3 InverseTransformDirection(float x, float y, float z) => InverseTransformDirection(new Vector3(x, y, z));
-		public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
-		public Vector3 InverseTransformVector(Vector3 v) { var s = lossyScale; v = Quaternion.Inverse(rotation) * v; return new Vector3(D(v.x, s.x), D(v.y, s.y), D(v.z, s.z)); }
 
 		public void Translate(Vector3 t) => Translate(t, Space.Self);
 		public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-		public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-		public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(t) : t; }
-		public void Translate(float x, float y, float z, Transform relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
@@ -115,7 +97,6 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = lr * q; else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
 		public void Rotate(Vector3 axis, float angle, Space relativeTo) { rotation = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis) * rotation; }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -123,28 +104,14 @@ namespace UnityEngine
 			var q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point); rotation = q * rotation;
 		}
-		[Obsolete] public void RotateAround(Vector3 axis, float angle) => Rotate(axis, angle, Space.World);
 		public void LookAt(Transform target) { if (target != null) LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { if (target != null) LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { var d = worldPosition - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp); }
-		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 	}
 
 	public sealed class RectTransform : Transform
 	{
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f), sizeDelta = new Vector2(100, 100);
-		public Vector2 anchoredPosition { get { return new Vector2(lp.x, lp.y); } set { localPosition = new Vector3(value.x, value.y, lp.z); } }
-		public Vector3 anchoredPosition3D { get { return lp; } set { localPosition = value; } }
+		public Vector2 pivot = new Vector2(0.5f, 0.5f), sizeDelta = new Vector2(100, 100);
 		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-		public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); } set { var d = value - offsetMin; sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - pivot); } }
-		public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); } set { var d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, pivot); } }
-		public enum Axis { Horizontal, Vertical }
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) { if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size; }
-		public void GetWorldCorners(Vector3[] corners)
-		{
-			var r = rect; corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin)); corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-			corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax)); corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
-		}
 	}
 }
