@@ -25,7 +25,7 @@ public static class Host
 			UnityEngine.SceneManagement.SceneManager.LoadScene(FirstScene);
 			EngineHost.Step();
 			string line;
-			while (!EngineHost.QuitRequested && (line = input.ReadLine()) != null)
+			while ((line = input.ReadLine()) != null)
 			{
 				var w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				if (w.Length == 0) continue;

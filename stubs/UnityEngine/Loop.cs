@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static readonly List<string> Errors = new List<string>();
 		public static int Seed = 1;
 		public static string ActiveScene { get; private set; } = "";
-		public static bool QuitRequested { get; internal set; }
 		public static IEnumerable<GameObject> AllObjects => Live().ToList();
 		/// <summary>Components created so far by the scene being built (their Awake/OnEnable still to come).</summary>
 		public static IReadOnlyList<Component> NewComponents => pendingAwake;
@@ -54,7 +53,7 @@ namespace UnityEngine
 			return t.IsAssignableFrom(typeof(GameObject)) && t != typeof(Object) ? act : act.SelectMany(g => g.Alive).Where(t.IsInstanceOfType);
 		}
 
-		public static void Run(float unscaledSeconds) { for (int n = (int)Math.Round(unscaledSeconds / FixedStep); n > 0 && !QuitRequested; n--) Step(); }
+		public static void Run(float unscaledSeconds) { for (int n = (int)Math.Round(unscaledSeconds / FixedStep); n > 0; n--) Step(); }
 
 		public static void Step()
 		{
@@ -114,7 +113,7 @@ namespace UnityEngine
 			try { foreach (var g in objects.ToList()) if (g.tr.parent == null) DestroyNow(g, true); }
 			finally { silent = false; }
 			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); asyncLoads.Clear();
-			pendingLoad = null; building = false; QuitRequested = false; ActiveScene = ""; levelIndex = 0;
+			pendingLoad = null; building = false; ActiveScene = ""; levelIndex = 0;
 			Errors.Clear(); Time.Reset(); Random.InitState(Seed); PlayerPrefs.Load(); Physics.pairs.Clear();
 		}
 
