@@ -80,8 +80,7 @@ namespace GameServer {
 		static Dictionary<string, object> Answer(string page, Dictionary<string, string> p, Dictionary<string, Account> accounts) {
 			if (page == "gw3d_inappserverlogs.aspx")
 				return Reply("InAppVerificationFailed", "The purchase could not be verified: billing is not available.");
-			if (!p.TryGetValue("imeiNumber", out string imei) || imei == "")
-				return Reply("Failure", "No device id was sent.");
+			string imei = p["imeiNumber"];
 			if (!accounts.TryGetValue(imei, out Account a)) {
 				if (page != "gw3d_login.aspx")
 					return Reply("NotLoggedIn", "This device has no account; log in first.");
@@ -93,13 +92,10 @@ namespace GameServer {
 			case "gw3d_store.aspx":
 				return Store(p, a);
 			case "gw3d_availstatsrefill.aspx": {
-				int type = Int(p, "Id");
-				if (type != 1 && type != 2)
-					return Reply("Failure", "Unknown refill.", a);
 				if (a.Gold < RefillPrice)
 					return Reply("StoreNotEnoughGold", "Not enough gold for the refill.", a);
 				a.Gold -= RefillPrice;
-				return Gained(Reply("Success", type == 1 ? "Health refilled." : "Energy refilled.", a), 0, -RefillPrice);
+				return Gained(Reply("Success", Int(p, "Id") == 1 ? "Health refilled." : "Energy refilled.", a), 0, -RefillPrice);
 			}
 			case "gw3d_sync.aspx":
 				if (Int(p, "CurrentEnergy") < 1)
