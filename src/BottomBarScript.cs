@@ -19,7 +19,6 @@ public class BottomBarScript : MonoBehaviour {
 	}
 	public void onPlay()
 	{
-		Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
 		if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial ()) {
 			Constants.EventTutorialString+=":TapPlay";
 			Constants.LogGAEvent (Constants.EventTutorialString);

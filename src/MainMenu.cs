@@ -735,6 +735,7 @@ public class MainMenu : MonoBehaviour
 		{
 			GameObject.FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
 			Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
 			
 		}
 		if (loadingEnergy == true) 
@@ -783,6 +784,7 @@ public class MainMenu : MonoBehaviour
         {
 			GameObject.FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
 			Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
         }
 		if (loadingEnergy == true) 
 		{
@@ -828,6 +830,7 @@ public class MainMenu : MonoBehaviour
         {
 			GameObject.FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
 			Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
         }
 		if (loadingEnergy == true) 
 		{
@@ -997,6 +1000,7 @@ public class MainMenu : MonoBehaviour
 		{
 			GameObject.FindObjectOfType<Sniper3DMenuTutorialManager>().DisableAll();
 			Constants.AppendAndLog(ref Constants.EventTutorialString, ":TapStart");
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
 		}
 		if (loadingEnergy == true) 
 		{

@@ -167,8 +167,8 @@ public class MenuTests
 		Assert.Equal("Take out the targets at the harbour.", Constants.Level_Message);
 		Assert.Equal(10f, UnityEngine.PlayerPrefs.GetFloat("total_energy"));
 
-		s = Screens(GameRun.Run(Open + "show\n", prefs)); // the step it asked for was taken
-		Assert.DoesNotContain("PlayHint", s[0]);
+		s = Screens(GameRun.Run(Open + "show\n", prefs)); // done only at TapStart, from the missions list
+		Assert.Contains("Text PlayHint: Tap PLAY to start your first mission", s[0]);
 	}
 
 	[Fact]
