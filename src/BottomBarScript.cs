@@ -17,6 +17,10 @@ public class BottomBarScript : MonoBehaviour {
 	{
 		LeaderBoardManager.LoginSuccesfull += setPlayerName;
 	}
+	void OnDisable()
+	{
+		LeaderBoardManager.LoginSuccesfull -= setPlayerName;
+	}
 	public void onPlay()
 	{
 		if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial ()) {

@@ -1,8 +1,8 @@
 /*
  * Fires bullets taken from an object pool, either straight or homing on a tagged target. Start
  * builds the pool from bulletPrefab and, for player cannons, loads the damage from saved
- * preferences. setFire records the muzzle transform and starts Fire for the player or the
- * continuousFire loop for the CPU, which stopCPUFire ends. Each shot spawns a pooled Bullet at the
+ * preferences. setFire records the muzzle transform and, after startDelay, runs Fire for the player
+ * or the continuousFire loop for the CPU, which stopCPUFire ends. Each shot spawns a pooled Bullet at the
  * muzzle through getBullet and hands it its side, damage and speed.
  */
 using UnityEngine;
@@ -77,7 +77,7 @@ public class Canon : MonoBehaviour {
                 // firing happens.
                 BulletTransform = posTransform;
                 if (isFiredByPlayer) {
-                        StartCoroutine ("Fire", startDelay);
+                        Invoke ("Fire", startDelay);
                 } else {
                         StartCoroutine ("continuousFire", startDelay);
                 }
@@ -107,8 +107,9 @@ public class Canon : MonoBehaviour {
                 }
         }
 
-        private IEnumerator continuousFire ()
+        private IEnumerator continuousFire (float delay)
         {
+                yield return new WaitForSeconds (delay);
                 // Runs until stopped by name in stopCPUFire, one Fire per rateOfFire seconds; with
                 // 0.25 that is four shots a second.
                 while (true) {

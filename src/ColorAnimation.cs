@@ -19,7 +19,7 @@ public class ColorAnimation : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        float newHue = h1 + (image.fillAmount * h);
-        image.color = Color.HSVToRGB(newHue, s, v);
+        float newHue = Mathf.Lerp(h1, h, image.fillAmount);
+        image.color = Color.HSVToRGB(newHue, Mathf.Lerp(s1, s, image.fillAmount), Mathf.Lerp(v1, v, image.fillAmount));
     }
 }

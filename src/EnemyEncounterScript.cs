@@ -28,7 +28,7 @@ public class EnemyEncounterScript : MonoBehaviour {
         killCounter = EnemiesToBeActivated.Length;
 
         int count = 0;
-        for(int i = startingIndexFromEnemyArray; i < numberOfEnemies; i++)
+        for(int i = startingIndexFromEnemyArray; i < startingIndexFromEnemyArray + numberOfEnemies; i++)
         {
             EnemiesToBeActivated[count] = missionScript.EnemiesArray[i].GetComponent<CharacterBehaviour>();
             count++;
@@ -59,6 +59,9 @@ public class EnemyEncounterScript : MonoBehaviour {
 
 			if (!isPathAnimatorDisabler && is_first_time && other.gameObject && other.gameObject.tag == "Vehicle") {
                 is_first_time = false;
+                _vehicle = other.GetComponentInParent<CarController> ();
+                if (_vehicle)
+                    original_speed = _vehicle.MaxSpeed;
 
                 if (GetComponent<BoxCollider> ()) {
                     GetComponent<BoxCollider> ().enabled = false;

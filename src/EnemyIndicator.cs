@@ -72,6 +72,7 @@ public class EnemyIndicator : MonoBehaviour {
             yield return new WaitForSeconds(scaleChangeTime);
         }
 
+        yield return null;
         StartCoroutine(changeScale());
     }
 

@@ -378,6 +378,7 @@ public class EnemyScript : MonoBehaviour
 			self.destination = target.transform.position;
 			if (distance <= EXIT_DISTANCE_OFFSET) {
 				PABRecycle ();
+				break;
 			}
 			distance = Vector3.Distance (transform.position, target.transform.position);
 			yield return Methods._sync(this);
@@ -396,6 +397,7 @@ public class EnemyScript : MonoBehaviour
 				transform.position += transform.forward * myData.moveSpeed * Time.deltaTime;
 			if (distance <= EXIT_DISTANCE_OFFSET) {
 				PABRecycle ();
+				break;
 			}
 			distance = Vector3.Distance (transform.position, target.transform.position);
 				yield return Methods._sync(this);
@@ -415,7 +417,7 @@ public class EnemyScript : MonoBehaviour
 				yield return new WaitForEndOfFrame();
 			}
 		}
-		if(IsAlive){
+		if(isAlive){
 			OnStartingFire();
 			isFiring = true;
 			StartCoroutine("startFire");
@@ -683,7 +685,7 @@ public class EnemyScript : MonoBehaviour
 
 			if (bike != null) {
 				
-				CarController bikeController = GetComponentInParent<CarController>();
+				CarController bikeController = bike.GetComponentInParent<CarController>();
 				bikeSteeringWheel.BikeSteering = null;
 				
 				if(bike){

@@ -46,8 +46,8 @@ public class EnemySoundsManager : MonoBehaviour {
 	}
     public void PlayEnemyDialogueSound()
     {
-        int index = Random.Range(0, EnemyAlertSounds.Length);
-        EnemyAudioSource.PlayOneShot(EnemyAlertSounds[index]);
+        int index = Random.Range(0, EnemyNormalDialogueSounds.Length);
+        EnemyAudioSource.PlayOneShot(EnemyNormalDialogueSounds[index]);
     }
     public void PlayEnemyAlertSound()
     {

@@ -126,7 +126,8 @@ public class ExitBehavior : MonoBehaviour
 				other.gameObject.SetActive(false);
 
 			}
-			else if(numOfCivilians <= 1) {
+			else if(numOfCivilians == 1 && other.GetComponent<EnemyScript>().isCivilian) {
+				numOfCivilians--;
 				if(other.GetComponent<EnemyScript>().isCivilian) {
 					other.gameObject.SetActive(false);
 				}
@@ -145,7 +146,7 @@ public class ExitBehavior : MonoBehaviour
         }
         else if (_ExitType == ExitType.TutorialCarExit)
         {
-            if (other.GetComponent<CharacterBehaviour>().IsBoss)
+            if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
             {
                 ObjectToDisable = other.gameObject;
                 enemy = other.gameObject;
@@ -171,7 +172,7 @@ public class ExitBehavior : MonoBehaviour
         }
         if (_ExitType == ExitType.CarExit)
         {
-            if (other.GetComponent<CharacterBehaviour>().IsBoss)
+            if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
             {
 
                 other.gameObject.SetActive(false);
@@ -182,7 +183,7 @@ public class ExitBehavior : MonoBehaviour
         }
         else if (_ExitType == ExitType.SpaceShipExit)
         {
-            if (other.GetComponent<CharacterBehaviour>().IsBoss)
+            if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
             {
                 other.gameObject.SetActive(false);
                 personToActivate.gameObject.SetActive(true);
@@ -200,7 +201,7 @@ public class ExitBehavior : MonoBehaviour
             if (No_of_criminals > 0)
             {
 
-                if (other.GetComponent<CharacterBehaviour>().IsBoss)
+                if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
                 {
                     other.gameObject.SetActive(false);
                     No_of_criminals--;
@@ -209,7 +210,7 @@ public class ExitBehavior : MonoBehaviour
             else
             {
 
-                if (other.GetComponent<CharacterBehaviour>().IsBoss)
+                if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
                 {
                     other.gameObject.SetActive(false);
                     OnGameOver();
@@ -222,7 +223,7 @@ public class ExitBehavior : MonoBehaviour
         }
         else if (_ExitType == ExitType.TriggerVehicals)
         {
-            if (other.GetComponent<CharacterBehaviour>().IsBoss)
+            if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
             {
                 other.gameObject.SetActive(false);
                 transform.parent.GetComponent<MoveCar>().moveCar();
@@ -247,7 +248,7 @@ public class ExitBehavior : MonoBehaviour
         }
         else if (_ExitType == ExitType.SuicideBomberExit)
         {
-            if (other.GetComponent<CharacterBehaviour>().IsBoss)
+            if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
             {
                 Invoke("doneColllision", .5f);
                 GameObject Exp = (GameObject)Instantiate(Explosion, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
@@ -257,7 +258,7 @@ public class ExitBehavior : MonoBehaviour
         }
         else if (_ExitType == ExitType.BombBlast)
         {
-            if (other.GetComponent<CharacterBehaviour>().IsBoss)
+            if (other.GetComponentInParent<CharacterBehaviour>().IsBoss)
             {
                 GameObject Exp = (GameObject)Instantiate(Explosion, blastPos.position, Quaternion.identity);
                 other.gameObject.SetActive(false);

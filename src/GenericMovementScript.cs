@@ -260,7 +260,6 @@ public class GenericMovementScript : MonoBehaviour
 		hasRotated = false;
 		customLookAt ();
 		currentDistance = 9999f;
-		copterStopDistance = 9999f;
 	}
 
 	public void resetWrapSettings ()
@@ -268,7 +267,6 @@ public class GenericMovementScript : MonoBehaviour
 		rotationTimer = 0f;
 		hasRotated = false;
 		currentDistance = 9999f;
-		copterStopDistance = 9999f;
 
 		if(Movement!=MovementType.Helicopter_Circle && Movement != MovementType.PlaneRotate)
 			StartCoroutine("distanceCoroutine");

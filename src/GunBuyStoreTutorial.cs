@@ -68,7 +68,7 @@ public class GunBuyStoreTutorial : MonoBehaviour {
         if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
         {
             DisableAll();
-            LeanTween.scale(StartButtonEp1, Vector2.one * 1.1f, 0.5f).setLoopPingPong();
+            LeanTween.scale(StartButtonEp1, Vector3.one * 1.1f, 0.5f).setLoopPingPong();
             PlayPanel.gameObject.SetActive(true);
         }
     }

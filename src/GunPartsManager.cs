@@ -115,6 +115,10 @@ public class GunPartsManager : MonoBehaviour {
 		{
 			barrelUpgradeNum = Barrels.Length-1;
 		}
+		if(barrelUpgradeNum < 0)
+		{
+			barrelUpgradeNum = 0;
+		}
 		// Remembers the resting position, moves the part 2 units up and 2 along x, then tweens it
 		// back over one second with a spring ease.
 		Vector3 ObjectPosition = new Vector3 (Barrels [barrelUpgradeNum].transform.position.x, Barrels [barrelUpgradeNum].transform.position.y, Barrels [barrelUpgradeNum].transform.position.z);
@@ -140,6 +144,10 @@ public class GunPartsManager : MonoBehaviour {
 		{
 			ScopeUpgradeNum = Scopes.Length-1;
 		}
+		if(ScopeUpgradeNum < 0)
+		{
+			ScopeUpgradeNum = 0;
+		}
 		
 		Vector3 ObjectPosition = new Vector3 (Scopes [ScopeUpgradeNum].transform.position.x, Scopes [ScopeUpgradeNum].transform.position.y, Scopes [ScopeUpgradeNum].transform.position.z);
 		Scopes [ScopeUpgradeNum].transform.position = new Vector3 (ObjectPosition.x + 2, ObjectPosition.y + 2, ObjectPosition.z);
@@ -161,6 +169,10 @@ public class GunPartsManager : MonoBehaviour {
 		if(MagazineUpgradeNum >=Magazines.Length)
 		{
 			MagazineUpgradeNum = Magazines.Length-1;
+		}
+		if(MagazineUpgradeNum < 0)
+		{
+			MagazineUpgradeNum = 0;
 		}
 		Vector3 ObjectPosition = new Vector3 (Magazines [MagazineUpgradeNum].transform.position.x, Magazines [MagazineUpgradeNum].transform.position.y, Magazines [MagazineUpgradeNum].transform.position.z);
 		Magazines [MagazineUpgradeNum].transform.position = new Vector3 (ObjectPosition.x + 2, ObjectPosition.y + 2, ObjectPosition.z);
@@ -188,6 +200,10 @@ public class GunPartsManager : MonoBehaviour {
 		{
 			barrelUpgradeNumGunShop = Barrels.Length-1;
 		}
+		if(barrelUpgradeNumGunShop < 0)
+		{
+			barrelUpgradeNumGunShop = 0;
+		}
 
 		Barrels [barrelUpgradeNumGunShop].SetActive (true);
 	
@@ -207,6 +223,10 @@ public class GunPartsManager : MonoBehaviour {
 		{
 			ScopeUpgradeNumGunShop = Scopes.Length-1;
 		}
+		if(ScopeUpgradeNumGunShop < 0)
+		{
+			ScopeUpgradeNumGunShop = 0;
+		}
 
 		Scopes [ScopeUpgradeNumGunShop].SetActive (true);
 		for(int i=0; i < ScopeUpgradeNumGunShop ;i ++) 
@@ -222,6 +242,10 @@ public class GunPartsManager : MonoBehaviour {
 		if(MagazineUpgradeNumGunShop >=Magazines.Length)
 		{
 			MagazineUpgradeNumGunShop = Magazines.Length-1;
+		}
+		if(MagazineUpgradeNumGunShop < 0)
+		{
+			MagazineUpgradeNumGunShop = 0;
 		}
 
 		Magazines [MagazineUpgradeNumGunShop].SetActive (true);

@@ -642,11 +642,13 @@ public class GunShopController : MonoBehaviour
             {
                 case GunType.SNIPER:
                     gunInfo = SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(selectedGun);
-                    selectedGun = PreferenceManager.getSelectedGun();
+                    if (isUpgardeScreen)
+                        selectedGun = PreferenceManager.getSelectedGun();
                     break;
                 case GunType.SMG:
                     gunInfo = SingeltonBase<GunInfoManager>.Instance.GetSMGInfo(selectedGun);
-                    selectedGun = SingeltonBase<GunInfoManager>.Instance.SelectedSMG;
+                    if (isUpgardeScreen)
+                        selectedGun = SingeltonBase<GunInfoManager>.Instance.SelectedSMG;
                     break;
             }
 
@@ -700,13 +702,13 @@ public class GunShopController : MonoBehaviour
 
                 ResetUpgardeIndicators();
 
-                if ((isUpgardeScreen && selectedUpgarde == (int)GunAttributesParts.Muzzle) || selectedUpgarde == (int)GunAttributesParts.Ammo)
+                if (isUpgardeScreen && (selectedUpgarde == (int)GunAttributesParts.Muzzle || selectedUpgarde == (int)GunAttributesParts.Ammo))
                 {
                     damageUpgradeValueLabel.text = string.Format("+{0:0.0}", (damage == gunInfo.maxDamage) ? 0 : (GetSelectedGunUpgradeLevel((int)GunAttributes.Damage) / 10f) * gunInfo.startingDamage);
                     damageUpgradeValueBar.fillAmount = ((((GetSelectedGunUpgradeLevel((int)GunAttributes.Damage) / 10f) * gunInfo.startingDamage) + gunInfo.startingDamage) / gunInfo.maxDamage);
                 }
 
-                if ((isUpgardeScreen && selectedUpgarde == (int)GunAttributesParts.Muzzle) || selectedUpgarde == (int)GunAttributesParts.Scope)
+                if (isUpgardeScreen && (selectedUpgarde == (int)GunAttributesParts.Muzzle || selectedUpgarde == (int)GunAttributesParts.Scope))
                 {
                     stabilityUpgradeValueLabel.text = string.Format("+{0:0.0}", (stability == gunInfo.maxStability) ? 0 : (GetSelectedGunUpgradeLevel((int)GunAttributes.Stability) / 10f) * gunInfo.startingStability);
                     stabilityUpgradeValueBar.fillAmount = ((((GetSelectedGunUpgradeLevel((int)GunAttributes.Stability) / 10f) * gunInfo.startingStability) + gunInfo.startingStability) / gunInfo.maxStability);

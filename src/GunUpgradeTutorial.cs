@@ -94,6 +94,7 @@ public class GunUpgradeTutorial : MonoBehaviour {
 	}
 	public void sethandPosition(Transform position)
 	{
+		LeanTween.cancel(Hand);
 		LeanTween.move(Hand,position.position,0.5f).setOnComplete(()=>{
 		LeanTween.scale(Hand,new Vector3(1.3f,1.3f,1.3f),0.5f).setLoopPingPong();
 		});

@@ -44,7 +44,7 @@ public class HeliMovement : MonoBehaviour
         Vector3 TargetPoint = new Vector3(EndPoint.position.x, StartPoint.y, EndPoint.position.z);
         while (Vector3.Distance(TargetPoint, transform.position) > Threshold)
         {
-            transform.Translate(transform.forward * Speed * Time.deltaTime);
+            transform.Translate(transform.forward * Speed * Time.deltaTime, Space.World);
             yield return null;
         }
 
@@ -96,7 +96,7 @@ public class HeliMovement : MonoBehaviour
         while (Vector3.Distance(TargetPoint, transform.position) > Threshold)
         {
             Debug.Log(Vector3.Distance(TargetPoint, transform.position));
-            transform.Translate(-1 * (transform.forward) * Speed / 2 * Time.deltaTime);
+            transform.Translate(transform.forward * Speed / 2 * Time.deltaTime, Space.World);
 
             yield return null;
         }
@@ -113,7 +113,7 @@ public class HeliMovement : MonoBehaviour
 
         while (true)
         {
-            transform.Translate(transform.forward * Speed / 2 * Time.deltaTime);
+            transform.Translate(transform.forward * Speed / 2 * Time.deltaTime, Space.World);
             yield return null;
         }
 

@@ -425,11 +425,11 @@ public class HudScript : MonoBehaviour
 		}
 		else if (ScopeUpgradeNum == 3)
 		{
-			Scope2.SetActive(true);
+			Scope3.SetActive(true);
 		}
 		else if (ScopeUpgradeNum >= 4)
 		{
-			Scope3.SetActive(true);
+			Scope4.SetActive(true);
 		}
 	}
 
@@ -1305,7 +1305,7 @@ public class HudScript : MonoBehaviour
 		if (InventoryManager.Instance.SlowMoCount > 0)
 		{
 			TutorialActivator.Instance.ActivateTutorialOnSlowMoPressed();
-			GameManager.Instance.onArmorPiercing();
+			slowMotionManager.StartSloMo();
 			InventoryManager.Instance.SlowMoCount--;
 			setAbilitesCounter();
 		}

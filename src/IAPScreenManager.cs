@@ -108,6 +108,8 @@ public class IAPScreenManager : MonoBehaviour
             MenuScript.OnIAPGetCoins();
             CoinsSelected.SetActive(true);
             CashSelected.SetActive(false);
+            if (noLogs)
+                return;
             Constants.EventFlowString += ":AddGold";
             Constants.ReportEventFlowString();
             Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":AddGold", ":Play");

@@ -571,7 +571,7 @@ public class KillShotManager : MonoBehaviour
 		if (Constants.RagdollGameobject) {
 			if (Constants.RagdollGameobject.GetComponentInChildren<EmptyScript> ()) {
 				dummy.transform.LookAt (Constants.RagdollGameobject.GetComponentInChildren<EmptyScript> ().transform.position);
-				while (Vector3.Distance (killShotCameraView.transform.rotation.eulerAngles, dummy.transform.rotation.eulerAngles) > 5) {
+				while (Quaternion.Angle (killShotCameraView.transform.rotation, dummy.transform.rotation) > 5) {
 					dummy.transform.LookAt (Constants.RagdollGameobject.GetComponentInChildren<EmptyScript> ().transform.position);
 					killShotCameraView.transform.rotation = Quaternion.Lerp (killShotCameraView.transform.rotation, dummy.transform.rotation, Time.deltaTime * 2f);
 					yield return new WaitForEndOfFrame ();

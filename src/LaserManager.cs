@@ -17,8 +17,8 @@ public class LaserManager : MonoBehaviour {
             {
                 lr.SetPosition(1, new Vector3(0, 0, hit.distance));
             }
-            else
-                lr.SetPosition(1, new Vector3(0, 0, 5000));
         }
+        else
+            lr.SetPosition(1, new Vector3(0, 0, 5000));
 	}
 }

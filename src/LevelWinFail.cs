@@ -640,7 +640,7 @@ public class LevelWinFail : MonoBehaviour
                 SingeltonBase<GAManager>.Instance.LogDesignEvent("PVP:GameplayScreen:Round" + Constants.MatchNumber + ":ResultScreen:PlayerWon");
                 if (Constants.pvpTutorialPlaying)
                 {
-                    SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Fail, "CartoonEnv", "Success", "PvPTutorial", 0);
+                    SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Complete, "CartoonEnv", "Success", "PvPTutorial", 0);
                 }
 
             }

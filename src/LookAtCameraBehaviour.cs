@@ -9,10 +9,10 @@ public class LookAtCameraBehaviour : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        if (Camera.current == null)
+        if (Camera.main == null)
         {
             return;
         }
-        transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z));
+        transform.LookAt(new Vector3(Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z));
 	}
 }

@@ -12,6 +12,11 @@ public class LowMemoryTrigger : MonoBehaviour
 	{
 	}
 	
+	void OnDestroy()
+	{
+		Application.lowMemory -= OnLowMemory;
+	}
+
 	void OnLowMemory() 
 	{
 		Resources.UnloadUnusedAssets();

@@ -104,8 +104,8 @@ public class MachineGunController : MonoBehaviour
 		if(GetComponent<AudioSource>())
 		{
 			GetComponent<AudioSource>().enabled = false;
-			stopMachineGunFire();
 		}
+		stopMachineGunFire();
 	}
 
 	IEnumerator MachineGunFire () 

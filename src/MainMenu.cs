@@ -717,6 +717,7 @@ public class MainMenu : MonoBehaviour
 			SwitchScreenScript.Target = "Level0";
 			GameObject.FindObjectOfType<Sniper3DLevelManager>().LevelSelected(0);
 			Application.LoadLevel("LoadingScene");
+			return;
 		}
         #endregion
 		
@@ -779,6 +780,7 @@ public class MainMenu : MonoBehaviour
 				return;
 			}
 		}
+		return;
 		
 		if (Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial() == false)
         {

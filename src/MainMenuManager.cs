@@ -264,6 +264,7 @@ public class MainMenuManager : MonoBehaviour {
 			LevelModes.GetComponent<LevelWindowManager>().MissionsButtons.OutAnimation();
 			LevelModes.MoveToPostion(1, false, TweenSpeed);
 		};
+		PushMenuAct( _menuAct);
 	}
 	public void OnMissionsScreenFromUpgrade()
 	{
@@ -462,6 +463,9 @@ public void OnPlayNew()
 			MainMenuBottomBar.InAnimation ();
 			rewardedAdButton.InAnimation ();
 			UpgradeMenu.OutAnimation ();
+			UpgardeGuns.OutAnimation ();
+			upgradeBG.OutAnimation ();
+			GameModes.InAnimation ();
 			MenuBG.SetActive(true);
 		};
 		PushMenuAct( _menuAct );

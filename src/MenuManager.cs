@@ -96,6 +96,17 @@ public class MenuManager : SingeltonBase<MenuManager> {
         yield return new WaitForSeconds(0.9f);
 
         currentState = state;
+
+        foreach (var menu in menus)
+        {
+            if (menu.state == state)
+            {
+                menu.intentiatedMenu = Instantiate(menu.menuPrefab, Vector3.zero, Quaternion.identity);
+                menu.intentiatedMenu.transform.SetParent(this.gameObject.transform, false);
+                menuStack.Push(menu);
+                break;
+            }
+        }
     }
 
     public void OnBack()

@@ -157,7 +157,7 @@ public class MultiplayerBotAI : MonoBehaviour
                     multiplayerManager.Bots[indexVictim].GetComponentInChildren<DamageManager>().
                         DamageMultiplayerBotsMirrors(50, this.GetComponent<PlayerNetworkObjectManager>().LBName);
                 }
-                else if (GameConstants.BotsCount > 1 || playerscript.playerCurrentHealth > 0 )
+                else if (GameConstants.BotsCount > 1 || playerscript && playerscript.playerCurrentHealth > 0 )
                     break;
             }
 

@@ -299,7 +299,7 @@ public class Constants
         isGameOver = false;
         isMissionComplete = false;
         EnemyAlerted = false;
-        kill_count_copCar = kill_count_copter = kill_count_rocket = kill_count_soldier = 0;
+        kill_count_copCar = kill_count_copter = kill_count_rocket = kill_count_soldier = kill_count_tank = 0;
         LMC.g_enemiesEscaped = 0;
         LMC.totalEnemyUnitsInScene = 0;
         LMC.gameplayOver = false;

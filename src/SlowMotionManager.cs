@@ -50,11 +50,12 @@ public class SlowMotionManager : MonoBehaviour {
 		if (bloomScript == null) {
 			if (GameManager.Instance.fpsController&&GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>()) {
 				bloomScript = GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>();
+				defaultBloomValue = bloomScript.bloomThreshold;
 			}
-			defaultBloomValue = bloomScript.bloomThreshold;
 		}
 		// Unscaled time keeps the gun animation at normal speed while timeScale is 0.1.
-		_SniperAnimator.updateMode = AnimatorUpdateMode.UnscaledTime;
+		if (_SniperAnimator)
+			_SniperAnimator.updateMode = AnimatorUpdateMode.UnscaledTime;
 		if (SloMo){
 			Constants.slowmoScale = 0.5f;
 			
@@ -142,7 +143,8 @@ public class SlowMotionManager : MonoBehaviour {
 	public void StopSloMo ()
 	{
 		Constants.slowmoScale = 1f;
-		_SniperAnimator.updateMode = AnimatorUpdateMode.Normal;
+		if (_SniperAnimator)
+			_SniperAnimator.updateMode = AnimatorUpdateMode.Normal;
 		Time.timeScale = 1f;
 
 		if (SoundManager.GetInstance()) {

@@ -147,7 +147,7 @@ public class Sniper3DLevelManager : MonoBehaviour
         CurrentLevel = Constants.Selected_Level;
         for (var i = 0; i < _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData.Length; i++)
         {
-            if (i == CurrentLevel - 1)
+            if (i == CurrentLevel - 1 - _EpisodeInfo._EpisodeData[EpisodeNum].LevelToUnlockEpisode)
                 _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = true;
             else
                 _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = false;
@@ -202,7 +202,7 @@ public class Sniper3DLevelManager : MonoBehaviour
         var _LevelData = _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[index];
         Constants.CashReward = _LevelData.CashCost;
         Constants.Level_Message = _LevelData.Message1;
-        Constants.Level_XP = _LevelData.MinimumXP;
+        Constants.Level_XP = _LevelData.MissionXP;
         Constants.Selected_Level = CurrentLevel;
         Constants.CurrentLevelRequiresSniper = true;
     }

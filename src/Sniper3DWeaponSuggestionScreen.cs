@@ -28,6 +28,7 @@ public class Sniper3DWeaponSuggestionScreen : MonoBehaviour {
 			}
 		}
 		if (idTOShow < 0) {
+			menu.SetIgnoreInput (false);
 			return;
 		}
 		GetComponent<AnimateTweenUsingPositionArray> ().MoveToPostion (0);

@@ -341,6 +341,8 @@ public class SoundManager : MonoBehaviour {
 			RoundFailedSoundEffect.Play();
         } else if (sound == Sound.PVPUnlockSound) {
             PVPUnlockSound.Play();
+        } else if (sound == Sound.HumanMachineGun) {
+            HumanMachineGun.Play();
         }
 		 
 	}
@@ -353,16 +355,10 @@ public class SoundManager : MonoBehaviour {
 		if(sound == Sound.RAIN) {
 			Rain.Stop();
 		} else if (sound == Sound.THUNDER) {
-			// Uses the same random pick as Play, drawn afresh. The thunder source it stops is
-			// chosen independently of the one Play chose.
-			int randomThunder = UnityEngine.Random.Range (1, 10);
-			if (randomThunder % 3 == 0) {
-				Thunder1.Stop ();
-			} else if (randomThunder % 3 == 1) {
-				Thunder2.Stop ();
-			} else if (randomThunder % 3 == 2) {
-				Thunder3.Stop ();
-			}
+			// Play picks one of the three at random, so all three are stopped.
+			Thunder1.Stop ();
+			Thunder2.Stop ();
+			Thunder3.Stop ();
 		} else if (sound == Sound.MENU_BG) {
 			// After Stop, the next Play starts the clip from the beginning rather than resuming.
 			MenusBG.Stop ();
@@ -444,6 +440,40 @@ public class SoundManager : MonoBehaviour {
 			TutorialPanelPopUpSound.Stop();
         } else if (sound == Sound.PVPUnlockSound) {
             PVPUnlockSound.Stop();
+        } else if (sound == Sound.HARBOUR_AMBIENCE) {
+            HarbourAmbience.Stop();
+        } else if (sound == Sound.RELOAD) {
+            Reload.Stop();
+        } else if (sound == Sound.MACHINEGUNFIRE) {
+            MachineGunFire.Stop();
+        } else if (sound == Sound.COIN1) {
+            coin1.Stop();
+        } else if (sound == Sound.HITIMPACT) {
+            HitImpact.Stop();
+        } else if (sound == Sound.PARTSSCATTER) {
+            PartsScatter.Stop();
+        } else if (sound == Sound.ButtonPress) {
+            ButtonPress.Stop();
+        } else if (sound == Sound.FireSound) {
+            FireSound.Stop();
+        } else if (sound == Sound.ArmorPiercing) {
+            ArmorPiercing.Stop();
+        } else if (sound == Sound.StabalizeGun) {
+            StabalizeGun.Stop();
+        } else if (sound == Sound.ENEMYMARKED) {
+            EnemyMarked.Stop();
+        } else if (sound == Sound.SNIPERFIRE) {
+            SniperFire.Stop();
+        } else if (sound == Sound.BassDrumEffect) {
+            BassDrumEffect.Stop();
+        } else if (sound == Sound.NotifySoundEffect) {
+            NotifySoundEffect.Stop();
+        } else if (sound == Sound.RoundCompleteSoundEffect) {
+            RoundCompleteSoundEffect.Stop();
+        } else if (sound == Sound.RoundFailedSoundEffect) {
+            RoundFailedSoundEffect.Stop();
+        } else if (sound == Sound.HumanMachineGun) {
+            HumanMachineGun.Stop();
         }
 	}
 
@@ -457,6 +487,8 @@ public class SoundManager : MonoBehaviour {
 		Thunder2.Stop ();
 		Thunder3.Stop ();
 		MenusBG.Stop ();
+		HarbourAmbience.Stop ();
+		PanicBG.Stop ();
 		Complete.Stop ();
 		BGMusic2.Stop ();
 		SillyLaugh.Stop ();
@@ -493,6 +525,8 @@ public class SoundManager : MonoBehaviour {
 		BikeMovement.Stop ();
 		SpecialOffer.Stop ();
         PVPUnlockSound.Stop();
+		MachineGunFire.Stop ();
+		HumanMachineGun.Stop ();
 	}
 
 	/// <summary>

@@ -46,7 +46,7 @@ public class SpottedIndicator : MonoBehaviour {
 		
 			InitialDimension = new Vector2(InitialDimension.x-100f, InitialDimension.y-100f);
 
-			if(InitialDimension.Equals(Vector2.zero))
+			if(InitialDimension.x < TargetDimension.x || InitialDimension.y < TargetDimension.y)
 				InitialDimension = TargetDimension;
 
 			yield return new WaitForEndOfFrame();

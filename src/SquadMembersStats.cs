@@ -101,10 +101,19 @@ public class SquadMembersStats : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PreferenceManager.setGunForSquad(0,1);
-		PreferenceManager.setGunForSquad(1,2);
-		PreferenceManager.setGunForSquad(2,3);
-		PreferenceManager.setGunForSquad(3,4);
+		if (instance != null && instance != this)
+		{
+			Destroy (gameObject);
+			return;
+		}
+		// The defaults are stored only when no gun is stored yet.
+		if (PreferenceManager.getGunForSquad(0) == 0)
+		{
+			PreferenceManager.setGunForSquad(0,1);
+			PreferenceManager.setGunForSquad(1,2);
+			PreferenceManager.setGunForSquad(2,3);
+			PreferenceManager.setGunForSquad(3,4);
+		}
 
 
 		// A zero gun for squad 0 is read as nothing stored, which leaves the array's defaults in

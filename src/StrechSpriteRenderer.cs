@@ -28,11 +28,11 @@ public class StrechSpriteRenderer : MonoBehaviour {
 			if (worldScreenWidth/width > worldScreenHeight/height)
 			{
 				scale.x = worldScreenWidth/width;
-				scale.y = scale.x*aspect.y;
+				scale.y = scale.x;
 			} else
 			{
 				scale.y = worldScreenHeight / height;
-				scale.x = scale.y*aspect.x;
+				scale.x = scale.y;
 			}
 		}
 		else

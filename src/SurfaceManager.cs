@@ -44,7 +44,7 @@ public class SurfaceManager : SingeltonBase<SurfaceManager>
         {
             if (hit.collider.tag.Equals(seo.tag))
             {
-                bulletDust = GameObject.Instantiate(seo.effect.FX, hit.point, Quaternion.Euler(hit.normal)) as GameObject;
+                bulletDust = GameObject.Instantiate(seo.effect.FX, hit.point, Quaternion.LookRotation(hit.normal)) as GameObject;
 
                 // Integer Random.Range excludes its maximum, so any clip from 0 to Length - 1 can
                 // be picked. An empty SFX array makes the index throw.
@@ -76,7 +76,7 @@ public class SurfaceManager : SingeltonBase<SurfaceManager>
                 }
                 decal.transform.SetParent(parentObject.transform);
 
-                bulletDust = GameObject.Instantiate(seo.effect.FX, hit.point, Quaternion.Euler(hit.normal)) as GameObject;
+                bulletDust = GameObject.Instantiate(seo.effect.FX, hit.point, Quaternion.LookRotation(hit.normal)) as GameObject;
 
                 audioSource.PlayOneShot(seo.effect.SFX[Random.Range(0, seo.effect.SFX.Length)]);
 

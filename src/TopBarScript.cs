@@ -114,7 +114,7 @@ public class TopBarScript : MonoBehaviour
         float x = Mathf.Floor(EnergyValue * 10+0.001f);
 
         StartCoroutine(animateEnergyBar(x / 10));
-        _EnergyValue.text = (Mathf.Floor(EnergyValue * 10)).ToString();
+        _EnergyValue.text = x.ToString();
         sparkle.SetActive((EnergyValue < 1) ? false : true);
     }
 
@@ -135,6 +135,7 @@ public class TopBarScript : MonoBehaviour
                 _EnergyBar.fillAmount = temp;
                 yield return new WaitForSeconds(0.01f);
             }
+            _EnergyBar.fillAmount = value;
         }
         else
         {
@@ -146,6 +147,7 @@ public class TopBarScript : MonoBehaviour
                     _EnergyBar.fillAmount = temp;
                     yield return new WaitForSeconds(0.01f);
                 }
+                _EnergyBar.fillAmount = value;
             }
             else
             {

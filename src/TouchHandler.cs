@@ -148,8 +148,8 @@ public abstract class TouchHandler : MonoBehaviour
             if (touchStarted || touchIsMoving )
             { 
                
-                ResetAllVarOnTouchEnd();
                 OnTouchEnd(currMousePos, duration, touchType);
+                ResetAllVarOnTouchEnd();
             }
         }
 

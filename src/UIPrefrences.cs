@@ -151,7 +151,7 @@ public class UIPrefrences {
 
     public static int GetCurrentXpLevel()
     {
-        int xpLevel = 1;
+        int xpLevel = xpAtLevel.Length;
         for(int i = 0; i < xpAtLevel.Length; i++)
         {
             if(Xp < xpAtLevel[i])
@@ -179,6 +179,6 @@ public class UIPrefrences {
     public static float GetXpAtLevel()
     {
         int level = GetCurrentXpLevel();
-        return xpAtLevel[level];
+        return xpAtLevel[Mathf.Min(level, xpAtLevel.Length - 1)];
     }
 }

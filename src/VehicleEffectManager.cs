@@ -65,7 +65,7 @@ public class VehicleEffectManager : MonoBehaviour
 
 
 
-                CarController bikeController = GetComponentInParent<CarController>();
+                CarController bikeController = bike.GetComponentInParent<CarController>();
 
                 bikeSteeringWheel.BikeSteering = null;
 

@@ -49,6 +49,7 @@ static class MissionScene
 		Build.Add<SurfaceManager>("SurfaceManager");
 		var sound = Build.Add<SoundManager>("SoundManager");
 		Scenes.Blanks(sound, sound.transform, typeof(AudioSource));
+		sound.HarbourAmbience.loop = true; // the ambience plays until it is stopped
 		var hud = Hud();
 		MissionOffers.Add(hud, hud.levelFailComplete); // the store's part
 

@@ -42,6 +42,13 @@ public class MenuTests
 		Assert.Contains("Text PlayerName: Player", s[3]);
 		Assert.DoesNotContain("EPISODE 1", s[3]);
 		Assert.Equal(s[3], s[4]); // nothing left to go back to
+
+		s = Screens(GameRun.Run(Open + "tap MainMenuManager.OnMissionsScreen\nwait 1\ntap MainMenuManager.OnBackButtonPressed\nwait 1\nshow\n" +
+			"tap MainMenuManager.UpgradeTutorialRedirection\nwait 1\ntap MainMenuManager.OnBackButtonPressed\nwait 1\nshow\n", Prefs(Played)));
+		Assert.DoesNotContain("EPISODE 1", s[0]); // back closes the missions screen
+		Assert.Contains("Text PlayerName: Player", s[0]);
+		Assert.DoesNotContain("UpgradeLabel", s[1]); // and the upgrades the tutorial opened
+		Assert.Contains("Text CampaignProgress:", s[1]);
 	}
 
 	[Fact]
@@ -169,6 +176,10 @@ public class MenuTests
 
 		s = Screens(GameRun.Run(Open + "show\n", prefs)); // done only at TapStart, from the missions list
 		Assert.Contains("Text PlayHint: Tap PLAY to start your first mission", s[0]);
+
+		string output = GameRun.Run(Open + "tap MainMenu.OnPlayButtonPressed\nwait 1\nshow\n");
+		Assert.StartsWith("Level0", Screens(output)[0]);
+		Assert.DoesNotContain("Current Gun", output); // the tutorial mission needs no mission start from the server
 	}
 
 	[Fact]

@@ -89,6 +89,9 @@ public class MissionTests
 
 		s = Screens(GameRun.Run(Mission4 + Begin + "tap HudScript.OnSloMoPressed\nwait 1\nshow\n", Prefs(",\"slowmo_count\":0")));
 		Assert.Contains("Text SlowMotionOfferText: OUT OF SLOW MOTION: BUY MORE", s[0]);
+		s = Screens(GameRun.Run(Mission4 + Begin + "tap HudScript.OnSlowMo\nwait 2\nshow\n", Prefs()));
+		Assert.Contains("Text SlowMotions: 0\n", s[0]);
+		Assert.Contains("Bar Breath: 80%", s[0]); // the other slow-motion handler slows time too
 
 		// Mission 7 teaches armor piercing: a head shot at its helmeted Target2 (9.1° left) kills only with piercing on.
 		string mission7 = Mission4.Replace("#4", "#7") + Begin, target2Head = "drag -109 2\ntap HudScript.Shoot\nwait 0.3\nshow\n";
@@ -132,6 +135,7 @@ public class MissionTests
 		s = Screens(replay);
 		Assert.Contains("Text Cash: 195\n", s[0]);
 		Assert.Contains("Text HeadShots: 0\nText TotalCash: 49\n", s[0]); // a quarter of the cash, no coins
+		Assert.False(SoundManager.GetInstance().HarbourAmbience.isPlaying); // the kill shot stops the ambience
 		Assert.Contains("\"SERVER_CASH_AMOUNT\":444,", File.ReadAllText(prefs));
 	}
 
@@ -181,6 +185,7 @@ public class MissionTests
 		Assert.DoesNotContain("PAUSED", s[1]);
 		Assert.Contains("Level3\nText MissionTitle: Mission 4", s[2]);
 		Assert.StartsWith("Menu", s[3]);
+		Assert.False(SoundManager.GetInstance().HarbourAmbience.isPlaying); // quitting stops every sound
 		Assert.Contains("\"total_energy\":{\"f\":8}", File.ReadAllText(prefs));
 
 		s = Screens(GameRun.Run(Mission4 + Begin + "wait 1\ntap HudScript.onPause\ntap HudScript.onRestart\nwait 3\nshow\n", Prefs(",\"total_energy\":{\"f\":1}")));

@@ -49,6 +49,9 @@ public class StoreTests
 		s = Screens(GameRun.Run(Mission(2) + "show\n", prefs));
 		Assert.Contains("Text ClipSize: 5", s[^1]); // the Marksman's magazine and scope, not the Hunter's 4 and 4x
 		Assert.Contains("Text ZoomMax: 6x", s[^1]);
+
+		GameRun.Run(Missions + "tap GunShopController.OnGunShopButton\ntap GunShopController.OnGunButton 3\ntap GunShopController.OnEquipButton\n", Prefs("\"gun_unlocked_2\":1"));
+		Assert.Equal(2, Pref("selected_sniper")); // the gun the upgrade screen's shop list shows
 	}
 
 	[Fact]
@@ -256,6 +259,7 @@ public class StoreTests
 
 		s = Screens(GameRun.Run(Upgrades + "tap GunShopController.OnGunButton 0\nwait 1\nshow\n", Prefs("\"latest_level\":1,\"sniper_parts_upgrades_0_0\":5")));
 		Assert.Contains("Text UpgradePrice: Maxed", s[0]);
+		Assert.Empty(EngineHost.Errors); // the scope, at level 0 in this save, shows its first model
 	}
 
 	[Fact]
