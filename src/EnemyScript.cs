@@ -578,7 +578,7 @@ public class EnemyScript : MonoBehaviour
 	{
 		GameObject DeadBody = GetComponent<CharacterBehaviour>().deadBody;
 		DeadBody.transform.parent = null;
-		DeadBody.GetComponentInChildren<Animator>().SetInteger("State", 60);
+		DeadBody.GetComponentInChildren<Animator>().SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEADBODYLYINGDOWN);
 	}
 
 	private void stopMovement(){
@@ -610,7 +610,7 @@ public class EnemyScript : MonoBehaviour
 	public virtual void playHitAnimation(){
 		Animator anim = this.GetComponentInChildren<Animator>();
 		_stateBeforeHit = anim.GetInteger("State");
-		anim.SetInteger("State", 62);
+		anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BULLETHITEFFECT);
 		Invoke("restoreNormalStateAfterHit",1f);
 	}
 
@@ -629,16 +629,16 @@ public class EnemyScript : MonoBehaviour
 		switch (randomNumber)
 		{
 		case 4:
-			anim.SetInteger("State", 38);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMFROMHEADSHOT);
 			break;
 		case 3:
-			anim.SetInteger("State", 37);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFLYBACK);
 			break;
 		case 2:
-			anim.SetInteger("State", 39);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACK);
 			break;
 		case 1:
-			anim.SetInteger("State", 40);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACKHEADSHOT);
 			break;
 		default:
 			break;
@@ -653,16 +653,16 @@ public class EnemyScript : MonoBehaviour
 		switch (randomNumber)
 		{
 		case 4:
-			anim.SetInteger("State", 41);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATH);
 			break;
 		case 3:
-			anim.SetInteger("State", 38);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMFROMHEADSHOT);
 			break;
 		case 2:
-			anim.SetInteger("State", 39);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACK);
 			break;
 		case 1:
-			anim.SetInteger("State", 40);
+			anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.DEATHFROMBACKHEADSHOT);
 			break;
 		default:
 			break;
@@ -705,7 +705,7 @@ public class EnemyScript : MonoBehaviour
 				}
 			}
 			if(!isBikerHasRagDoll && anim) {
-				anim.SetInteger("State", 59); //Dead and on bike
+				anim.SetInteger("State", (int)ANIMATIONSTATES.Infantry.BIKEDEATH); //Dead and on bike
 			}
 		}
 		else {
