@@ -26,17 +26,17 @@ public class AnimationEvents : MonoBehaviour
 	void HitToFace ()
 	{
 		if (!is_Not_AnimateTarget)
-			TargetAnimator.SetInteger ("State", 21);
+			TargetAnimator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.HITREACTION);
 	}
 
 	void HitFromFront ()
 	{
-		TargetAnimator.SetInteger ("State", 21);
+		TargetAnimator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.HITREACTION);
 	}
 
 	void UpperCut ()
 	{
-		TargetAnimator.SetInteger ("State", 21);
+		TargetAnimator.SetInteger ("State", (int)ANIMATIONSTATES.Infantry.HITREACTION);
 	}
 
 	void BeingStrangled(){
@@ -74,7 +74,7 @@ public class AnimationEvents : MonoBehaviour
 	}
 	void GoToIdle()
 	{		
-		GetComponent<Animator> ().SetInteger ("State", 1);
+		GetComponent<Animator> ().SetInteger ("State", (int)ANIMATIONSTATES.Infantry.IDLE);
 	}
 
 	void GoToScared()

@@ -208,7 +208,7 @@ public bool AimUp;
         }
 
         animator = GetComponentInChildren<Animator>();
-        animator.SetInteger("State", 1);
+        animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IDLE);
         if (!IsVehicleEnemy)
         {
             WalkSpeed = agent.speed;
@@ -687,7 +687,7 @@ public bool AimUp;
         {
 
             NextPoint = currentTarget.GetComponent<Point>();
-            animator.SetInteger("State", 1);
+            animator.SetInteger("State", (int)ANIMATIONSTATES.Infantry.IDLE);
             StartCoroutine("LookForward");
             if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial()){
             StartCoroutine("LookForward");
