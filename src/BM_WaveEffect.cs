@@ -21,7 +21,7 @@ public class BM_WaveEffect : MonoBehaviour {
 		Vector3[] vertices=mesh.vertices;
 		for(int i = 0; i < vertices.Length; i += 2){
 			// The angle makes two full turns over the array; with 8 vertices, i=2 gives pi.
-			float param=((float)i/(float)vertices.Length)*4*3.1415927f;
+			float param=((float)i/(float)vertices.Length)*4*Mathf.PI;
 			vertices[i].x=Mathf.Cos(param)*Mathf.Lerp(0,OutSize,InSize);
 			vertices[i].y=0;
 			vertices[i].z=Mathf.Sin(param)*Mathf.Lerp(0,OutSize,InSize);
