@@ -23,7 +23,7 @@ public class HealthController : MonoBehaviour {
 		Health-=damage;
 		Debug.Log(Health);
 		if(Health<=0) {
-			anim.SetInteger("State",41);
+			anim.SetInteger("State",(int)ANIMATIONSTATES.Infantry.DEATH);
 
 			GetComponent<SphereCollider>().enabled=false;
 			
