@@ -412,27 +412,27 @@ public class GunInfoManager : SingeltonBase<GunInfoManager>
 		{
 			switch(attributeId)
 			{
-			case 0: value = ((GetSniperUpgarde(SelectedSniper, attributeId)-1)/10.0f) * (GetSniperInfo(SelectedSniper).startingDamage) + GetSniperInfo(SelectedSniper).startingDamage;break;
-			case 1: value = ((GetSniperUpgarde(SelectedSniper, attributeId)-1)/10.0f) * GetSniperInfo(SelectedSniper).startingStability + GetSniperInfo(SelectedSniper).startingStability;break;
-			case 2: value = ((GetSniperUpgarde(SelectedSniper, attributeId)-1)/10.0f) * GetSniperInfo(SelectedSniper).startingRange + GetSniperInfo(SelectedSniper).startingRange; break;
+			case (int)GunParts.Damage: value = ((GetSniperUpgarde(SelectedSniper, attributeId)-1)/10.0f) * (GetSniperInfo(SelectedSniper).startingDamage) + GetSniperInfo(SelectedSniper).startingDamage;break;
+			case (int)GunParts.Stability: value = ((GetSniperUpgarde(SelectedSniper, attributeId)-1)/10.0f) * GetSniperInfo(SelectedSniper).startingStability + GetSniperInfo(SelectedSniper).startingStability;break;
+			case (int)GunParts.Range: value = ((GetSniperUpgarde(SelectedSniper, attributeId)-1)/10.0f) * GetSniperInfo(SelectedSniper).startingRange + GetSniperInfo(SelectedSniper).startingRange; break;
 			// Zoom and ammo grow by one per level above 1; startingAmmo 5 at level 3 gives 7.
-			case 3: value = GetSniperInfo(SelectedSniper).startingZoom + GetSniperUpgarde(SelectedSniper, attributeId)-1; break;
-			case 4: value = GetSniperInfo(SelectedSniper).startingAmmo + GetSniperUpgarde(SelectedSniper, attributeId)-1; break;
+			case (int)GunParts.Zoom: value = GetSniperInfo(SelectedSniper).startingZoom + GetSniperUpgarde(SelectedSniper, attributeId)-1; break;
+			case (int)GunParts.Ammo: value = GetSniperInfo(SelectedSniper).startingAmmo + GetSniperUpgarde(SelectedSniper, attributeId)-1; break;
 			// Reload time drops by 0.1 for every level, level 1 included, so startingReloadTime
 			// 2.0 at level 3 gives 1.7.
-			case 5: value = GetSniperInfo(SelectedSniper).startingReloadTime - (GetSniperUpgarde(SelectedSniper, attributeId) * 0.10f); break;
+			case (int)GunParts.Reload: value = GetSniperInfo(SelectedSniper).startingReloadTime - (GetSniperUpgarde(SelectedSniper, attributeId) * 0.10f); break;
 			}
 		}
 		else
 		{
 			switch(attributeId)
 			{
-			case 0: value = ((GetSmgUpgrades(SelectedSMG, attributeId)-1)/10.0f) * (GetSMGInfo(SelectedSMG).startingDamage) + GetSMGInfo(SelectedSMG).startingDamage;break;
-			case 1: value = ((GetSmgUpgrades(SelectedSMG, attributeId)-1)/10.0f) * (GetSMGInfo(SelectedSMG).startingStability) + GetSMGInfo(SelectedSMG).startingStability;break;
-			case 2: value = ((GetSmgUpgrades(SelectedSMG, attributeId)-1)/10.0f) * (GetSMGInfo(SelectedSMG).startingRange) + GetSMGInfo(SelectedSMG).startingRange; break;
-			case 3: value = GetSMGInfo(SelectedSMG).startingZoom + GetSmgUpgrades(SelectedSMG, attributeId) - 1; break;
-			case 4: value = GetSMGInfo(SelectedSMG).startingAmmo + GetSmgUpgrades(SelectedSMG, attributeId) - 1; break;
-			case 5: value = GetSMGInfo(SelectedSMG).startingReloadTime - (GetSmgUpgrades(SelectedSMG, attributeId) * 0.10f); break;
+			case (int)GunParts.Damage: value = ((GetSmgUpgrades(SelectedSMG, attributeId)-1)/10.0f) * (GetSMGInfo(SelectedSMG).startingDamage) + GetSMGInfo(SelectedSMG).startingDamage;break;
+			case (int)GunParts.Stability: value = ((GetSmgUpgrades(SelectedSMG, attributeId)-1)/10.0f) * (GetSMGInfo(SelectedSMG).startingStability) + GetSMGInfo(SelectedSMG).startingStability;break;
+			case (int)GunParts.Range: value = ((GetSmgUpgrades(SelectedSMG, attributeId)-1)/10.0f) * (GetSMGInfo(SelectedSMG).startingRange) + GetSMGInfo(SelectedSMG).startingRange; break;
+			case (int)GunParts.Zoom: value = GetSMGInfo(SelectedSMG).startingZoom + GetSmgUpgrades(SelectedSMG, attributeId) - 1; break;
+			case (int)GunParts.Ammo: value = GetSMGInfo(SelectedSMG).startingAmmo + GetSmgUpgrades(SelectedSMG, attributeId) - 1; break;
+			case (int)GunParts.Reload: value = GetSMGInfo(SelectedSMG).startingReloadTime - (GetSmgUpgrades(SelectedSMG, attributeId) * 0.10f); break;
 			}
 		}
 		// An attributeId outside 0 to 5 matches no case and returns 0.
