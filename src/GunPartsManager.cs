@@ -39,7 +39,7 @@ public class GunPartsManager : MonoBehaviour {
 		bool found = false;
 		// The level is decremented to an index, so level 1 shows Barrels[0]; GunInfoManager slot 0
 		// is the barrel, 1 the scope and 3 the magazine.
-		barrelUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,0); //barrel
+		barrelUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Muzzle); //barrel
 		barrelUpgradeNum--;
 		for(int i=0;i<Barrels.Length;i++)
 		{
@@ -63,7 +63,7 @@ public class GunPartsManager : MonoBehaviour {
 
 
 		found = false;
-		MagazineUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,3); // Clip
+		MagazineUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Magazine); // Clip
 		MagazineUpgradeNum--;
 		for(int i=0;i<Magazines.Length;i++)
 		{
@@ -83,7 +83,7 @@ public class GunPartsManager : MonoBehaviour {
 		}
 
 		found = false;
-		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,1); //Scope
+		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Scope); //Scope
 		ScopeUpgradeNum--;
 		for(int i=0;i<Scopes.Length;i++)
 		{
@@ -106,7 +106,7 @@ public class GunPartsManager : MonoBehaviour {
 
 	public void updateBarrel(int SelectedSniper)
 	{
-		barrelUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,0); //barrel
+		barrelUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Muzzle); //barrel
 		barrelUpgradeNum--;
 		
 		// Levels past the end are clamped to the last model, e.g. level 6 with 4 barrels shows
@@ -137,7 +137,7 @@ public class GunPartsManager : MonoBehaviour {
 	}
 	public void updateScope(int SelectedSniper)
 	{
-		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,1); //Scope
+		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Scope); //Scope
 		ScopeUpgradeNum--;
 
 		if(ScopeUpgradeNum >=Scopes.Length)
@@ -163,7 +163,7 @@ public class GunPartsManager : MonoBehaviour {
 	}
 	public void updateMagazine(int SelectedSniper)
 	{
-		MagazineUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,3); // Clip
+		MagazineUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Magazine); // Clip
 		MagazineUpgradeNum--;
 
 		if(MagazineUpgradeNum >=Magazines.Length)
@@ -194,7 +194,7 @@ public class GunPartsManager : MonoBehaviour {
 	{
 		// Same clamp and hiding as updateBarrel but with no tween, so the part simply appears in
 		// place.
-		barrelUpgradeNumGunShop = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,0); //barrel
+		barrelUpgradeNumGunShop = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Muzzle); //barrel
 		barrelUpgradeNumGunShop--;
 		if(barrelUpgradeNumGunShop >=Barrels.Length)
 		{
@@ -217,7 +217,7 @@ public class GunPartsManager : MonoBehaviour {
 	}
 	public void updateScopeGunShop(int SelectedSniper)
 	{
-		ScopeUpgradeNumGunShop = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,1); //Scope
+		ScopeUpgradeNumGunShop = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Scope); //Scope
 		ScopeUpgradeNumGunShop--;
 		if(ScopeUpgradeNumGunShop >=Scopes.Length)
 		{
@@ -237,7 +237,7 @@ public class GunPartsManager : MonoBehaviour {
 	}
 	public void updateMagazineGunShop(int SelectedSniper)
 	{
-		MagazineUpgradeNumGunShop = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,3); // Clip
+		MagazineUpgradeNumGunShop = SingeltonBase<GunInfoManager>.Instance.GetSniperPartsUpgarde(SelectedSniper,(int)GunShopController.GunAttributesParts.Magazine); // Clip
 		MagazineUpgradeNumGunShop--;
 		if(MagazineUpgradeNumGunShop >=Magazines.Length)
 		{
