@@ -22,8 +22,8 @@ public class GameModeMissionDetails : MonoBehaviour {
 		LevelToPlay = sniperLevelManager._EpisodeInfo._EpisodeData[0]._LevelData[LatestLevel - 1];
 		if(isTraining==true)		
 		{
-			Missions.text=(ServerPreference.GetTP()-2).ToString() + "/"+TotalTrainingLevels;
-			LeanTween.scaleX(LevelsBar.gameObject,(float)(ServerPreference.GetTP()-2)/(float)TotalTrainingLevels,1.0f);
+			Missions.text=(ServerPreference.GetTP()-ServerPreference.DEFAULT_TP).ToString() + "/"+TotalTrainingLevels;
+			LeanTween.scaleX(LevelsBar.gameObject,(float)(ServerPreference.GetTP()-ServerPreference.DEFAULT_TP)/(float)TotalTrainingLevels,1.0f);
 			
 		}
 		else if(isTraining==false)		
