@@ -84,8 +84,7 @@ public class ExitBehavior : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
 
-        bool isVehicle = true;
-        bool isCar = other.GetComponent<EnemyScript>() && other.GetComponent<EnemyScript>().isVehical == isVehicle;
+        bool isCar = other.GetComponent<EnemyScript>() && other.GetComponent<EnemyScript>().isVehical;
         if (isCar && _ExitType == ExitType.Disable)
         {
             foreach (MoveCar script in carScripts)
