@@ -13,8 +13,7 @@ public class Flash : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		Vector3 vv = new Vector3(0,0,0);
-		this.transform.localScale = vv;
+		this.transform.localScale = new Vector3(0,0,0);
 		pl = this.gameObject.GetComponent<Light>();
 
 	}
@@ -28,8 +27,7 @@ public class Flash : MonoBehaviour {
 		vv = Mathf.Lerp(vv,0,NowAnm);
 
 		t+=0.25f;
-		Vector3 v = new Vector3(vv,vv,vv);
-		this.transform.localScale = v;
+		this.transform.localScale = new Vector3(vv,vv,vv);
 		if(pl != null)
 		{
 			pl.intensity = vv * 0.1f;

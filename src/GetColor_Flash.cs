@@ -9,8 +9,7 @@ public class GetColor_Flash : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		BeamParam bp=transform.root.gameObject.GetComponent<BeamParam>();
-		SpriteRenderer sp = gameObject.GetComponent<SpriteRenderer>();
-		sp.color = bp.BeamColor;
+		gameObject.GetComponent<SpriteRenderer>().color = bp.BeamColor;
 		Light pl = gameObject.GetComponent<Light>();
 		pl.color = bp.BeamColor;
 		pl.range *=bp.Scale;

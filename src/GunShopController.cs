@@ -570,8 +570,7 @@ public class GunShopController : MonoBehaviour
             }
             return tempTS;
         }
-        TimeSpan tempTime = new TimeSpan(0, 0, 0, 0);
-        return tempTime;
+        return new TimeSpan(0, 0, 0, 0);
     }
 
     void EnableButtonsOnTimedUpgrades()
