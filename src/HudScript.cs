@@ -335,11 +335,11 @@ public class HudScript : MonoBehaviour
 		if (Constants.Selected_Level > 2 || LevelInfoManager.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
 		{
 			missionTitle.text = Constants.MissionTitle;
-			if ((bool)Target)
+			if (Target)
 			{
 				Target.text = Constants.Target;
 			}
-			if ((bool)Intel)
+			if (Intel)
 			{
 				Intel.text = Constants.Intel;
 			}
@@ -357,7 +357,7 @@ public class HudScript : MonoBehaviour
 			while (temp < 60f)
 			{
 				temp += 1f;
-				if ((bool)AlertFiller)
+				if (AlertFiller)
 				{
 					AlertFiller.fillAmount = temp / 60f;
 				}
@@ -376,7 +376,7 @@ public class HudScript : MonoBehaviour
 	public void setBulletCount()
 	{
 		currentGun = GameManager.Instance.fpsController.GetComponent<GunHanddle>().CurrentGun;
-		if ((bool)currentGun)
+		if (currentGun)
 		{
 			TotalBullets.text = (currentGun.ClipSize + 1).ToString();
 			RemainingBullets.text = (currentGun.Clip + 1).ToString();
@@ -445,7 +445,7 @@ public class HudScript : MonoBehaviour
 	private void setBeginCameraPosition()
 	{
 		Transform fPSCamera = GameManager.Instance.fpsController.FPSCamera.transform;
-		if ((bool)beginScreenCamera && (bool)fPSCamera)
+		if (beginScreenCamera && fPSCamera)
 		{
 			beginScreenCamera.transform.position = fPSCamera.position;
 			beginScreenCamera.transform.rotation = fPSCamera.rotation;
@@ -455,7 +455,7 @@ public class HudScript : MonoBehaviour
 	private IEnumerator Start()
 	{
 		Invoke("GetScoreFromLeaderBoard", 1f);
-		if ((bool)SoundManager.GetInstance())
+		if (SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().StopSound(SoundManager.Sound.MENU_BG);
 			SoundManager.GetInstance().Play(SoundManager.Sound.BG_MUSIC2);
@@ -485,7 +485,7 @@ public class HudScript : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		PreferenceManager.NumberOfTimesGameIsPlayed++;
 		Debug.Log("Mopub load request to admanager");
-		if ((bool)SingeltonBase<NORRELIATapdaqHandler>.Instance)
+		if (SingeltonBase<NORRELIATapdaqHandler>.Instance)
 		{
 			if (Constants.isMultiplayerMode)
 			{
@@ -567,7 +567,7 @@ public class HudScript : MonoBehaviour
 			{
 				ZoomSlider.interactable = true;
 			}
-			if (!FPSCamera && (bool)GameManager.Instance.fpsController && (bool)GameManager.Instance.fpsController.GetComponent<FPSController>())
+			if (!FPSCamera && GameManager.Instance.fpsController && GameManager.Instance.fpsController.GetComponent<FPSController>())
 			{
 				FPSCamera = GameManager.Instance.fpsController.GetComponent<FPSController>().FPSCamera.gameObject;
 			}
@@ -576,7 +576,7 @@ public class HudScript : MonoBehaviour
 			{
 				return;
 			}
-			if ((bool)hitInfo.collider)
+			if (hitInfo.collider)
 			{
 				targetDistanceText.text = ((int)hitInfo.distance).ToString();
 				if (Constants.isMultiplayerMode)
@@ -660,7 +660,7 @@ public class HudScript : MonoBehaviour
 		if (Physics.Raycast(FPSCamera.transform.position, FPSCamera.transform.forward, out hitInfo) && enemyInTarget && hitInfo.collider.tag.Equals("enemy"))
 		{
 			hitInfo.collider.GetComponentInParent<SpottedIndicator>().EnableIndicator();
-			if ((bool)SoundManager.GetInstance())
+			if (SoundManager.GetInstance())
 			{
 				SoundManager.GetInstance().Play(SoundManager.Sound.ENEMYMARKED);
 			}
@@ -737,7 +737,7 @@ public class HudScript : MonoBehaviour
 			{
 				TutorialActivator.Instance.ActivateTutorialOnZoom();
 			}
-			if ((bool)SoundManager.GetInstance())
+			if (SoundManager.GetInstance())
 			{
 				SoundManager.GetInstance().Play(SoundManager.Sound.ZOOMOFF);
 			}
@@ -749,7 +749,7 @@ public class HudScript : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)SoundManager.GetInstance())
+			if (SoundManager.GetInstance())
 			{
 				SoundManager.GetInstance().Play(SoundManager.Sound.ZOOMON);
 			}
@@ -788,7 +788,7 @@ public class HudScript : MonoBehaviour
 		{
 			player = FindObjectOfType<PlayerScript>();
 		}
-		if ((bool)player)
+		if (player)
 		{
 			HealthBar.fillAmount = player.playerCurrentHealth / player.MaxHealth;
 		}
@@ -824,12 +824,12 @@ public class HudScript : MonoBehaviour
 			{
 				SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes++;
 			}
-			if (SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes >= 1 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes >= 1 && specialOfferHandler)
 			{
 				specialOfferHandler.UpdateSpecialOfferUI();
 				SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes = 0;
 			}
-			else if (SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes >= 1 && (bool)specialOfferHandler)
+			else if (SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes >= 1 && specialOfferHandler)
 			{
 				if (SingeltonBase<SmartDiscountManager>.Instance.ShouldShowTryGunScreen == 1)
 				{
@@ -853,7 +853,7 @@ public class HudScript : MonoBehaviour
 
 	public void SetFailReasonText(string failReason)
 	{
-		if ((bool)failReasonText)
+		if (failReasonText)
 		{
 			failReasonText.text = failReason;
 		}
@@ -876,14 +876,14 @@ public class HudScript : MonoBehaviour
 		hudItems.SetActive(false);
 		aim.SetActive(false);
 		levelFailComplete.gameObject.SetActive(true);
-		if ((bool)SoundManager.INSTANCE)
+		if (SoundManager.INSTANCE)
 		{
 			SoundManager.INSTANCE.StopSound(SoundManager.Sound.PANIC);
 		}
 		if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
 		{
 			SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes++;
-			if (SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes > 2 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes > 2 && specialOfferHandler)
 			{
 				SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes = 0;
 				specialOfferHandler.UpdateSpecialOfferUI();
@@ -891,7 +891,7 @@ public class HudScript : MonoBehaviour
 		}
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
 		{
-			if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1 && specialOfferHandler)
 			{
 				specialOfferHandler.UpdateSpecialOfferUI();
 			}
@@ -899,7 +899,7 @@ public class HudScript : MonoBehaviour
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless)
 		{
 			SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes++;
-			if (SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes > 1 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes > 1 && specialOfferHandler)
 			{
 				SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes = 0;
 				specialOfferHandler.UpdateSpecialOfferUI();
@@ -943,7 +943,7 @@ public class HudScript : MonoBehaviour
 			Methods.pauseGame();
 		}
 		Sniper3DGameplayTutorialManager sniper3DGameplayTutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
-		if ((bool)sniper3DGameplayTutorialManager)
+		if (sniper3DGameplayTutorialManager)
 		{
 			sniper3DGameplayTutorialManager.gameObject.SetActive(false);
 		}
@@ -962,7 +962,7 @@ public class HudScript : MonoBehaviour
 		bool flag = PreferenceManager.getSoundStatus();
 		PreferenceManager.setSoundStatus(!flag);
 		flag = !flag;
-		if ((bool)SoundText)
+		if (SoundText)
 		{
 			if (flag)
 			{
@@ -977,7 +977,7 @@ public class HudScript : MonoBehaviour
 
 	public void setAbilitesCounter()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			SpotterCount.text = SingeltonBase<InventoryManager>.Instance.EnemySpotterCount.ToString();
 			StabilizerCount.text = SingeltonBase<InventoryManager>.Instance.StabalizerCount.ToString();
@@ -988,7 +988,7 @@ public class HudScript : MonoBehaviour
 
 	public void setSpotterCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			SpotterCount.text = SingeltonBase<InventoryManager>.Instance.EnemySpotterCount.ToString();
 		}
@@ -996,7 +996,7 @@ public class HudScript : MonoBehaviour
 
 	public void setStablizerCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			StabilizerCount.text = SingeltonBase<InventoryManager>.Instance.StabalizerCount.ToString();
 		}
@@ -1004,7 +1004,7 @@ public class HudScript : MonoBehaviour
 
 	public void setPiercerCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			PiercerCount.text = SingeltonBase<InventoryManager>.Instance.ArmorPiercingCount.ToString();
 		}
@@ -1012,7 +1012,7 @@ public class HudScript : MonoBehaviour
 
 	public void setSlomoCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			SloMoCount.text = SingeltonBase<InventoryManager>.Instance.SlowMoCount.ToString();
 		}
@@ -1021,7 +1021,7 @@ public class HudScript : MonoBehaviour
 	private void SetSoundText()
 	{
 		bool flag = PreferenceManager.getSoundStatus();
-		if ((bool)SoundText)
+		if (SoundText)
 		{
 			if (flag)
 			{
@@ -1044,7 +1044,7 @@ public class HudScript : MonoBehaviour
 	{
 		Time.timeScale = 1f;
 		Constants.reset();
-		if ((bool)SoundManager.GetInstance())
+		if (SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().StopAllSounds();
 			SoundManager.GetInstance().Play(SoundManager.Sound.MENU_BG);
@@ -1073,7 +1073,7 @@ public class HudScript : MonoBehaviour
 		if (Constants.isMultiplayerMode)
 		{
 			MultiplayerManager multiplayerManager = FindObjectOfType<MultiplayerManager>();
-			if ((bool)multiplayerManager)
+			if (multiplayerManager)
 			{
 				multiplayerManager.DisconnectFromPhoton();
 			}
@@ -1087,17 +1087,17 @@ public class HudScript : MonoBehaviour
 	{
 		try
 		{
-			if ((bool)zoomScope && !zoomScope.activeSelf && (bool)aim)
+			if (zoomScope && !zoomScope.activeSelf && aim)
 			{
 				aim.SetActive(true);
 			}
 			Methods.resumeGame();
 			Sniper3DGameplayTutorialManager sniper3DGameplayTutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
-			if ((bool)sniper3DGameplayTutorialManager)
+			if (sniper3DGameplayTutorialManager)
 			{
 				sniper3DGameplayTutorialManager.gameObject.SetActive(true);
 			}
-			if ((bool)pausePanel)
+			if (pausePanel)
 			{
 				pausePanel.SetActive(false);
 			}
@@ -1147,7 +1147,7 @@ public class HudScript : MonoBehaviour
 			GameManager.Instance.SendDamageCallToEnemies();
 			if (!panicSoundSwitched && !Constants.KillShotActive)
 			{
-				if ((bool)SoundManager.GetInstance())
+				if (SoundManager.GetInstance())
 				{
 					SoundManager.GetInstance().StopSound(SoundManager.Sound.BG_MUSIC2);
 					SoundManager.GetInstance().Play(SoundManager.Sound.PANIC_BG);
@@ -1172,7 +1172,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (!Constants.isPlayingReloadingProcess)
 		{
-			if ((bool)ZoomSlider && (bool)GameManager.Instance)
+			if (ZoomSlider && GameManager.Instance)
 			{
 				GameManager.Instance.OnZoomValueChanged((int)ZoomSlider.value);
 			}
@@ -1330,7 +1330,7 @@ public class HudScript : MonoBehaviour
 				TutorialActivator.Instance.ActivateTutorialOnSTabalizerPressed();
 				InventoryManager.Instance.StabalizerCount--;
 				setAbilitesCounter();
-				if ((bool)SoundManager.GetInstance())
+				if (SoundManager.GetInstance())
 				{
 					SoundManager.GetInstance().Play(SoundManager.Sound.StabalizeGun);
 				}
@@ -1394,7 +1394,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (bloomScript == null)
 		{
-			if ((bool)GameManager.Instance.fpsController && (bool)GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
+			if (GameManager.Instance.fpsController && GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
 			{
 				bloomScript = GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>();
 			}
@@ -1412,7 +1412,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (bloomScript == null)
 		{
-			if ((bool)GameManager.Instance.fpsController && (bool)GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
+			if (GameManager.Instance.fpsController && GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
 			{
 				bloomScript = GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>();
 			}
