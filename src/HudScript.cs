@@ -194,7 +194,7 @@ public class HudScript : MonoBehaviour
 
 	private bool panicSoundSwitched;
 
-	private bool ChaipiZoom;
+	private bool zoomToggleOn;
 
 	private int randomizeFactor;
 
@@ -311,9 +311,9 @@ public class HudScript : MonoBehaviour
 		SloMo = true;
 	}
 
-	public void ShowMissionDetailDialog(bool flag)
+	public void ShowMissionDetailDialog(bool show)
 	{
-		MissionDetailsDialog.gameObject.SetActive(flag);
+		MissionDetailsDialog.gameObject.SetActive(show);
 	}
 
 	public int getCurrentLevel()
@@ -436,19 +436,19 @@ public class HudScript : MonoBehaviour
 	private void setZoomXValue()
 	{
 		Methods.LogString("HudScript setzoomXValue");
-		float num = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, 3);
-		num = ((!(num > SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom)) ? num : SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom);
-		ZoomMaxValue.text = num + "x";
-		ZoomMidValue.text = string.Format("{0}x", (num + 1f) / 2f);
+		float maxZoom = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, 3);
+		maxZoom = ((!(maxZoom > SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom)) ? maxZoom : SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom);
+		ZoomMaxValue.text = maxZoom + "x";
+		ZoomMidValue.text = string.Format("{0}x", (maxZoom + 1f) / 2f);
 	}
 
 	private void setBeginCameraPosition()
 	{
-		Transform fPSCamera = GameManager.Instance.fpsController.FPSCamera.transform;
-		if (beginScreenCamera && fPSCamera)
+		Transform fpsCamera = GameManager.Instance.fpsController.FPSCamera.transform;
+		if (beginScreenCamera && fpsCamera)
 		{
-			beginScreenCamera.transform.position = fPSCamera.position;
-			beginScreenCamera.transform.rotation = fPSCamera.rotation;
+			beginScreenCamera.transform.position = fpsCamera.position;
+			beginScreenCamera.transform.rotation = fpsCamera.rotation;
 		}
 	}
 
@@ -605,9 +605,9 @@ public class HudScript : MonoBehaviour
 				enemyMarked = false;
 			}
 		}
-		catch (Exception obj)
+		catch (Exception ex)
 		{
-			Debug.Log(obj);
+			Debug.Log(ex);
 		}
 	}
 
@@ -703,9 +703,9 @@ public class HudScript : MonoBehaviour
 		updateHealthBar();
 	}
 
-	public void ShowCivilianWarning(bool flag)
+	public void ShowCivilianWarning(bool show)
 	{
-		CivilianWarning.SetActive(flag);
+		CivilianWarning.SetActive(show);
 	}
 
 	public void OnPausePressed()
@@ -959,12 +959,12 @@ public class HudScript : MonoBehaviour
 
 	public void OnSound()
 	{
-		bool flag = PreferenceManager.getSoundStatus();
-		PreferenceManager.setSoundStatus(!flag);
-		flag = !flag;
+		bool soundOn = PreferenceManager.getSoundStatus();
+		PreferenceManager.setSoundStatus(!soundOn);
+		soundOn = !soundOn;
 		if (SoundText)
 		{
-			if (flag)
+			if (soundOn)
 			{
 				SoundText.text = "Sound/On";
 			}
@@ -1020,10 +1020,10 @@ public class HudScript : MonoBehaviour
 
 	private void SetSoundText()
 	{
-		bool flag = PreferenceManager.getSoundStatus();
+		bool soundOn = PreferenceManager.getSoundStatus();
 		if (SoundText)
 		{
-			if (flag)
+			if (soundOn)
 			{
 				SoundText.text = "Sound/On";
 			}
@@ -1109,9 +1109,9 @@ public class HudScript : MonoBehaviour
 				}
 			}
 		}
-		catch (Exception arg)
+		catch (Exception ex)
 		{
-			Debug.Log(string.Empty + arg);
+			Debug.Log(string.Empty + ex);
 		}
 	}
 
@@ -1189,16 +1189,16 @@ public class HudScript : MonoBehaviour
 			{
 				TutorialActivator.Instance.ActivateTutorialOnZoom();
 			}
-			if (!ChaipiZoom)
+			if (!zoomToggleOn)
 			{
-				ChaipiZoom = true;
+				zoomToggleOn = true;
 				ToggleZoom();
 			}
 		}
-		else if (ChaipiZoom)
+		else if (zoomToggleOn)
 		{
 			Constants.isInZoomMode = false;
-			ChaipiZoom = false;
+			zoomToggleOn = false;
 			ToggleZoom();
 		}
 	}
@@ -1352,9 +1352,9 @@ public class HudScript : MonoBehaviour
 		}
 	}
 
-	public void OnAbilitiesIAPCancel(int num)
+	public void OnAbilitiesIAPCancel(int abilityIndex)
 	{
-		switch (num)
+		switch (abilityIndex)
 		{
 		case 0:
 			StabalizerIAPScreen.MoveToPostion(1);
