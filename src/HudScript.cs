@@ -683,8 +683,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (Constants.Selected_Level - 1 == 3 && Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial())
 		{
-			AnimateTweenUsingPositionArray component = stickyButton.GetComponent<AnimateTweenUsingPositionArray>();
-			component.MoveToPostion(0, false, 0.1f);
+			stickyButton.GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(0, false, 0.1f);
 		}
 		if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3())
 		{
