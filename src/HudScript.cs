@@ -414,7 +414,7 @@ public class HudScript : MonoBehaviour
 
 	private void setScopeSprite()
 	{
-		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperUpgarde(PreferenceManager.getSelectedGun(), 3);
+		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperUpgarde(PreferenceManager.getSelectedGun(), (int)GunShopController.GunAttributes.Zoom);
 		if (ScopeUpgradeNum == 1)
 		{
 			Scope1.SetActive(true);
@@ -436,7 +436,7 @@ public class HudScript : MonoBehaviour
 	private void setZoomXValue()
 	{
 		Methods.LogString("HudScript setzoomXValue");
-		float maxZoom = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, 3);
+		float maxZoom = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, (int)GunShopController.GunAttributes.Zoom);
 		maxZoom = ((!(maxZoom > SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom)) ? maxZoom : SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom);
 		ZoomMaxValue.text = maxZoom + "x";
 		ZoomMidValue.text = string.Format("{0}x", (maxZoom + 1f) / 2f);

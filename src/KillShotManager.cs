@@ -48,7 +48,7 @@ public class KillShotManager : MonoBehaviour
 			PlayerFullBodyTexture.enabled = false;
 
         Methods.LogString("Kill Shot Manager BulletDamage");
-        Constants.BulletDamage = Mathf.RoundToInt (SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, 0));
+        Constants.BulletDamage = Mathf.RoundToInt (SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, (int)GunShopController.GunAttributes.Damage));
 
 	}
 
