@@ -366,7 +366,7 @@ public class LevelWinFail : MonoBehaviour
         Constants.isComingFromLevels = true;
         if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
         {
-            SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + ((int)(Constants.Selected_Level)).ToString() + ":Victory:Next");
+            SingeltonBase<GAManager>.Instance.LogDesignEvent("Mission" + Constants.Selected_Level.ToString() + ":Victory:Next");
         }
         else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless)
         {
@@ -452,12 +452,12 @@ public class LevelWinFail : MonoBehaviour
             SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel = Constants.Selected_Level;
         int cash;
         int xp;
-        if ((int)Constants.Selected_Level == 1)
+        if (Constants.Selected_Level == 1)
         {
             cash = 195;
             xp = 100;
         }
-        else if ((int)Constants.Selected_Level == 2)
+        else if (Constants.Selected_Level == 2)
         {
             cash = 198;
             xp = 100;
@@ -589,7 +589,7 @@ public class LevelWinFail : MonoBehaviour
                 }
             }
             MenuButton.SetActive(true);
-            if ((int)Constants.Selected_Level < 0)
+            if (Constants.Selected_Level < 0)
             {
             }
             else if (Constants.isMultiplayerMode)
@@ -632,7 +632,7 @@ public class LevelWinFail : MonoBehaviour
         }
         else
         {
-            if ((int)Constants.Selected_Level < 0)
+            if (Constants.Selected_Level < 0)
             {
             }
             else if (Constants.isMultiplayerMode)
