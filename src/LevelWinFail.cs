@@ -221,11 +221,11 @@ public class LevelWinFail : MonoBehaviour
             Constants.isComingFromGameplay = true;
         }
         Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Menu", ":Play");
-        var isBufferMessageManager = GameObject.FindObjectOfType<MultiplayerManager>();
-        if (isBufferMessageManager)
+        var multiplayerManager = GameObject.FindObjectOfType<MultiplayerManager>();
+        if (multiplayerManager)
         {
-            isBufferMessageManager.DisconnectFromPhoton();
-            Destroy(isBufferMessageManager.gameObject);
+            multiplayerManager.DisconnectFromPhoton();
+            Destroy(multiplayerManager.gameObject);
         }
         if (Constants.isMultiplayerMode && Constants.pvpTutorialPlaying)
         {
@@ -410,11 +410,11 @@ public class LevelWinFail : MonoBehaviour
             Constants.isMultiplayerAdLoadCalled = false;
         }
 
-        var isBufferMessageManager = GameObject.FindObjectOfType<MultiplayerManager>();
-        if (isBufferMessageManager)
+        var multiplayerManager = GameObject.FindObjectOfType<MultiplayerManager>();
+        if (multiplayerManager)
         {
-            isBufferMessageManager.DisconnectFromPhoton();
-            Destroy(isBufferMessageManager.gameObject);
+            multiplayerManager.DisconnectFromPhoton();
+            Destroy(multiplayerManager.gameObject);
         }
         if (Constants.isMultiplayerMode && Constants.pvpTutorialPlaying)
         {
