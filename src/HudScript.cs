@@ -194,7 +194,7 @@ public class HudScript : MonoBehaviour
 
 	private bool panicSoundSwitched;
 
-	private bool ChaipiZoom;
+	private bool zoomToggleOn;
 
 	private int randomizeFactor;
 
@@ -311,9 +311,9 @@ public class HudScript : MonoBehaviour
 		SloMo = true;
 	}
 
-	public void ShowMissionDetailDialog(bool flag)
+	public void ShowMissionDetailDialog(bool show)
 	{
-		MissionDetailsDialog.gameObject.SetActive(flag);
+		MissionDetailsDialog.gameObject.SetActive(show);
 	}
 
 	public int getCurrentLevel()
@@ -335,11 +335,11 @@ public class HudScript : MonoBehaviour
 		if (Constants.Selected_Level > 2 || LevelInfoManager.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
 		{
 			missionTitle.text = Constants.MissionTitle;
-			if ((bool)Target)
+			if (Target)
 			{
 				Target.text = Constants.Target;
 			}
-			if ((bool)Intel)
+			if (Intel)
 			{
 				Intel.text = Constants.Intel;
 			}
@@ -357,7 +357,7 @@ public class HudScript : MonoBehaviour
 			while (temp < 60f)
 			{
 				temp += 1f;
-				if ((bool)AlertFiller)
+				if (AlertFiller)
 				{
 					AlertFiller.fillAmount = temp / 60f;
 				}
@@ -376,7 +376,7 @@ public class HudScript : MonoBehaviour
 	public void setBulletCount()
 	{
 		currentGun = GameManager.Instance.fpsController.GetComponent<GunHanddle>().CurrentGun;
-		if ((bool)currentGun)
+		if (currentGun)
 		{
 			TotalBullets.text = (currentGun.ClipSize + 1).ToString();
 			RemainingBullets.text = (currentGun.Clip + 1).ToString();
@@ -414,7 +414,7 @@ public class HudScript : MonoBehaviour
 
 	private void setScopeSprite()
 	{
-		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperUpgarde(PreferenceManager.getSelectedGun(), 3);
+		ScopeUpgradeNum = SingeltonBase<GunInfoManager>.Instance.GetSniperUpgarde(PreferenceManager.getSelectedGun(), (int)GunShopController.GunAttributes.Zoom);
 		if (ScopeUpgradeNum == 1)
 		{
 			Scope1.SetActive(true);
@@ -436,26 +436,26 @@ public class HudScript : MonoBehaviour
 	private void setZoomXValue()
 	{
 		Methods.LogString("HudScript setzoomXValue");
-		float num = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, 3);
-		num = ((!(num > SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom)) ? num : SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom);
-		ZoomMaxValue.text = num + "x";
-		ZoomMidValue.text = string.Format("{0}x", (num + 1f) / 2f);
+		float maxZoom = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId(true, (int)GunShopController.GunAttributes.Zoom);
+		maxZoom = ((!(maxZoom > SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom)) ? maxZoom : SingeltonBase<GunInfoManager>.Instance.GetSniperInfo(PreferenceManager.getSelectedGun()).maxZoom);
+		ZoomMaxValue.text = maxZoom + "x";
+		ZoomMidValue.text = string.Format("{0}x", (maxZoom + 1f) / 2f);
 	}
 
 	private void setBeginCameraPosition()
 	{
-		Transform fPSCamera = GameManager.Instance.fpsController.FPSCamera.transform;
-		if ((bool)beginScreenCamera && (bool)fPSCamera)
+		Transform fpsCamera = GameManager.Instance.fpsController.FPSCamera.transform;
+		if (beginScreenCamera && fpsCamera)
 		{
-			beginScreenCamera.transform.position = fPSCamera.position;
-			beginScreenCamera.transform.rotation = fPSCamera.rotation;
+			beginScreenCamera.transform.position = fpsCamera.position;
+			beginScreenCamera.transform.rotation = fpsCamera.rotation;
 		}
 	}
 
 	private IEnumerator Start()
 	{
 		Invoke("GetScoreFromLeaderBoard", 1f);
-		if ((bool)SoundManager.GetInstance())
+		if (SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().StopSound(SoundManager.Sound.MENU_BG);
 			SoundManager.GetInstance().Play(SoundManager.Sound.BG_MUSIC2);
@@ -485,7 +485,7 @@ public class HudScript : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		PreferenceManager.NumberOfTimesGameIsPlayed++;
 		Debug.Log("Mopub load request to admanager");
-		if ((bool)SingeltonBase<NORRELIATapdaqHandler>.Instance)
+		if (SingeltonBase<NORRELIATapdaqHandler>.Instance)
 		{
 			if (Constants.isMultiplayerMode)
 			{
@@ -567,7 +567,7 @@ public class HudScript : MonoBehaviour
 			{
 				ZoomSlider.interactable = true;
 			}
-			if (!FPSCamera && (bool)GameManager.Instance.fpsController && (bool)GameManager.Instance.fpsController.GetComponent<FPSController>())
+			if (!FPSCamera && GameManager.Instance.fpsController && GameManager.Instance.fpsController.GetComponent<FPSController>())
 			{
 				FPSCamera = GameManager.Instance.fpsController.GetComponent<FPSController>().FPSCamera.gameObject;
 			}
@@ -576,7 +576,7 @@ public class HudScript : MonoBehaviour
 			{
 				return;
 			}
-			if ((bool)hitInfo.collider)
+			if (hitInfo.collider)
 			{
 				targetDistanceText.text = ((int)hitInfo.distance).ToString();
 				if (Constants.isMultiplayerMode)
@@ -605,9 +605,9 @@ public class HudScript : MonoBehaviour
 				enemyMarked = false;
 			}
 		}
-		catch (Exception obj)
+		catch (Exception ex)
 		{
-			Debug.Log(obj);
+			Debug.Log(ex);
 		}
 	}
 
@@ -660,7 +660,7 @@ public class HudScript : MonoBehaviour
 		if (Physics.Raycast(FPSCamera.transform.position, FPSCamera.transform.forward, out hitInfo) && enemyInTarget && hitInfo.collider.tag.Equals("enemy"))
 		{
 			hitInfo.collider.GetComponentInParent<SpottedIndicator>().EnableIndicator();
-			if ((bool)SoundManager.GetInstance())
+			if (SoundManager.GetInstance())
 			{
 				SoundManager.GetInstance().Play(SoundManager.Sound.ENEMYMARKED);
 			}
@@ -683,8 +683,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (Constants.Selected_Level - 1 == 3 && Sniper3DTutorialPreferenceManager.GetHasBeenThroughSquadChangeTutorial())
 		{
-			AnimateTweenUsingPositionArray component = stickyButton.GetComponent<AnimateTweenUsingPositionArray>();
-			component.MoveToPostion(0, false, 0.1f);
+			stickyButton.GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(0, false, 0.1f);
 		}
 		if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3())
 		{
@@ -703,9 +702,9 @@ public class HudScript : MonoBehaviour
 		updateHealthBar();
 	}
 
-	public void ShowCivilianWarning(bool flag)
+	public void ShowCivilianWarning(bool show)
 	{
-		CivilianWarning.SetActive(flag);
+		CivilianWarning.SetActive(show);
 	}
 
 	public void OnPausePressed()
@@ -737,7 +736,7 @@ public class HudScript : MonoBehaviour
 			{
 				TutorialActivator.Instance.ActivateTutorialOnZoom();
 			}
-			if ((bool)SoundManager.GetInstance())
+			if (SoundManager.GetInstance())
 			{
 				SoundManager.GetInstance().Play(SoundManager.Sound.ZOOMOFF);
 			}
@@ -749,7 +748,7 @@ public class HudScript : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)SoundManager.GetInstance())
+			if (SoundManager.GetInstance())
 			{
 				SoundManager.GetInstance().Play(SoundManager.Sound.ZOOMON);
 			}
@@ -788,7 +787,7 @@ public class HudScript : MonoBehaviour
 		{
 			player = FindObjectOfType<PlayerScript>();
 		}
-		if ((bool)player)
+		if (player)
 		{
 			HealthBar.fillAmount = player.playerCurrentHealth / player.MaxHealth;
 		}
@@ -824,12 +823,12 @@ public class HudScript : MonoBehaviour
 			{
 				SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes++;
 			}
-			if (SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes >= 1 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes >= 1 && specialOfferHandler)
 			{
 				specialOfferHandler.UpdateSpecialOfferUI();
 				SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes = 0;
 			}
-			else if (SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes >= 1 && (bool)specialOfferHandler)
+			else if (SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes >= 1 && specialOfferHandler)
 			{
 				if (SingeltonBase<SmartDiscountManager>.Instance.ShouldShowTryGunScreen == 1)
 				{
@@ -853,7 +852,7 @@ public class HudScript : MonoBehaviour
 
 	public void SetFailReasonText(string failReason)
 	{
-		if ((bool)failReasonText)
+		if (failReasonText)
 		{
 			failReasonText.text = failReason;
 		}
@@ -876,14 +875,14 @@ public class HudScript : MonoBehaviour
 		hudItems.SetActive(false);
 		aim.SetActive(false);
 		levelFailComplete.gameObject.SetActive(true);
-		if ((bool)SoundManager.INSTANCE)
+		if (SoundManager.INSTANCE)
 		{
 			SoundManager.INSTANCE.StopSound(SoundManager.Sound.PANIC);
 		}
 		if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
 		{
 			SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes++;
-			if (SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes > 2 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes > 2 && specialOfferHandler)
 			{
 				SingeltonBase<SmartDiscountManager>.Instance.NormalMissionCompleteTimes = 0;
 				specialOfferHandler.UpdateSpecialOfferUI();
@@ -891,7 +890,7 @@ public class HudScript : MonoBehaviour
 		}
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
 		{
-			if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1 && specialOfferHandler)
 			{
 				specialOfferHandler.UpdateSpecialOfferUI();
 			}
@@ -899,7 +898,7 @@ public class HudScript : MonoBehaviour
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless)
 		{
 			SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes++;
-			if (SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes > 1 && (bool)specialOfferHandler)
+			if (SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes > 1 && specialOfferHandler)
 			{
 				SingeltonBase<SmartDiscountManager>.Instance.EndlessMissionCompleteTimes = 0;
 				specialOfferHandler.UpdateSpecialOfferUI();
@@ -943,7 +942,7 @@ public class HudScript : MonoBehaviour
 			Methods.pauseGame();
 		}
 		Sniper3DGameplayTutorialManager sniper3DGameplayTutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
-		if ((bool)sniper3DGameplayTutorialManager)
+		if (sniper3DGameplayTutorialManager)
 		{
 			sniper3DGameplayTutorialManager.gameObject.SetActive(false);
 		}
@@ -959,12 +958,12 @@ public class HudScript : MonoBehaviour
 
 	public void OnSound()
 	{
-		bool flag = PreferenceManager.getSoundStatus();
-		PreferenceManager.setSoundStatus(!flag);
-		flag = !flag;
-		if ((bool)SoundText)
+		bool soundOn = PreferenceManager.getSoundStatus();
+		PreferenceManager.setSoundStatus(!soundOn);
+		soundOn = !soundOn;
+		if (SoundText)
 		{
-			if (flag)
+			if (soundOn)
 			{
 				SoundText.text = "Sound/On";
 			}
@@ -977,7 +976,7 @@ public class HudScript : MonoBehaviour
 
 	public void setAbilitesCounter()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			SpotterCount.text = SingeltonBase<InventoryManager>.Instance.EnemySpotterCount.ToString();
 			StabilizerCount.text = SingeltonBase<InventoryManager>.Instance.StabalizerCount.ToString();
@@ -988,7 +987,7 @@ public class HudScript : MonoBehaviour
 
 	public void setSpotterCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			SpotterCount.text = SingeltonBase<InventoryManager>.Instance.EnemySpotterCount.ToString();
 		}
@@ -996,7 +995,7 @@ public class HudScript : MonoBehaviour
 
 	public void setStablizerCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			StabilizerCount.text = SingeltonBase<InventoryManager>.Instance.StabalizerCount.ToString();
 		}
@@ -1004,7 +1003,7 @@ public class HudScript : MonoBehaviour
 
 	public void setPiercerCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			PiercerCount.text = SingeltonBase<InventoryManager>.Instance.ArmorPiercingCount.ToString();
 		}
@@ -1012,7 +1011,7 @@ public class HudScript : MonoBehaviour
 
 	public void setSlomoCount()
 	{
-		if ((bool)SingeltonBase<InventoryManager>.Instance)
+		if (SingeltonBase<InventoryManager>.Instance)
 		{
 			SloMoCount.text = SingeltonBase<InventoryManager>.Instance.SlowMoCount.ToString();
 		}
@@ -1020,10 +1019,10 @@ public class HudScript : MonoBehaviour
 
 	private void SetSoundText()
 	{
-		bool flag = PreferenceManager.getSoundStatus();
-		if ((bool)SoundText)
+		bool soundOn = PreferenceManager.getSoundStatus();
+		if (SoundText)
 		{
-			if (flag)
+			if (soundOn)
 			{
 				SoundText.text = "Sound/On";
 			}
@@ -1044,7 +1043,7 @@ public class HudScript : MonoBehaviour
 	{
 		Time.timeScale = 1f;
 		Constants.reset();
-		if ((bool)SoundManager.GetInstance())
+		if (SoundManager.GetInstance())
 		{
 			SoundManager.GetInstance().StopAllSounds();
 			SoundManager.GetInstance().Play(SoundManager.Sound.MENU_BG);
@@ -1073,7 +1072,7 @@ public class HudScript : MonoBehaviour
 		if (Constants.isMultiplayerMode)
 		{
 			MultiplayerManager multiplayerManager = FindObjectOfType<MultiplayerManager>();
-			if ((bool)multiplayerManager)
+			if (multiplayerManager)
 			{
 				multiplayerManager.DisconnectFromPhoton();
 			}
@@ -1087,17 +1086,17 @@ public class HudScript : MonoBehaviour
 	{
 		try
 		{
-			if ((bool)zoomScope && !zoomScope.activeSelf && (bool)aim)
+			if (zoomScope && !zoomScope.activeSelf && aim)
 			{
 				aim.SetActive(true);
 			}
 			Methods.resumeGame();
 			Sniper3DGameplayTutorialManager sniper3DGameplayTutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
-			if ((bool)sniper3DGameplayTutorialManager)
+			if (sniper3DGameplayTutorialManager)
 			{
 				sniper3DGameplayTutorialManager.gameObject.SetActive(true);
 			}
-			if ((bool)pausePanel)
+			if (pausePanel)
 			{
 				pausePanel.SetActive(false);
 			}
@@ -1109,9 +1108,9 @@ public class HudScript : MonoBehaviour
 				}
 			}
 		}
-		catch (Exception arg)
+		catch (Exception ex)
 		{
-			Debug.Log(string.Empty + arg);
+			Debug.Log(string.Empty + ex);
 		}
 	}
 
@@ -1147,7 +1146,7 @@ public class HudScript : MonoBehaviour
 			GameManager.Instance.SendDamageCallToEnemies();
 			if (!panicSoundSwitched && !Constants.KillShotActive)
 			{
-				if ((bool)SoundManager.GetInstance())
+				if (SoundManager.GetInstance())
 				{
 					SoundManager.GetInstance().StopSound(SoundManager.Sound.BG_MUSIC2);
 					SoundManager.GetInstance().Play(SoundManager.Sound.PANIC_BG);
@@ -1172,7 +1171,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (!Constants.isPlayingReloadingProcess)
 		{
-			if ((bool)ZoomSlider && (bool)GameManager.Instance)
+			if (ZoomSlider && GameManager.Instance)
 			{
 				GameManager.Instance.OnZoomValueChanged((int)ZoomSlider.value);
 			}
@@ -1189,16 +1188,16 @@ public class HudScript : MonoBehaviour
 			{
 				TutorialActivator.Instance.ActivateTutorialOnZoom();
 			}
-			if (!ChaipiZoom)
+			if (!zoomToggleOn)
 			{
-				ChaipiZoom = true;
+				zoomToggleOn = true;
 				ToggleZoom();
 			}
 		}
-		else if (ChaipiZoom)
+		else if (zoomToggleOn)
 		{
 			Constants.isInZoomMode = false;
-			ChaipiZoom = false;
+			zoomToggleOn = false;
 			ToggleZoom();
 		}
 	}
@@ -1330,7 +1329,7 @@ public class HudScript : MonoBehaviour
 				TutorialActivator.Instance.ActivateTutorialOnSTabalizerPressed();
 				InventoryManager.Instance.StabalizerCount--;
 				setAbilitesCounter();
-				if ((bool)SoundManager.GetInstance())
+				if (SoundManager.GetInstance())
 				{
 					SoundManager.GetInstance().Play(SoundManager.Sound.StabalizeGun);
 				}
@@ -1352,9 +1351,9 @@ public class HudScript : MonoBehaviour
 		}
 	}
 
-	public void OnAbilitiesIAPCancel(int num)
+	public void OnAbilitiesIAPCancel(int abilityIndex)
 	{
-		switch (num)
+		switch (abilityIndex)
 		{
 		case 0:
 			StabalizerIAPScreen.MoveToPostion(1);
@@ -1394,7 +1393,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (bloomScript == null)
 		{
-			if ((bool)GameManager.Instance.fpsController && (bool)GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
+			if (GameManager.Instance.fpsController && GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
 			{
 				bloomScript = GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>();
 			}
@@ -1412,7 +1411,7 @@ public class HudScript : MonoBehaviour
 	{
 		if (bloomScript == null)
 		{
-			if ((bool)GameManager.Instance.fpsController && (bool)GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
+			if (GameManager.Instance.fpsController && GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>())
 			{
 				bloomScript = GameManager.Instance.fpsController.FPSCamera.GetComponent<BloomAndFlares>();
 			}
