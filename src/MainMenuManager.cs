@@ -150,7 +150,7 @@ public class MainMenuManager : MonoBehaviour {
 	public void PopMenuAct()
 	{
 		if(_menuActStack.Count == 0) return;
-		MenuAct _menuAct = (MenuAct)_menuActStack.Pop();
+		MenuAct _menuAct = _menuActStack.Pop();
 		_menuAct.PopMenu();
 	}
 	public void onRateUs()
