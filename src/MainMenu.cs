@@ -29,13 +29,12 @@ public class MainMenu : MonoBehaviour
 		
 		// Stack
 		MenuAct _menuAct = new MenuAct ();
-		Action temp = (() => {
+		_menuAct.MenuPop += (() => {
 			IAPHandler.CoinsPanel.OutAnimation();
 			IAPHandler.CoinsButton.InAnimation();
 			IAPHandler.CashButton.InAnimation();
 		});
 		
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 	}
 	
@@ -47,13 +46,12 @@ public class MainMenu : MonoBehaviour
 		
 		// Stack
 		MenuAct _menuAct = new MenuAct ();
-		Action temp = (() => {
+		_menuAct.MenuPop += (() => {
 			IAPHandler.CashPanel.OutAnimation();
 			IAPHandler.CoinsButton.InAnimation();
 			IAPHandler.CashButton.InAnimation();
 		});
 		
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 	}
 
@@ -63,11 +61,10 @@ public class MainMenu : MonoBehaviour
 	
 		//stack
 		MenuAct _menuAct = new MenuAct ();
-		Action temp = (() => {
+		_menuAct.MenuPop += (() => {
 			Energy.OutAnimation ();
 		});
 		
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 		ignoreInput = true;
 	}
@@ -79,13 +76,12 @@ public class MainMenu : MonoBehaviour
 		Constants.CURRENT_EPISODE = EpisodeNo;
 		
 		MenuAct _menuAct = new MenuAct ();
-		Action temp = (() => {
+		_menuAct.MenuPop += (() => {
 			LevelModes.InAnimation();
 			LevelsEpisode.OutAnimation();
 			BG.InAnimation();
 		});
 		
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 	}
 
@@ -94,11 +90,10 @@ public class MainMenu : MonoBehaviour
 		//stack
 		MenuAct _menuAct = new MenuAct ();
 		
-		Action temp = (() => {
+		_menuAct.MenuPop += (() => {
 			LevelUp.OutAnimation ();
 		});
 		
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 	}
 	
@@ -431,10 +426,9 @@ public class MainMenu : MonoBehaviour
 		TopBar.InAnimation ();
 		MainMenuBottomBar.InAnimation ();
 		MenuAct _menuAct = new MenuAct ();
-		Action temp = (() => {
+		_menuAct.MenuPop += (() => {
 			MainMenuBottomBar.OutAnimation ();	
 		});
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 		Instance = this;
 	}
@@ -527,9 +521,7 @@ public class MainMenu : MonoBehaviour
 	bool isShowingConnectingForLeaderboard;
 	
 	public void	setBuySelectButton(int i){
-		bool temp	=	PreferenceManager.getSquad (i);
-		
-		if (temp == true) {
+		if (PreferenceManager.getSquad (i) == true) {
 			squadSelect.SetActive(true);
 			squadBuy.SetActive(false);
 		} 
@@ -686,13 +678,12 @@ public class MainMenu : MonoBehaviour
 		MainMenuBottomBar.OutAnimation();
 		BackButton.InAnimation();
 		LevelModes.InAnimation();
-		Action temp = (() =>
+		_menuAct.MenuPop += (() =>
         {
 			LevelModes.OutAnimation();
 			BackButton.OutAnimation();
 			MainMenuBottomBar.InAnimation();
         });
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 	}
 
@@ -963,11 +954,10 @@ public class MainMenu : MonoBehaviour
 		IAPScreen.InAnimation();
 		
 		MenuAct _menuAct = new MenuAct ();
-		Action temp = (() => {
+		_menuAct.MenuPop += (() => {
 			IAPScreen.OutAnimation();
 		});
 		
-		_menuAct.MenuPop += temp;
 		PushMenuAct (_menuAct);
 	}
 	
