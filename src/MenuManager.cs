@@ -71,10 +71,10 @@ public class MenuManager : SingeltonBase<MenuManager> {
             {
                 try
                 {
-                    DestoryWithAnimation a = menuStack.Peek().intentiatedMenu.GetComponent<DestoryWithAnimation>();
-                    if (a != null)
+                    DestoryWithAnimation destroyAnimation = menuStack.Peek().intentiatedMenu.GetComponent<DestoryWithAnimation>();
+                    if (destroyAnimation != null)
                     {
-                        a.PlayAnimation();
+                        destroyAnimation.PlayAnimation();
                     }
 
                 }
@@ -213,9 +213,9 @@ public class MenuManager : SingeltonBase<MenuManager> {
         if(UIPrefrences.Energy >= LevelInfoManager.Instance.GetCurrentLevelInfo().energyToConsume)
         {
             buttonTransform.GetComponent<Button>().interactable = false; // Disabling button!
-            GameObject obj = Instantiate(energyAnimation, buttonTransform.position, Quaternion.identity);
-            obj.transform.SetParent(buttonTransform, false);
-            obj.transform.localPosition = Vector3.zero;
+            GameObject energyAnim = Instantiate(energyAnimation, buttonTransform.position, Quaternion.identity);
+            energyAnim.transform.SetParent(buttonTransform, false);
+            energyAnim.transform.localPosition = Vector3.zero;
 
             UIPrefrences.Energy -= LevelInfoManager.Instance.GetCurrentLevelInfo().energyToConsume;
             return true;

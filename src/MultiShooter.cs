@@ -33,17 +33,17 @@ public class MultiShooter : MonoBehaviour {
 	}
 	public void ShootEffect(){
 		
-		GameObject a=(GameObject)Instantiate(Shot1,transform.position,transform.rotation);
-		a.GetComponent<BeamParam>().SetBeamParam(this.GetComponent<BeamParam>());
+		GameObject shot=(GameObject)Instantiate(Shot1,transform.position,transform.rotation);
+		shot.GetComponent<BeamParam>().SetBeamParam(this.GetComponent<BeamParam>());
 		// Cached so that Impact can pass these settings on to hit effects; until a shot fires, it
 		// keeps whatever value it was set to before.
 		bp = this.GetComponent<BeamParam>();
 		if(!DontUseTarget){
-			a.GetComponentInChildren<BeamLine>().targetTrans=target;
+			shot.GetComponentInChildren<BeamLine>().targetTrans=target;
 		}
 		else
 		{
-			a.GetComponentInChildren<BeamLine>().targetTrans=null;
+			shot.GetComponentInChildren<BeamLine>().targetTrans=null;
 		}
 	}
 	void Impact(Vector3 pos){

@@ -45,8 +45,8 @@ public class ShellDrop : MonoBehaviour {
 		}
 		if(ParticleHit)
 		{
-			GameObject temy = Instantiate (ParticleHit, transform.position, transform.rotation) as GameObject;
-			Destroy (temy, 3);
+			GameObject hitParticle = Instantiate (ParticleHit, transform.position, transform.rotation) as GameObject;
+			Destroy (hitParticle, 3);
 		}
 	}
 }
