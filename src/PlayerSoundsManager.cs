@@ -39,9 +39,9 @@ public class PlayerSoundsManager : MonoBehaviour {
 
 	public void PlayMarkingTargetDialogue ()
 	{
-		int shouldPlayEnemyAlertedDialogue = Random.Range (0, MarkingTargets.Length);
-		if (PlayerAudioSource && MarkingTargets[shouldPlayEnemyAlertedDialogue]) {
-            PlayerAudioSource.PlayOneShot(MarkingTargets[shouldPlayEnemyAlertedDialogue]);
+		int MarkingTargetIndex = Random.Range (0, MarkingTargets.Length);
+		if (PlayerAudioSource && MarkingTargets[MarkingTargetIndex]) {
+            PlayerAudioSource.PlayOneShot(MarkingTargets[MarkingTargetIndex]);
 		}
 	}
 }
