@@ -403,7 +403,7 @@ public class NewStoreScript : MonoBehaviour
 
             }
 
-            if (SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].currency == 2)
+            if (SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].currency == Constants.WEAPON_PURCHASE_CURRENCY_GOLD)
             {
                 GoldIcon.SetActive(true);
                 CashIcon.SetActive(false);
@@ -509,7 +509,7 @@ public class NewStoreScript : MonoBehaviour
 
     private string getGunSelectGAEventString()
     {
-        bool isGoldPurchase = STATCONSTANTS.gunPurchasePriceType[gunMoveCounter] == 2;
+        bool isGoldPurchase = STATCONSTANTS.gunPurchasePriceType[gunMoveCounter] == Constants.WEAPON_PURCHASE_CURRENCY_GOLD;
         if (isGoldPurchase)
         {
             return "GoldGun" + SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].price;
