@@ -4,84 +4,84 @@ public static class Easing
 {
 	public static float changeValue(float from, float to, float t, float d, EaseType type)
 	{
-		float num = to - from;
-		if ((int)type == 0)
+		float change = to - from;
+		if (type == EaseType.Linear)
 		{
-			return Linear(t, from, num, d);
+			return Linear(t, from, change, d);
 		}
 		if (type == EaseType.EaseInQuad)
 		{
-			return EaseInQuad(t, from, num, d);
+			return EaseInQuad(t, from, change, d);
 		}
 		if (type == EaseType.EaseOutQuad)
 		{
-			return EaseOutQuad(t, from, num, d);
+			return EaseOutQuad(t, from, change, d);
 		}
 		return 0f;
 	}
 
 	public static Vector2 changeVector2(Vector2 from, Vector2 to, float t, float d, EaseType type)
 	{
-		float num = to.x - from.x;
-		float num2 = to.y - from.y;
+		float changeX = to.x - from.x;
+		float changeY = to.y - from.y;
 		float x;
-		float y2;
-		if ((int)type == 0)
+		float y;
+		if (type == EaseType.Linear)
 		{
-			x = Linear(t, from.x, num, d);
-			y2 = Linear(t, from.y, num2, d);
+			x = Linear(t, from.x, changeX, d);
+			y = Linear(t, from.y, changeY, d);
 		}
 		else if (type == EaseType.EaseInQuad)
 		{
-			x = EaseInQuad(t, from.x, num, d);
-			y2 = EaseInQuad(t, from.y, num2, d);
+			x = EaseInQuad(t, from.x, changeX, d);
+			y = EaseInQuad(t, from.y, changeY, d);
 		}
 		else if (type == EaseType.EaseOutQuad)
 		{
-			x = EaseOutQuad(t, from.x, num, d);
-			y2 = EaseOutQuad(t, from.y, num2, d);
+			x = EaseOutQuad(t, from.x, changeX, d);
+			y = EaseOutQuad(t, from.y, changeY, d);
 		}
 		else
 		{
 			x = 0f;
-			y2 = 0f;
+			y = 0f;
 		}
-		return new Vector2(x, y2);
+		return new Vector2(x, y);
 	}
 
 	public static Vector3 changeVector3(Vector3 from, Vector3 to, float t, float d, EaseType type)
 	{
-		float num = to.x - from.x;
-		float num2 = to.y - from.y;
-		float num3 = to.z - from.z;
+		float changeX = to.x - from.x;
+		float changeY = to.y - from.y;
+		float changeZ = to.z - from.z;
 		float x;
-		float y2;
+		float y;
 		float z;
-		if ((int)type == 0)
+		if (type == EaseType.Linear)
 		{
-			x = Linear(t, from.x, num, d);
-			y2 = Linear(t, from.y, num2, d);
-			z = Linear(t, from.z, num3, d);
+			x = Linear(t, from.x, changeX, d);
+			y = Linear(t, from.y, changeY, d);
+			z = Linear(t, from.z, changeZ, d);
 		}
 		else if (type == EaseType.EaseInQuad)
 		{
-			x = EaseInQuad(t, from.x, num, d);
-			y2 = EaseInQuad(t, from.y, num2, d);
-			z = EaseInQuad(t, from.z, num3, d);
+			x = EaseInQuad(t, from.x, changeX, d);
+			y = EaseInQuad(t, from.y, changeY, d);
+			z = EaseInQuad(t, from.z, changeZ, d);
 		}
 		else if (type == EaseType.EaseOutQuad)
 		{
-			x = EaseOutQuad(t, from.x, num, d);
-			y2 = EaseOutQuad(t, from.y, num2, d);
-			z = EaseOutQuad(t, from.z, num3, d);
+			x = EaseOutQuad(t, from.x, changeX, d);
+			y = EaseOutQuad(t, from.y, changeY, d);
+			z = EaseOutQuad(t, from.z, changeZ, d);
 		}
 		else
 		{
 			x = 0f;
-			y2 = 0f;
+			y = 0f;
 			z = 0f;
 		}
-		return new Vector3(x, y2, z);
+		return new Vector3(x, y, z);
 	}
 
 	public static float Linear(float t, float b, float c, float d)
@@ -91,17 +91,13 @@ public static class Easing
 
 	public static float EaseInQuad(float t, float b, float c, float d)
 	{
-		float num = c;
-		float num2 = t / d;
-		t = num2;
-		return num * num2 * t + b;
+		t /= d;
+		return c * t * t + b;
 	}
 
 	public static float EaseOutQuad(float t, float b, float c, float d)
 	{
-		float num = 0f - c;
-		float num2 = t / d;
-		t = num2;
-		return num * num2 * (t - 2f) + b;
+		t /= d;
+		return -c * t * (t - 2f) + b;
 	}
 }
