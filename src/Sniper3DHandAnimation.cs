@@ -71,7 +71,7 @@ public class Sniper3DHandAnimation : MonoBehaviour
 			vector.y -= this.yOffSet;
 			if (this.t < 1f)
 			{
-				vector = Vector3.Lerp(new Vector3((float)Screen.width / 2f, (float)Screen.height / 2f, vector.z), vector, this.t);
+				vector = Vector3.Lerp(new Vector3(Screen.width / 2f, Screen.height / 2f, vector.z), vector, this.t);
 				this.t += Time.deltaTime;
 			}
 			else

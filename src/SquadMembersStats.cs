@@ -26,19 +26,19 @@ public class SquadMembersStats : MonoBehaviour {
 	/// Indexes 0 to 3 line up with SHARPSHOOTER1 to SHARPSHOOTER4, so every array below needs one
 	/// entry per enum value or lookups throw IndexOutOfRangeException.
 	/// </summary>
-	static int[] PriceCash = { (int)10, (int)20, (int)30, (int)40 };
+	static int[] PriceCash = { 10, 20, 30, 40 };
 	
-	static int[] PriceGold = { (int)1, (int)2, (int)3, (int)4 };
+	static int[] PriceGold = { 1, 2, 3, 4 };
 
 	static int[] SquadMembersGun  = { 1,2, 3, 4};
 	
 
-	static float[] SquadMembersAccuracy = { (float)60, (float)75, (float)90, (float)100 };
+	static float[] SquadMembersAccuracy = { 60, 75, 90, 100 };
 	
 
-	static float[] SquadMembersHealth = { (float)100, (float)120, (float)150, (float)200 };
+	static float[] SquadMembersHealth = { 100, 120, 150, 200 };
 
-	static float[] SquadMembersMaxFOV = { (float)65, (float)60, (float)50, (float)40 };
+	static float[] SquadMembersMaxFOV = { 65, 60, 50, 40 };
 
 	public Material[] SquadMemberMaterial;
 

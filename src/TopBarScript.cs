@@ -92,7 +92,7 @@ public class TopBarScript : MonoBehaviour
         float currentCount = (float)current;
 
         // The fill is current over total XP; for example, 30 of 120 gives 0.25.
-        _LevelupBar.fillAmount = (float)(currentCount / totalCount);
+        _LevelupBar.fillAmount = currentCount / totalCount;
 
     }
 
