@@ -115,10 +115,10 @@ public class Sniper3DLevelManager : MonoBehaviour
 
     private void OnPlayButtonPressed()
     {
-        GunBuyStoreTutorial left = FindObjectOfType<GunBuyStoreTutorial>();
-        if (left != null)
+        GunBuyStoreTutorial storeTutorial = FindObjectOfType<GunBuyStoreTutorial>();
+        if (storeTutorial != null)
         {
-            LeanTween.cancel(left.StartButtonEp1.gameObject);
+            LeanTween.cancel(storeTutorial.StartButtonEp1.gameObject);
         }
         Constants.Selected_Level = CurrentLevel;
         if ((Constants.Selected_Level - 1) > 14)

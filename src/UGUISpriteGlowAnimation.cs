@@ -23,8 +23,8 @@ public class UGUISpriteGlowAnimation : MonoBehaviour
     void Update()
     {
         if (!is_initialized) return;
-        float j = Mathf.Sin(summation);
+        float alpha = Mathf.Sin(summation);
         summation += (Time.deltaTime * Animationtime * Time.timeScale);
-        _image.color = new Color(1, 1, 1, j);
+        _image.color = new Color(1, 1, 1, alpha);
     }
 }

@@ -8,7 +8,7 @@ public class WeaponSway : MonoBehaviour {
 
     public Vector3 defaultRotations;
 
-    Quaternion rotationSpeed;
+    Quaternion targetRotation;
     Vector2 rotationAxis;
 
     public float speed = 3f;
@@ -23,8 +23,8 @@ public class WeaponSway : MonoBehaviour {
     {
         rotationAxis = GameManager.Instance.GetDragAxis();
 
-        rotationSpeed = Quaternion.Euler(rotationAxis.x + defaultRotations.x, rotationAxis.y + defaultRotations.y, defaultRotations.z);
+        targetRotation = Quaternion.Euler(rotationAxis.x + defaultRotations.x, rotationAxis.y + defaultRotations.y, defaultRotations.z);
         // At speed 3 and 60 frames per second, each frame covers about 5% of the remaining angle.
-        transform.localRotation = Quaternion.Slerp(transform.localRotation, rotationSpeed, speed * Time.deltaTime);
+        transform.localRotation = Quaternion.Slerp(transform.localRotation, targetRotation, speed * Time.deltaTime);
     }
 }
