@@ -26,7 +26,7 @@ public class TriggerBehavior : MonoBehaviour {
         if (other.GetComponent<CharacterBehaviour>().IsBoss)
         {
             if (_BehaviorType == BehaviorType.Aim)
-                other.GetComponentInChildren<Animator>().SetInteger("State", 61);
+                other.GetComponentInChildren<Animator>().SetInteger("State", (int)ANIMATIONSTATES.Infantry.FEMALEAIM);
         }
     }
 }
