@@ -41,7 +41,7 @@ public class Sniper3DHandAnimation : MonoBehaviour
 
 	private void Start()
 	{
-		if (Constants.Selected_Level == 1)
+		if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum)
 		{
 			DirectedTo = UnityEngine.Object.FindObjectOfType<Mission>().EnemiesArray[0].GetComponentInChildren<Hit_Head>().transform;
 			cam = GameManager.Instance.fpsController.FPSCamera.GetComponent<Camera>();
