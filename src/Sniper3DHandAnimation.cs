@@ -41,7 +41,7 @@ public class Sniper3DHandAnimation : MonoBehaviour
 
 	private void Start()
 	{
-		if (Constants.Selected_Level == 1)
+		if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum)
 		{
 			DirectedTo = UnityEngine.Object.FindObjectOfType<Mission>().EnemiesArray[0].GetComponentInChildren<Hit_Head>().transform;
 			cam = GameManager.Instance.fpsController.FPSCamera.GetComponent<Camera>();
@@ -71,7 +71,7 @@ public class Sniper3DHandAnimation : MonoBehaviour
 			vector.y -= this.yOffSet;
 			if (this.t < 1f)
 			{
-				vector = Vector3.Lerp(new Vector3((float)Screen.width / 2f, (float)Screen.height / 2f, vector.z), vector, this.t);
+				vector = Vector3.Lerp(new Vector3(Screen.width / 2f, Screen.height / 2f, vector.z), vector, this.t);
 				this.t += Time.deltaTime;
 			}
 			else
