@@ -16,7 +16,7 @@ public class AS_BulletHiter : MonoBehaviour
 		if (StoppedByProps (head))
 			return 0;
 		float damage = Constants.BulletDamage;
-		float range = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId (true, 2);
+		float range = SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId (true, (int)GunShopController.GunAttributes.Range);
 		float distance = Vector3.Distance (shooterPos, hit.point);
 		if (range > 0f && distance > range)
 			damage *= range / distance;

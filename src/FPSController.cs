@@ -23,7 +23,7 @@ public class FPSController : MonoBehaviour
 	{
 		GunInfoManager info = SingeltonBase<GunInfoManager>.Instance;
 		float steadiest = info.GetSniperInfo (info.SelectedSniper).maxStability;
-		float stability = info.GetSelectedGunAttributeValueByAttributeId (true, 1);
+		float stability = info.GetSelectedGunAttributeValueByAttributeId (true, (int)GunShopController.GunAttributes.Stability);
 		swayAmount = noise * (steadiest > 0f ? 1f - Mathf.Clamp01 (stability / steadiest) : 1f);
 	}
 

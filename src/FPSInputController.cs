@@ -35,7 +35,7 @@ public class FPSInputController : MonoBehaviour
 		look = fps.FPSCamera.GetComponent<MouseLook> ();
 		baseFov = fps.FPSCamera.fieldOfView;
 		int gun = PreferenceManager.getSelectedGun ();
-		maxZoom = Mathf.Min (SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId (true, 3), SingeltonBase<GunInfoManager>.Instance.GetSniperInfo (gun).maxZoom);
+		maxZoom = Mathf.Min (SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId (true, (int)GunShopController.GunAttributes.Zoom), SingeltonBase<GunInfoManager>.Instance.GetSniperInfo (gun).maxZoom);
 	}
 
 	public void OnDrag (DragGesture gesture)

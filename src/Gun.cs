@@ -22,9 +22,9 @@ public class Gun : MonoBehaviour
 	void Start ()
 	{
 		GunInfoManager info = SingeltonBase<GunInfoManager>.Instance;
-		ClipSize = Mathf.Max (1, Mathf.RoundToInt (info.GetSelectedGunAttributeValueByAttributeId (true, 4))) - 1;
+		ClipSize = Mathf.Max (1, Mathf.RoundToInt (info.GetSelectedGunAttributeValueByAttributeId (true, (int)GunShopController.GunAttributes.Ammo))) - 1;
 		Clip = ClipSize;
-		Constants.BulletDamage = Mathf.RoundToInt (info.GetSelectedGunAttributeValueByAttributeId (true, 0));
+		Constants.BulletDamage = Mathf.RoundToInt (info.GetSelectedGunAttributeValueByAttributeId (true, (int)GunShopController.GunAttributes.Damage));
 	}
 
 	public void Shoot ()
@@ -63,7 +63,7 @@ public class Gun : MonoBehaviour
 			GameManager.Instance.ZoomInOutForReload ();
 		if (SoundManager.GetInstance ())
 			SoundManager.GetInstance ().Play (SoundManager.Sound.RELOAD);
-		yield return new WaitForSecondsRealtime (SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId (true, 5));
+		yield return new WaitForSecondsRealtime (SingeltonBase<GunInfoManager>.Instance.GetSelectedGunAttributeValueByAttributeId (true, (int)GunShopController.GunAttributes.ReloadTime));
 		Clip = ClipSize;
 		if (scoped) {
 			if (zoom > -1)
