@@ -1,5 +1,5 @@
 /*
- * The easing curves of the transition helper (Easing in Transitioner.technology.cs); 0 is linear.
+ * The easing curves of the transition helper (Easing.cs); 0 is linear.
  */
 public enum EaseType
 {

@@ -1,5 +1,5 @@
 /*
- * Move transition of the transition helper (Transitioner.cs, Transitioner.technology.cs):
+ * Move transition of the transition helper (Transitioner.cs, Easing.cs):
  * playForward waits transition.delay, then eases the local position from "from" to "to" over
  * transition.duration with transition.easing.
  */
