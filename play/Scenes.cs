@@ -42,6 +42,7 @@ public static class Scenes
 	static void Build(string name)
 	{
 		var b = Find(name);
+		DropBlanks();
 		if (b == null) { Console.WriteLine("Scene " + name + " has no builder: loaded empty"); return; }
 		try { b.Invoke(null, new object[] { name }); }
 		catch (TargetInvocationException e) { EngineHost.Report(e.InnerException, "Scene " + name); }
@@ -50,6 +51,8 @@ public static class Scenes
 
 	// ---- inspector data and the editor's saved references ----
 	static Transform placeholders;
+	static Component owner;
+	static readonly List<(Component owner, GameObject blank)> blanks = new List<(Component, GameObject)>();
 	static readonly Dictionary<string, string> dataCache = new Dictionary<string, string>();
 	static readonly Dictionary<object, string> dataFile = new Dictionary<object, string>();
 
@@ -103,7 +106,6 @@ public static class Scenes
 
 	static void Wire()
 	{
-		placeholders = null;
 		var queue = new Queue<Component>(EngineHost.NewComponents);
 		foreach (var c in queue) ApplyData(c);
 		var done = new HashSet<Component>();
@@ -111,6 +113,7 @@ public static class Scenes
 		{
 			var c = queue.Dequeue();
 			if (c.Equals(null) || !done.Add(c)) continue;
+			owner = c;
 			Fill(c, queue, 0);
 			foreach (var n in EngineHost.NewComponents) if (!done.Contains(n) && !queue.Contains(n)) { ApplyData(n); queue.Enqueue(n); }
 		}
@@ -169,9 +172,20 @@ public static class Scenes
 	}
 	static GameObject NewObject(string name, bool rect)
 	{
-		if (placeholders == null || placeholders.Equals(null)) placeholders = new GameObject(PlaceholderRoot).transform;
+		if (placeholders == null || placeholders.Equals(null)) { placeholders = new GameObject(PlaceholderRoot).transform; UnityEngine.Object.DontDestroyOnLoad(placeholders); }
 		var g = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
 		g.transform.SetParent(placeholders, false);
+		blanks.Add((owner, g));
 		return g;
+	}
+
+	/// <summary>A blank placeholder stands in for a prefab or a scene object, so it lives as long as the object it was handed to:
+	/// those of objects the scene load destroyed go, those of kept objects (DontDestroyOnLoad, SingeltonBase) stay.</summary>
+	static void DropBlanks()
+	{
+		var gone = new HashSet<GameObject>();
+		foreach (var (o, g) in blanks)
+			if (o == null || gone.Contains(o.gameObject)) { gone.Add(g); if (g != null) g.SetActive(false); UnityEngine.Object.Destroy(g); }
+		blanks.RemoveAll(b => gone.Contains(b.blank));
 	}
 }

@@ -127,6 +127,10 @@ public class StoreTests
 		s = Screens(GameRun.Run(start, Prefs("\"latest_level\":1,\"total_energy\":{\"f\":0}")));
 		Assert.StartsWith("Menu", s[^1]);
 		Assert.Equal(0f, PlayerPrefs.GetFloat("total_energy"));
+
+		s = Screens(GameRun.Run(Won + "tap LevelWinFail.OnMainMenu\nwait 5\n" + start, Prefs())); // the menu again, after a mission
+		Assert.StartsWith("Level1", s[^1]);
+		Assert.Equal(8f, PlayerPrefs.GetFloat("total_energy"));
 	}
 
 	[Fact]
